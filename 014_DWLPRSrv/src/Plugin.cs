@@ -1,0 +1,58 @@
+using System;
+using System.Reflection;
+
+namespace DWLPRSrv
+{
+	#region Plugins
+
+	public enum CameraType
+	{
+		Analog = 0,
+		IPCamera,
+		VideoFile,
+		Milestone,
+	}
+
+	public class Plugin
+	{
+		#region sensor plugin interface
+
+		//plugin sensor
+		public static ISensor GetSensorPlugin(string path)
+		{
+			// Any failure to load, list types or create an instance is swallowed, and the method
+			// returns null; callers must check for null.
+			try
+			{
+				//load assembly
+				Assembly next = Assembly.LoadFile(path); 
+				//get main module
+				Module[] mule = next.GetModules();
+				// Only the first module of the assembly is searched, and the first type assignable
+				// to ISensor is created, so it needs a public parameterless constructor.
+				Module main = mule[0];
+				Type[] types = main.GetTypes();				
+				//check type
+				foreach (Type type in types)
+				{
+					//verify if it is a sensor
+
+					if (typeof(ISensor).IsAssignableFrom(type) == true) 
+					{
+						//get sensor instance
+						ISensor cam = (ISensor) Activator.CreateInstance(type); 
+						//return sensor
+						ISensor icam = cam;
+						return icam; 
+					}
+				}
+			}
+			catch (Exception) { }
+			return null;
+		}
+
+		#endregion
+	}
+
+	#endregion
+}
