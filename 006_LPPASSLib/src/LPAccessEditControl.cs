@@ -857,6 +857,8 @@ namespace LPPASSLib
                 cbAllowEntrance.ThreeState = false;
                 cbAllowExit.ThreeState = false;
                 cbAdvancedRules.ThreeState = false;
+                cbUseTimeDiapason.ThreeState = false;
+                cbUseWeeklyChedule.ThreeState = false;
                 cbMon.ThreeState = false;
                 cbTue.ThreeState = false;
                 cbWed.ThreeState = false;
@@ -1782,15 +1784,15 @@ namespace LPPASSLib
 
         private void buttonDelete_Click(object sender, EventArgs e)
         {
-            // Deletes the entries in mSelectedEntires, then removes the selected rows from the
-            // grid without reloading.
+            // Deletes the entries of the selected rows, then removes those rows from the grid
+            // without reloading.
             if (MessageBox.Show("Are you sure you want to delete selected record(s)?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
-                foreach (LPAccessEntry item in mSelectedEntires)
+                foreach (DataGridViewRow row in dataGridViewAccessRecs.SelectedRows)
                 {
                     if (mDataClient != null)
                     {
-                        item.Delete(mDataClient);
+                        ((LPAccessEntry)row.Tag).Delete(mDataClient);
                     }
                 }
 

@@ -177,7 +177,10 @@ namespace LPPASSLib
                         TimeSpan tsTimeDiapasonFrom = new TimeSpan(mRule.TimeDiapasonFrom.Hour, mRule.TimeDiapasonFrom.Minute, mRule.TimeDiapasonFrom.Second);
                         TimeSpan tsTimeDiapasonTo = new TimeSpan(mRule.TimeDiapasonTo.Hour, mRule.TimeDiapasonTo.Minute, mRule.TimeDiapasonTo.Second);
 
-                        if ( (tsTimeNow.CompareTo(tsTimeDiapasonFrom) >= 0) && (tsTimeNow.CompareTo(tsTimeDiapasonTo) <= 0) )
+                        // A window whose end is before its start runs across midnight, e.g.
+                        // 22:00:00 to 06:00:00.
+                        if ( (tsTimeNow.CompareTo(tsTimeDiapasonFrom) >= 0) && (tsTimeNow.CompareTo(tsTimeDiapasonTo) <= 0) ||
+                             (tsTimeDiapasonFrom.CompareTo(tsTimeDiapasonTo) > 0) && ((tsTimeNow.CompareTo(tsTimeDiapasonFrom) >= 0) || (tsTimeNow.CompareTo(tsTimeDiapasonTo) <= 0)) )
                         {
                             result = true;
                         }
@@ -251,7 +254,8 @@ namespace LPPASSLib
                         TimeSpan tsTimeDiapasonFrom = new TimeSpan(mRule.TimeDiapasonFrom.Hour, mRule.TimeDiapasonFrom.Minute, mRule.TimeDiapasonFrom.Second);
                         TimeSpan tsTimeDiapasonTo = new TimeSpan(mRule.TimeDiapasonTo.Hour, mRule.TimeDiapasonTo.Minute, mRule.TimeDiapasonTo.Second);
 
-                        if ((tsTimeNow.CompareTo(tsTimeDiapasonFrom) >= 0) && (tsTimeNow.CompareTo(tsTimeDiapasonTo) <= 0))
+                        if ((tsTimeNow.CompareTo(tsTimeDiapasonFrom) >= 0) && (tsTimeNow.CompareTo(tsTimeDiapasonTo) <= 0) ||
+                            (tsTimeDiapasonFrom.CompareTo(tsTimeDiapasonTo) > 0) && ((tsTimeNow.CompareTo(tsTimeDiapasonFrom) >= 0) || (tsTimeNow.CompareTo(tsTimeDiapasonTo) <= 0)))
                         {
                             result = true;
                         }
