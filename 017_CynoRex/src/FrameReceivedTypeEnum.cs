@@ -7,5 +7,6 @@ namespace CynoRex
     {
         FRT_HBitmap,
         FRT_Buffer,
+        valmenoFrameReceivedFast = FRT_Buffer,
     }
 }

@@ -14,6 +14,23 @@ namespace CynoRex
     public interface IDTKVideoCapture
     {
 
+        [DispId(-515)]
+        int HWND { get; }
+
+        [SpecialName]
+        [DispId(1)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        string get_VideoSources([In()] int index);
+
+        [DispId(2)]
+        int VideoSourceCount { get; }
+
+        [DispId(3)]
+        string CurVideoSourceName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(4)]
+        int CurVideoSourceIndex { get; set; }
+
         [DispId(5)]
         void StartCapture();
 
@@ -34,8 +51,44 @@ namespace CynoRex
         [return: MarshalAs(UnmanagedType.BStr)]
         string get_VideoCodecs([In()] int index);
 
+        [DispId(11)]
+        int VideoCodecCount { get; }
+
+        [DispId(12)]
+        string CurVideoCodecName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(13)]
+        int CurVideoCodecIndex { get; set; }
+
         [DispId(14)]
         void ShowVideoCodecProperties();
+
+        [DispId(15)]
+        string OutputFileName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(16)]
+        string IPCameraURL { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(17)]
+        string IPCameraUser { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(18)]
+        string IPCameraPassword { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(19)]
+        int IPCameraFrameRate { get; set; }
+
+        [DispId(20)]
+        LicManager LicenseManager { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(21)]
+        FrameReceivedTypeEnum FrameReceivedType { get; set; }
+
+        [DispId(22)]
+        int RenderFPSLimit { get; set; }
+
+        [DispId(23)]
+        bool RenderDisable { get; set; }
 
         /// <summary>
         /// Zone coordinates are left, top, right, bottom; each zone is addressed later by the same

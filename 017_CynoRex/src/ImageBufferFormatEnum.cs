@@ -10,5 +10,6 @@ namespace CynoRex
         IBF_RGB,
         IBF_GRAYSCALE,
         IBF_YUV,
+        valmenoImageBufferYV12 = IBF_YUV,
     }
 }

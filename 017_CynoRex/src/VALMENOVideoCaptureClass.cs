@@ -62,5 +62,68 @@ namespace CynoRex
         [DispId(26)]
         public virtual extern void ConvertYV12toRGB32(long yv12_buffer1, long yv12_buffer2, long yv12_buffer3, int width, int height, long outputBuffer);
 
+        [DispId(-515)]
+        public virtual extern int HWND { get; }
+
+        [SpecialName]
+        [DispId(1)]
+        [return: MarshalAs(UnmanagedType.BStr)]
+        public virtual extern string get_VideoSources([In()] int index);
+
+        [DispId(2)]
+        public virtual extern int VideoSourceCount { get; }
+
+        [DispId(3)]
+        public virtual extern string CurVideoSourceName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(4)]
+        public virtual extern int CurVideoSourceIndex { get; set; }
+
+        [DispId(11)]
+        public virtual extern int VideoCodecCount { get; }
+
+        [DispId(12)]
+        public virtual extern string CurVideoCodecName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(13)]
+        public virtual extern int CurVideoCodecIndex { get; set; }
+
+        [DispId(15)]
+        public virtual extern string OutputFileName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(16)]
+        public virtual extern string IPCameraURL { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(17)]
+        public virtual extern string IPCameraUser { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(18)]
+        public virtual extern string IPCameraPassword { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(19)]
+        public virtual extern int IPCameraFrameRate { get; set; }
+
+        [DispId(20)]
+        public virtual extern LicManager LicenseManager { [return: MarshalAs(UnmanagedType.Interface)] get; }
+
+        [DispId(21)]
+        public virtual extern FrameReceivedTypeEnum FrameReceivedType { get; set; }
+
+        [DispId(22)]
+        public virtual extern int RenderFPSLimit { get; set; }
+
+        [DispId(23)]
+        public virtual extern bool RenderDisable { get; set; }
+
+        public virtual extern event _IDTKVideoCaptureEvents_FrameReceivedEventHandler FrameReceived;
+
+        public virtual extern event _IDTKVideoCaptureEvents_VideoStartedEventHandler VideoStarted;
+
+        public virtual extern event _IDTKVideoCaptureEvents_VideoStoppedEventHandler VideoStopped;
+
+        public virtual extern event _IDTKVideoCaptureEvents_VideoErrorEventHandler VideoError;
+
+        public virtual extern event _IDTKVideoCaptureEvents_FrameReceivedBufferEventHandler FrameReceivedBuffer;
+
     }
 }

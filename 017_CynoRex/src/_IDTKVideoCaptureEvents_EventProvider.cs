@@ -55,6 +55,18 @@ namespace CynoRex {
             m_aEventSinkHelpers = new global::System.Collections.ArrayList();
         }
         
+        // The event accessors of _IDTKVideoCaptureEvents_Event, each handing on to its add_ and
+        // remove_ method below.
+        event _IDTKVideoCaptureEvents_FrameReceivedEventHandler _IDTKVideoCaptureEvents_Event.FrameReceived { add { add_FrameReceived(value); } remove { remove_FrameReceived(value); } }
+        
+        event _IDTKVideoCaptureEvents_VideoStartedEventHandler _IDTKVideoCaptureEvents_Event.VideoStarted { add { add_VideoStarted(value); } remove { remove_VideoStarted(value); } }
+        
+        event _IDTKVideoCaptureEvents_VideoStoppedEventHandler _IDTKVideoCaptureEvents_Event.VideoStopped { add { add_VideoStopped(value); } remove { remove_VideoStopped(value); } }
+        
+        event _IDTKVideoCaptureEvents_VideoErrorEventHandler _IDTKVideoCaptureEvents_Event.VideoError { add { add_VideoError(value); } remove { remove_VideoError(value); } }
+        
+        event _IDTKVideoCaptureEvents_FrameReceivedBufferEventHandler _IDTKVideoCaptureEvents_Event.FrameReceivedBuffer { add { add_FrameReceivedBuffer(value); } remove { remove_FrameReceivedBuffer(value); } }
+        
         public void add_FrameReceived(_IDTKVideoCaptureEvents_FrameReceivedEventHandler h) {
             _IDTKVideoCaptureEvents_SinkHelper tempSinkHelper;
             int tempCookie;

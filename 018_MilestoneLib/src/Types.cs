@@ -17,6 +17,7 @@ namespace MilestoneLib
         RGB32,
         BGR32,
         YCbCr420_Planar,
+        Bitmap_YV12 = YCbCr420_Planar,
         YCbCr422_Planar,
         YCbCr444_Planar,
         RGBA,
@@ -33,13 +34,16 @@ namespace MilestoneLib
         /// These are bit flags, so a status can combine several, e.g. 5 = LiveFeed | Recording.
         /// </summary>
         LiveFeed = 1,
+        Open = LiveFeed,
         Motion = 2,
         Recording = 4,
         Notification = 8,
         CameraConnectionLost = 16,
+        OpenFailed = CameraConnectionLost,
         DatabaseFail = 32,
         DiskFull = 64,
         ClientLiveStopped = 128,
+        Close = ClientLiveStopped,
     }
 
 }
