@@ -302,7 +302,11 @@ namespace BrabeBex
 
         public void Stop()
         {
-            server.Stop();
+            // A server that never became ready has no listener to stop.
+            if (server != null)
+            {
+                server.Stop();
+            }
         }
 
         void Trace(string message)
@@ -2465,6 +2469,8 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
                         sqlComm.ExecuteNonQuery();
                         conn.Close();
                         LoadConnectionStrings();
+                        // The new file gets the tables and columns the server adds at start.
+                        InitializeServer();
                     }
                 }
                 catch (Exception ex)

@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using BrabeBex;
+using ObnoRel;
+using Xunit;
+
+namespace Tests.BrabeBex
+{
+    public class DatabaseFileTests
+    {
+        private static LicensePlate Reading(string number, DateTime when)
+        {
+            LicensePlate plate = new LicensePlate();
+            plate.LicensePlateNumber = number;
+            plate.RegDateTime = when;
+            plate.CameraUID = "cam-roll";
+            plate.ServerUID = "hw-roll";
+            return plate;
+        }
+
+        /// <summary>
+        /// With a size limit of 0 every stored reading fills the database file: the server moves it
+        /// aside under the dates of its journal and goes on in a new file, ids going on.
+        /// </summary>
+        [Fact]
+        public void FullDatabaseFileRollsOverToANewOne()
+        {
+            using (DataServerFixture server = new DataServerFixture(0))
+            {
+                // As an LPR server stores readings: writes need no log-in.
+                DataServerClient client = new DataServerClient();
+                client.Host = "127.0.0.1";
+                client.Port = server.Port;
+                string error;
+                Assert.True(client.Connect(5000, out error), error);
+                LicensePlate first = Reading("RO900", new DateTime(2020, 1, 1, 8, 0, 0));
+                LicensePlate second = Reading("RO901", new DateTime(2021, 1, 1, 8, 0, 0));
+                Assert.True(client.CreateRecord(first));
+                Assert.True(client.CreateRecord(second));
+                Assert.Equal(first.ID + 1, second.ID);
+                WagonRecord wagon = new WagonRecord();
+                wagon.number = "RO902";
+                wagon.cfg = "";
+                Assert.True(client.CreateRecord2(wagon));
+
+                Assert.Equal(new[] { "20200101-20200101.sdf", "20210101-20210101.sdf", "MELBEVIAData.sdf" },
+                    Directory.GetFiles(Path.Combine(server.Folder, "db"), "*.sdf").Select(Path.GetFileName).OrderBy(name => name));
+                int errorCode;
+                Assert.True(client.Login("operator", DataServerFixture.OperatorPassword, out errorCode));
+                LicensePlateFilter filter = new LicensePlateFilter();
+                filter.PlateNumber = "RO90%";
+                Assert.Equal(new[] { first.ID, second.ID }, client.GetRecords(filter).Select(plate => plate.ID));
+                WagonRecordFilter wagonFilter = new WagonRecordFilter();
+                wagonFilter.Number = "RO902";
+                Assert.Single(client.GetRecords2(wagonFilter));
+                client.Disconnect();
+            }
+        }
+
+        /// <summary>
+        /// A database file the server can't open keeps it from becoming ready; the service then
+        /// stops it, and so does its finalizer.
+        /// </summary>
+        [Fact]
+        public void ServerThatNeverBecameReadyStops()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "brabebex-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "db"));
+            File.WriteAllText(Path.Combine(folder, "db", "broken.sdf"), "not a database file, only some text to fill it");
+            try
+            {
+                MyServer server = new MyServer(DataServerFixture.WriteSettings(folder, 1, 1024));
+                Assert.False(server.Ready);
+                server.Stop();
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
