@@ -10,7 +10,7 @@ namespace DWLPRDataSrvMng
         const int HWND_BROADCAST = 0xFFFF;
 
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "RegisterWindowMessage", CharSet = System.Runtime.InteropServices.CharSet.Auto, SetLastError = true)]
-        static extern uint RegisterWindowMessage(string lpString);
+        internal static extern uint RegisterWindowMessage(string lpString);
 
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "PostMessageA", CharSet = System.Runtime.InteropServices.CharSet.Auto, SetLastError = true)]
         static extern uint PostMessage(Int32 hWnd, UInt32 Msg, Int32 wParam, Int32 lParam);
