@@ -815,7 +815,7 @@ namespace ElnoNo
             rec.Corner2 = new Point(plate.Corner2X, plate.Corner2Y);
             rec.Corner3 = new Point(plate.Corner3X, plate.Corner3Y);
             rec.Corner4 = new Point(plate.Corner4X, plate.Corner4Y);
-            rec.ConfLevel = plate.ConfidenceLevel;
+            rec.ConfLevel = (ObnoRel.ConfidenceLevel)plate.ConfidenceLevel;
             rec.State = plate.State;
             rec.TrendX = plate.TrendX;
             rec.TrendY = plate.TrendY;
@@ -1270,7 +1270,7 @@ namespace ElnoNo
                 }));
                 return;
             }
-            if (m_camProp.Type == CameraType.HardwareDevice)
+            if (m_camProp.Type == CameraType.LocalDevice)
             {
                 axVideoCapture1.CurVideoSourceName = m_camProp.VideoSourceName;
                 axVideoCapture1.IPCameraURL = "";

@@ -1,5 +1,5 @@
 using System;
-using MELBEVIAEngine;
+using DWLPREngine;
 
 namespace ElnoNo
 {

@@ -288,6 +288,15 @@ namespace ElnoNo
         }
 
         /// <summary>
+        /// Creates the object for a new record with one image
+        /// </summary>
+        /// <param name="record">A record from DB.</param>
+        /// <param name="full_image_bytes">Full image as an array of bytes.</param>
+        public ClientTask(ObnoRel.LicensePlate record, byte[] full_image_bytes) : this(record, full_image_bytes, null, null, null)
+        {
+        }
+
+        /// <summary>
         /// Creates the object for update operation
         /// </summary>
         /// <param name="record">A record from DB.</param>

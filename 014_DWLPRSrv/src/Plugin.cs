@@ -7,10 +7,10 @@ namespace DWLPRSrv
 
 	public enum CameraType
 	{
-		Analog = 0,
-		IPCamera,
+		LocalDevice = 0,
+		NetworkIpCamera,
 		VideoFile,
-		Milestone,
+		MilestoneCamera,
 	}
 
 	public class Plugin
