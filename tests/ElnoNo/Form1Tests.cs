@@ -1,0 +1,221 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using DWLPRSrv;
+using ElnoNo;
+using Xunit;
+
+namespace Tests.ElnoNo
+{
+    /// <summary>
+    /// The LPR server's main window on a USERPROFILE of its own. The data server it is pointed at is
+    /// a closed port of this machine.
+    /// </summary>
+    public class Form1Tests : IDisposable
+    {
+        readonly string userFolder = Path.Combine(Path.GetTempPath(), "elnono-" + Guid.NewGuid().ToString("N"));
+        readonly string configFile;
+
+        public Form1Tests()
+        {
+            Directory.CreateDirectory(userFolder);
+            Environment.SetEnvironmentVariable("USERPROFILE", userFolder);
+            configFile = userFolder + "\\DetectWORKS\\ElnoNo.xml";
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(userFolder, true);
+        }
+
+        [Fact]
+        public void FirstRunWritesTheDefaultsAndACameraAddedLoadsBack()
+        {
+            Directory.CreateDirectory(Path.Combine(userFolder, "DetectWORKS"));
+            Configuration first = Form1.LoadConfiguration(configFile);
+            Assert.True(File.Exists(Path.Combine(userFolder, "DetectWORKS", "ElnoNo.xml")));
+            Assert.False(first.bRunFirstTime);
+
+            CamProperties camera = new CamProperties();
+            camera.Name = "Gate";
+            camera.Type = CameraType.NetworkIpCamera;
+            camera.IPCamIPAddress = "127.0.0.1";
+            first.Cameras.Add(camera);
+            first.Save(true);
+
+            Configuration loaded = Form1.LoadConfiguration(configFile);
+            CamProperties back = Assert.Single(loaded.Cameras);
+            Assert.Equal(camera.Id, back.Id);
+            Assert.Equal("Gate", back.Name);
+            Assert.Equal(CameraType.NetworkIpCamera, back.Type);
+            Assert.Equal("127.0.0.1", back.IPCamIPAddress);
+        }
+
+        [Fact]
+        public void ACameraAddedIsSavedAndShownAndARemovedOneIsGone()
+        {
+            PointAtClosedDataServer();
+            CamProperties camera = new CamProperties();
+            camera.Name = "Gate";
+            camera.Type = CameraType.VideoFile;
+            camera.VideoFileName = MakeImages();
+            bool shownAfterAdd = false, savedAfterAdd = false, shownAfterRemove = true, savedAfterRemove = true;
+
+            RunMainWindow(form =>
+            {
+                form.AddCamera(camera);
+                shownAfterAdd = camera.CamControl != null && IsIn(form, camera.CamControl);
+                savedAfterAdd = Form1.LoadConfiguration(configFile).Cameras.Any(c => c.Id == camera.Id);
+                CamControl control = camera.CamControl;
+                form.RemoveCamera(camera);
+                shownAfterRemove = IsIn(form, control);
+                savedAfterRemove = Form1.LoadConfiguration(configFile).Cameras.Any(c => c.Id == camera.Id);
+                return true;
+            }, 5000);
+
+            Assert.True(shownAfterAdd);
+            Assert.True(savedAfterAdd);
+            Assert.False(shownAfterRemove);
+            Assert.False(savedAfterRemove);
+        }
+
+        [Fact]
+        public void WithoutALicenceACameraOnFramesSaysSoAndReadsNoPlate()
+        {
+            Configuration config = PointAtClosedDataServer();
+            CamProperties camera = new CamProperties();
+            camera.Type = CameraType.VideoFile;
+            camera.VideoFileName = MakeImages();
+            config.Cameras.Add(camera);
+            config.Save(true);
+            string log = Path.Combine(userFolder, "DorraDor", "ElnoNo.log");
+            int frames = 0, plates = 0;
+            bool subscribed = false;
+
+            RunMainWindow(form =>
+            {
+                if (!subscribed)
+                {
+                    CamControl cam = Form1.config.Cameras[0].CamControl;
+                    cam.FrameReceivedBuffer += (sender, buffer, width, height, stride, bpp, format) => Interlocked.Increment(ref frames);
+                    cam.PlateRecognized += (sender, plate, image, plateImage) => Interlocked.Increment(ref plates);
+                    subscribed = true;
+                }
+                return frames > 10 && File.Exists(log) && File.ReadAllText(log).Contains("No License. The LPR will be disabled.");
+            }, 20000);
+
+            Assert.True(frames > 10);
+            Assert.Contains("No License. The LPR will be disabled.", File.ReadAllText(log));
+            Assert.Equal(0, plates);
+        }
+
+        /// <summary>
+        /// Writes the first-run configuration with the data server on a port where nothing listens.
+        /// </summary>
+        Configuration PointAtClosedDataServer()
+        {
+            Directory.CreateDirectory(Path.Combine(userFolder, "DetectWORKS"));
+            Configuration config = Form1.LoadConfiguration(configFile);
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            config.server_port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            config.server_host = "127.0.0.1";
+            config.Save(true);
+            return config;
+        }
+
+        string MakeImages()
+        {
+            string folder = Path.Combine(userFolder, "images");
+            Directory.CreateDirectory(folder);
+            for (int i = 0; i < 3; i++)
+            {
+                using (Bitmap frame = new Bitmap(64, 48))
+                {
+                    using (Graphics g = Graphics.FromImage(frame))
+                    {
+                        g.Clear(Color.FromArgb(40 * i, 80, 120));
+                        g.FillRectangle(Brushes.White, 16 + i, 30, 32, 8);
+                    }
+                    frame.Save(Path.Combine(folder, "frame" + i + ".png"), System.Drawing.Imaging.ImageFormat.Png);
+                }
+            }
+            return folder;
+        }
+
+        static bool IsIn(Control parent, Control control)
+        {
+            for (Control c = control.Parent; c != null; c = c.Parent)
+            {
+                if (c == parent)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Runs the main window with its message loop on a thread of its own and calls check every
+        /// 200 ms until it returns true or the time is up; then the window is closed as the user
+        /// closes it.
+        /// </summary>
+        static void RunMainWindow(Func<Form1, bool> check, int timeoutMs)
+        {
+            Exception error = null;
+            Thread thread = new Thread(() =>
+            {
+                ThreadExceptionEventHandler onError = (sender, e) => { error = e.Exception; };
+                Application.ThreadException += onError;
+                try
+                {
+                    Form1 form = new Form1();
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                    timer.Interval = 200;
+                    int start = Environment.TickCount;
+                    timer.Tick += (sender, e) =>
+                    {
+                        try
+                        {
+                            if (check(form) || Environment.TickCount - start > timeoutMs)
+                            {
+                                timer.Stop();
+                                form.Close();
+                            }
+                        }
+                        catch (Exception e2)
+                        {
+                            error = e2;
+                            timer.Stop();
+                            form.Close();
+                        }
+                    };
+                    timer.Start();
+                    Application.Run(form);
+                    timer.Dispose();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                finally
+                {
+                    Application.ThreadException -= onError;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null)
+            {
+                throw new Exception("The main window failed.", error);
+            }
+        }
+    }
+}
