@@ -372,7 +372,7 @@ namespace ElnoNo
             Button btnBrowseVideoFile = new Button();
             btnBrowseVideoFile.Text = "...";
             btnBrowseVideoFile.Location = new Point(334, 0);
-            btnBrowseVideoFile.Size = new Size(26, 20);
+            btnBrowseVideoFile.Size = new Size(28, 23);
             btnBrowseVideoFile.Click += new EventHandler(btnBrowseVideoFile_Click);
             panelVideoFile.Controls.Add(btnBrowseVideoFile);
             y = 0;

@@ -98,8 +98,8 @@ namespace ElnoNo
             FormCamProperties.AddRow(page, ref y, "Video storage folder:", txtDVRStoragePath, 170);
             Button btnBrowseDVRStoragePath = new Button();
             btnBrowseDVRStoragePath.Text = "...";
-            btnBrowseDVRStoragePath.Location = new Point(334, y - 26);
-            btnBrowseDVRStoragePath.Size = new Size(26, 20);
+            btnBrowseDVRStoragePath.Location = new Point(334, y - 28);
+            btnBrowseDVRStoragePath.Size = new Size(28, 23);
             btnBrowseDVRStoragePath.Click += new EventHandler(btnBrowseDVRStoragePath_Click);
             page.Controls.Add(btnBrowseDVRStoragePath);
             FormCamProperties.AddRow(page, ref y, "", chkVerticalView);
