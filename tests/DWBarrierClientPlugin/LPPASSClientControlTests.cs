@@ -14,7 +14,6 @@ namespace Tests.DWBarrierClientPlugin
     /// <summary>
     /// The barrier client plug-in in the example client host, logged in to a data server.
     /// </summary>
-    [Collection("Windows")]
     public class LPPASSClientControlTests : IClassFixture<DataServerFixture>
     {
         private readonly DataServerFixture server;

@@ -14,7 +14,6 @@ namespace Tests.LPPASSLib
     /// The access table editor on a shown form, logged in to a data server, driven through its own
     /// buttons, boxes and grid; each test works in a module of its own.
     /// </summary>
-    [Collection("Windows")]
     public class LPAccessEditControlTests : IClassFixture<DataServerFixture>, IDisposable
     {
         private readonly string module = Guid.NewGuid().ToString("N");
