@@ -59,6 +59,36 @@ namespace Tests.BrabeBex
         }
 
         /// <summary>
+        /// When the data server restarts, CheckConnection connects and logs in again with the
+        /// password the client logged in with.
+        /// </summary>
+        [Fact]
+        public void ClientLogsInAgainAfterTheServerRestarts()
+        {
+            using (DataServerFixture server = new DataServerFixture())
+            {
+                DataServerClient client = server.Connect();
+                server.Server.Stop();
+                for (int i = 0; i < 50 && client.IsConnected(); i++)
+                    System.Threading.Thread.Sleep(100);
+                MyServer restarted = new MyServer(Path.Combine(server.Folder, "BrabeBex.xml"));
+                restarted.Start();
+                try
+                {
+                    string error;
+                    Assert.True(client.CheckConnection(out error), error);
+                    Assert.True(client.IsConnected());
+                    Assert.NotNull(client.GetRecords(new LicensePlateFilter()));
+                }
+                finally
+                {
+                    client.Disconnect();
+                    restarted.Stop();
+                }
+            }
+        }
+
+        /// <summary>
         /// A database file the server can't open keeps it from becoming ready; the service then
         /// stops it, and so does its finalizer.
         /// </summary>

@@ -185,7 +185,7 @@ namespace ObnoRel
                     if (Connect(5000, out errorMsg))
                     {
                         int ErrorCode=0;
-                        if (Login(m_userName, m_password, out ErrorCode,false))
+                        if (Login(m_userName, m_password, out ErrorCode,true))
                             return true;
                         else
                             errorMessage = "Unable to authenticate user on LPR Data Server.";
