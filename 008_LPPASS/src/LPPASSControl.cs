@@ -169,7 +169,6 @@ namespace LPPASS
             Log(number + ": access of " + access.DriverName + " (" + direction + ").");
             ExecuteCommand(LPPASSControlCommand.GATE_OPEN, direction);
             TagRecord(read.Plate, access, direction);
-            read.Dispose();
         }
 
         /// <summary>
