@@ -87,6 +87,8 @@ namespace Tests.LPPASS
 
         public void Dispose()
         {
+            // A pulse still running would write the emulator's file into the folder deleted here.
+            WaitFor(() => !Output(1) && !Output(2));
             form.Dispose();
             client.Disconnect();
             master.Client.Disconnect();
