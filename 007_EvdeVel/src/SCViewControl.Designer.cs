@@ -271,12 +271,16 @@ namespace EvdeVel
             // 
             this.colAllowEntrance.HeaderText = "Entrance";
             this.colAllowEntrance.Name = "colAllowEntrance";
+            this.colAllowEntrance.TrueValue = true;
+            this.colAllowEntrance.FalseValue = false;
             this.colAllowEntrance.Width = 60;
             // 
             // colAllowExit
             // 
             this.colAllowExit.HeaderText = "Exit";
             this.colAllowExit.Name = "colAllowExit";
+            this.colAllowExit.TrueValue = true;
+            this.colAllowExit.FalseValue = false;
             this.colAllowExit.Width = 60;
             // 
             // colDateTimeArrived

@@ -441,8 +441,8 @@ namespace EvdeVel
                 ar.DriverInfo = row.Cells["colCountry"].Value == null ? "" : row.Cells["colCountry"].Value.ToString();
 
                 LPAccessEntryRule rule = new LPAccessEntryRule();
-                rule.AllowEntrance = ((DataGridViewCheckBoxCell)row.Cells["colAllowEntrance"]).Value == ((DataGridViewCheckBoxCell)row.Cells["colAllowEntrance"]).TrueValue;
-                rule.AllowExit = ((DataGridViewCheckBoxCell)row.Cells["colAllowExit"]).Value == ((DataGridViewCheckBoxCell)row.Cells["colAllowExit"]).TrueValue;
+                rule.AllowEntrance = Equals(((DataGridViewCheckBoxCell)row.Cells["colAllowEntrance"]).Value, ((DataGridViewCheckBoxCell)row.Cells["colAllowEntrance"]).TrueValue);
+                rule.AllowExit = Equals(((DataGridViewCheckBoxCell)row.Cells["colAllowExit"]).Value, ((DataGridViewCheckBoxCell)row.Cells["colAllowExit"]).TrueValue);
 
                 XmlSerializer ser = new XmlSerializer(typeof(LPAccessEntryRule));
                 StringBuilder sb = new StringBuilder();
@@ -617,14 +617,14 @@ namespace EvdeVel
         }
 
 		/// <summary>
-		/// A value containing a comma or a quote is wrapped in quotes, with inner quotes doubled.
-		/// For example, say "x" becomes "say ""x""". Null becomes an empty field.
+		/// A value containing the field separator ";" or a quote is wrapped in quotes, with inner
+		/// quotes doubled. For example, say "x" becomes "say ""x""". Null becomes an empty field.
 		/// </summary>
 		private string MakeValueCsvFriendly(object value)
 		{
 			if (value == null) return "";
 			string returnValue = value.ToString();
-			if (returnValue.Contains(",") || returnValue.Contains("\""))
+			if (returnValue.Contains(";") || returnValue.Contains("\""))
 				returnValue = '"' + returnValue.Replace("\"", "\"\"") + '"';
 
 			return returnValue;

@@ -45,10 +45,11 @@ namespace EvdeVel
             // Populate these collections only when running inside the Smart Client:
             if (EnvironmentManager.Instance.EnvironmentType == EnvironmentType.SmartClient)
             {
-                // Outside the Smart Client both lists stay empty, so no workspace or view item is
-                // offered there.
+                // Outside the Smart Client the lists stay empty, so no workspace, view item or side
+                // panel is offered there.
                 _workSpacePlugins.Add(new SCPlugin());
                 _workSpaceViewItemPlugins.Add(new SCViewPlugin());
+                _workSpaceSidePanelPlugins.Add(new SCSidePanelPlugin());
             }
         }
 
