@@ -243,7 +243,10 @@ namespace EvdeVel
         private void Populate()
         {
             // Suggestion lists are filled before any row gets a value. A combo box cell whose
-            // value is not in its column's Items raises DataError when it is shown.
+            // value is not in its column's Items raises DataError when it is shown. A cell still
+            // being edited is finished first: Mono's grid fails when the Items of a combo box
+            // column change under an open editor.
+            dataGridView1.EndEdit();
             GetHistoryValues();
             dataGridView1.Rows.Clear();
             dataGridView1.SuspendLayout();
@@ -335,6 +338,9 @@ namespace EvdeVel
             }
 
             dataGridView1.ResumeLayout();
+            // Mono's grid opens its editor on the first row as soon as it is added, still empty;
+            // it is given the row's values, or ending the edit would store the empty text.
+            dataGridView1.RefreshEdit();
 
             // Reloads the picture for whatever selection remains after the rows were rebuilt.
             dataGridView1_SelectionChanged(null, null);

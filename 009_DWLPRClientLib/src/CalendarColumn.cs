@@ -36,12 +36,19 @@ namespace DWLPRClient
             get { return DateTime.Now; }
         }
 
+        /// <summary>
+        /// Mono's text box cell puts its own text box in place of the picker, so there the date is
+        /// edited as text, parsed back into a DateTime when the edit ends.
+        /// </summary>
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-            CalendarEditingControl ctl = (CalendarEditingControl)DataGridView.EditingControl;
-            object value = GetValue(rowIndex);
-            ctl.Value = value is DateTime ? (DateTime)value : DateTime.Now;
+            CalendarEditingControl ctl = DataGridView.EditingControl as CalendarEditingControl;
+            if (ctl != null)
+            {
+                object value = GetValue(rowIndex);
+                ctl.Value = value is DateTime ? (DateTime)value : DateTime.Now;
+            }
         }
     }
 
