@@ -62,21 +62,25 @@ namespace DWLPRClient
             return Login(config.ServerHost, config.UserName, config.Password, true, out errorMessage, out errorCode);
         }
 
+        /// <summary>
+        /// Connects unless the client is connected to this server already; a refused log-in keeps
+        /// the connection for the next try.
+        /// </summary>
         private bool Login(string host, string userName, string password, bool passwordHashed, out string errorMessage, out int errorCode)
         {
             errorCode = 0;
-            client.Disconnect();
-            client.Host = host;
-            client.Port = config.ServerPort;
+            errorMessage = "";
+            if (!client.IsConnected() || client.Host != host || client.Port != config.ServerPort)
+            {
+                if (client.IsConnected())
+                    client.Disconnect();
+                client.Host = host;
+                client.Port = config.ServerPort;
+                if (!client.Connect(connectTimeout, out errorMessage))
+                    return false;
+            }
             client.UserName = userName;
-            if (!client.Connect(connectTimeout, out errorMessage))
-                return false;
-
-            if (client.Login(userName, password, out errorCode, passwordHashed))
-                return true;
-
-            client.Disconnect();
-            return false;
+            return client.Login(userName, password, out errorCode, passwordHashed);
         }
 
         private void FormLogin_Load(object sender, EventArgs e)
