@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net.NetworkInformation;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using DWLPRSrv;
+using ObnoRel;
 
 namespace ElnoNo
 {
@@ -12,8 +16,11 @@ namespace ElnoNo
     /// side or stacked (VerticalView), one of them full screen on request. The Settings menu adds and
     /// removes cameras and opens the general settings. The configuration is loaded here, written with
     /// its defaults on the first run, and saved when the window closes.
+    /// It hosts the sensor plug-ins and modules of the configuration (Settings → Advanced registers
+    /// more): modules reach the server through it (IModuleMaster) and show their controls on the
+    /// administrator tab, chosen in its combo box.
     /// </summary>
-    public class Form1 : Form
+    public class Form1 : Form, IModuleMaster
     {
         /// <summary>
         /// The running configuration, %USERPROFILE%\DetectWORKS\ElnoNo.xml.
@@ -36,6 +43,8 @@ namespace ElnoNo
 
         List<CamControl> cameras = new List<CamControl>();
         CamControl fullScreenCamera = null;
+        List<ISensor> sensors = new List<ISensor>();
+        DataServerClient client = new DataServerClient();
 
         /// <summary>
         /// mainForm, config and licenseManager are set before the first camera: its threads read
@@ -63,6 +72,16 @@ namespace ElnoNo
                 }
             }
             LayoutCameras();
+
+            // the modules find the cameras and the sensor ready when they are initialised
+            foreach (string path in config.SensorPlugins)
+            {
+                LoadSensor(path);
+            }
+            foreach (ModuleInfo info in config.Modules)
+            {
+                LoadModule(info);
+            }
         }
 
         /// <summary>
@@ -146,6 +165,7 @@ namespace ElnoNo
             CamControl cam = new CamControl(camProp);
             camProp.CamControl = cam;
             cam.ShowInfoWindow = config.ShowInfoWindow;
+            cam.SetAdminMode(tabControl1.SelectedTab == tabPageAdministrator);
             cameras.Add(cam);
             tableCameras.Controls.Add(cam);
         }
@@ -273,6 +293,219 @@ namespace ElnoNo
             LayoutCameras();
         }
 
+        /// <summary>
+        /// Loads a sensor plug-in DLL (an absolute path) and initialises it; false when it is none.
+        /// </summary>
+        bool LoadSensor(string path)
+        {
+            ISensor sensor = Plugin.GetSensorPlugin(path);
+            if (sensor == null || !sensor.Init())
+            {
+                Program.Log("LPR Server could not load the sensor plug-in " + path + ".", EventLogEntryType.Warning);
+                return false;
+            }
+            sensors.Add(sensor);
+            return true;
+        }
+
+        /// <summary>
+        /// Creates the module's class from its DLL, initialises it with this window as its master
+        /// and puts its control on the administrator tab, listed in the combo box by DispName.
+        /// </summary>
+        bool LoadModule(ModuleInfo info)
+        {
+            try
+            {
+                info.module = (IModule)Assembly.LoadFile(info.modulePath).CreateInstance(info.className);
+                info.module.Init(this, info.moduleID);
+            }
+            catch (Exception ex)
+            {
+                Program.Log("LPR Server could not load the module " + info.className + " of " + info.modulePath + ". " + ex.Message, EventLogEntryType.Warning);
+                return false;
+            }
+            Control control = info.module.GetControl();
+            control.Dock = DockStyle.Fill;
+            control.Visible = false;
+            panelModules.Controls.Add(control);
+            comboModules.Items.Add(info);
+            if (comboModules.SelectedIndex < 0)
+            {
+                comboModules.SelectedIndex = 0;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Adds a sensor plug-in DLL to the configuration and loads it; false when it is none.
+        /// </summary>
+        public bool RegisterSensor(string path)
+        {
+            if (!LoadSensor(path))
+            {
+                return false;
+            }
+            config.SensorPlugins.Add(path);
+            config.Save(true);
+            return true;
+        }
+
+        /// <summary>
+        /// Adds every module class of the DLL to the configuration, each under a module ID of its
+        /// own, and loads it. Returns how many were added.
+        /// </summary>
+        public int RegisterModule(string path)
+        {
+            Type[] types;
+            try
+            {
+                types = Assembly.LoadFile(path).GetTypes();
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+            int added = 0;
+            foreach (Type type in types)
+            {
+                if (type.IsClass && !type.IsAbstract && typeof(IModule).IsAssignableFrom(type))
+                {
+                    int id = 1;
+                    while (config.Modules.Exists(m => m.moduleID == id.ToString()))
+                    {
+                        id++;
+                    }
+                    ModuleInfo info = new ModuleInfo();
+                    info.modulePath = path;
+                    info.className = type.FullName;
+                    info.moduleID = id.ToString();
+                    if (LoadModule(info))
+                    {
+                        config.Modules.Add(info);
+                        added++;
+                    }
+                }
+            }
+            if (added > 0)
+            {
+                config.Save(true);
+            }
+            return added;
+        }
+
+        public List<ICamera> GetCameras()
+        {
+            return new List<ICamera>(cameras);
+        }
+
+        /// <summary>
+        /// The modules' connection to the data server, logged in as this LPR server's user the way
+        /// the cameras log in; made again when it is not connected.
+        /// </summary>
+        public DataServerClient GetClient()
+        {
+            lock (client)
+            {
+                if (!client.IsConnected())
+                {
+                    client.Host = config.server_host;
+                    client.Port = config.server_port;
+                    client.UserName = "$" + config.server_user;
+                    client.Password = config.server_password;
+                    string error;
+                    int loginError;
+                    if (!client.Connect(5000, out error) || !client.Login(out loginError))
+                    {
+                        client.Disconnect();
+                        Program.Log("Modules cannot use LPR Data Server. " + error, EventLogEntryType.Warning);
+                    }
+                }
+            }
+            return client;
+        }
+
+        /// <summary>
+        /// The first sensor plug-in loaded, or null.
+        /// </summary>
+        public ISensor GetSensor()
+        {
+            return sensors.Count > 0 ? sensors[0] : null;
+        }
+
+        public string GetConfigFolder()
+        {
+            return Path.GetDirectoryName(config.configFile);
+        }
+
+        /// <summary>
+        /// A module that names licences needs the licence of the engine's licence manager.
+        /// </summary>
+        public bool CheckLic(IModule sender)
+        {
+            return sender.GetLicID().Count == 0 || licenseManager.IsLicensed;
+        }
+
+        public void FireServerEvent(int eventID, byte[] param)
+        {
+            GetClient().FireServerEvent(eventID, param);
+        }
+
+        private void comboModules_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            foreach (ModuleInfo info in comboModules.Items)
+            {
+                info.module.GetControl().Visible = (info == comboModules.SelectedItem);
+            }
+        }
+
+        /// <summary>
+        /// The cameras are in admin mode while the administrator tab is shown.
+        /// </summary>
+        private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            foreach (CamControl cam in cameras)
+            {
+                cam.SetAdminMode(tabControl1.SelectedTab == tabPageAdministrator);
+            }
+        }
+
+        private void registerSensorToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "Plug-ins (*.dll)|*.dll";
+            if (dialog.ShowDialog(this) == DialogResult.OK && !RegisterSensor(dialog.FileName))
+            {
+                MessageBox.Show(this, dialog.FileName + " is not a sensor plug-in.", "Register sensor plug-in", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        private void registerModuleToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Filter = "Modules (*.dll)|*.dll";
+            if (dialog.ShowDialog(this) == DialogResult.OK && RegisterModule(dialog.FileName) == 0)
+            {
+                MessageBox.Show(this, dialog.FileName + " holds no module.", "Register module", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        private void sensorConfigurationToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
+        {
+            sensorConfigurationToolStripMenuItem.DropDownItems.Clear();
+            foreach (ISensor sensor in sensors)
+            {
+                ToolStripMenuItem item = new ToolStripMenuItem(sensor.Name);
+                item.Tag = sensor;
+                item.Click += new EventHandler(sensorItem_Click);
+                sensorConfigurationToolStripMenuItem.DropDownItems.Add(item);
+            }
+        }
+
+        private void sensorItem_Click(object sender, EventArgs e)
+        {
+            ((ISensor)((ToolStripMenuItem)sender).Tag).ShowConfiguration();
+        }
+
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             bClosingStarted = true;
@@ -289,6 +522,7 @@ namespace ElnoNo
                 Program.Log("LPR Server could not save its configuration. " + ex.Message, System.Diagnostics.EventLogEntryType.Error);
             }
             MilestoneLib.MilestoneSystem.Logout();
+            client.Disconnect();
         }
 
         #region Windows Form Designer generated code
@@ -299,7 +533,16 @@ namespace ElnoNo
         private ToolStripMenuItem removeCameraToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator1;
         private ToolStripMenuItem generalToolStripMenuItem;
+        private ToolStripMenuItem advancedToolStripMenuItem;
+        private ToolStripMenuItem registerSensorToolStripMenuItem;
+        private ToolStripMenuItem registerModuleToolStripMenuItem;
+        private ToolStripMenuItem sensorConfigurationToolStripMenuItem;
+        private TabControl tabControl1;
+        private TabPage tabPageCameras;
+        private TabPage tabPageAdministrator;
         private TableLayoutPanel tableCameras;
+        private ComboBox comboModules;
+        private Panel panelModules;
 
         private void InitializeComponent()
         {
@@ -309,8 +552,20 @@ namespace ElnoNo
             this.removeCameraToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.generalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.advancedToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.registerSensorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.registerModuleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.sensorConfigurationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tabControl1 = new System.Windows.Forms.TabControl();
+            this.tabPageCameras = new System.Windows.Forms.TabPage();
+            this.tabPageAdministrator = new System.Windows.Forms.TabPage();
             this.tableCameras = new System.Windows.Forms.TableLayoutPanel();
+            this.comboModules = new System.Windows.Forms.ComboBox();
+            this.panelModules = new System.Windows.Forms.Panel();
             this.menuStrip1.SuspendLayout();
+            this.tabControl1.SuspendLayout();
+            this.tabPageCameras.SuspendLayout();
+            this.tabPageAdministrator.SuspendLayout();
             this.SuspendLayout();
             // 
             // menuStrip1
@@ -328,7 +583,8 @@ namespace ElnoNo
             this.addCameraToolStripMenuItem,
             this.removeCameraToolStripMenuItem,
             this.toolStripSeparator1,
-            this.generalToolStripMenuItem});
+            this.generalToolStripMenuItem,
+            this.advancedToolStripMenuItem});
             this.settingsToolStripMenuItem.Name = "settingsToolStripMenuItem";
             this.settingsToolStripMenuItem.Text = "Settings";
             // 
@@ -351,21 +607,86 @@ namespace ElnoNo
             this.generalToolStripMenuItem.Text = "General...";
             this.generalToolStripMenuItem.Click += new System.EventHandler(this.generalToolStripMenuItem_Click);
             // 
+            // advancedToolStripMenuItem
+            // 
+            this.advancedToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.registerSensorToolStripMenuItem,
+            this.registerModuleToolStripMenuItem,
+            this.sensorConfigurationToolStripMenuItem});
+            this.advancedToolStripMenuItem.Name = "advancedToolStripMenuItem";
+            this.advancedToolStripMenuItem.Text = "Advanced";
+            // 
+            // registerSensorToolStripMenuItem
+            // 
+            this.registerSensorToolStripMenuItem.Name = "registerSensorToolStripMenuItem";
+            this.registerSensorToolStripMenuItem.Text = "Register sensor plug-in...";
+            this.registerSensorToolStripMenuItem.Click += new System.EventHandler(this.registerSensorToolStripMenuItem_Click);
+            // 
+            // registerModuleToolStripMenuItem
+            // 
+            this.registerModuleToolStripMenuItem.Name = "registerModuleToolStripMenuItem";
+            this.registerModuleToolStripMenuItem.Text = "Register module...";
+            this.registerModuleToolStripMenuItem.Click += new System.EventHandler(this.registerModuleToolStripMenuItem_Click);
+            // 
+            // sensorConfigurationToolStripMenuItem
+            // 
+            this.sensorConfigurationToolStripMenuItem.Name = "sensorConfigurationToolStripMenuItem";
+            this.sensorConfigurationToolStripMenuItem.Text = "Sensor configuration";
+            this.sensorConfigurationToolStripMenuItem.DropDownItems.Add(new System.Windows.Forms.ToolStripMenuItem());
+            this.sensorConfigurationToolStripMenuItem.DropDownOpening += new System.EventHandler(this.sensorConfigurationToolStripMenuItem_DropDownOpening);
+            // 
+            // tabControl1
+            // 
+            this.tabControl1.Controls.Add(this.tabPageCameras);
+            this.tabControl1.Controls.Add(this.tabPageAdministrator);
+            this.tabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tabControl1.Location = new System.Drawing.Point(0, 24);
+            this.tabControl1.Name = "tabControl1";
+            this.tabControl1.SelectedIndex = 0;
+            this.tabControl1.Size = new System.Drawing.Size(1024, 720);
+            this.tabControl1.TabIndex = 1;
+            this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
+            // 
+            // tabPageCameras
+            // 
+            this.tabPageCameras.Controls.Add(this.tableCameras);
+            this.tabPageCameras.Name = "tabPageCameras";
+            this.tabPageCameras.Text = "Cameras";
+            // 
+            // tabPageAdministrator
+            // 
+            this.tabPageAdministrator.Controls.Add(this.panelModules);
+            this.tabPageAdministrator.Controls.Add(this.comboModules);
+            this.tabPageAdministrator.Name = "tabPageAdministrator";
+            this.tabPageAdministrator.Text = "Administrator";
+            // 
             // tableCameras
             // 
             this.tableCameras.BackColor = System.Drawing.SystemColors.ControlDark;
             this.tableCameras.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tableCameras.Location = new System.Drawing.Point(0, 24);
             this.tableCameras.Name = "tableCameras";
-            this.tableCameras.Size = new System.Drawing.Size(1024, 720);
-            this.tableCameras.TabIndex = 1;
+            this.tableCameras.TabIndex = 0;
+            // 
+            // comboModules
+            // 
+            this.comboModules.Dock = System.Windows.Forms.DockStyle.Top;
+            this.comboModules.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboModules.Name = "comboModules";
+            this.comboModules.TabIndex = 0;
+            this.comboModules.SelectedIndexChanged += new System.EventHandler(this.comboModules_SelectedIndexChanged);
+            // 
+            // panelModules
+            // 
+            this.panelModules.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelModules.Name = "panelModules";
+            this.panelModules.TabIndex = 1;
             // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1024, 744);
-            this.Controls.Add(this.tableCameras);
+            this.Controls.Add(this.tabControl1);
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "Form1";
@@ -373,6 +694,9 @@ namespace ElnoNo
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
+            this.tabPageCameras.ResumeLayout(false);
+            this.tabPageAdministrator.ResumeLayout(false);
+            this.tabControl1.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

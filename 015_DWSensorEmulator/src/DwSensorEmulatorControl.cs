@@ -59,11 +59,11 @@ namespace DWSensorEmulator
             // Outputs are polled because SetPin raises no event for the panel.
             if (DWSensorEmulator.SENSOR != null)
             {
-                cbDO1.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(0);
-                cbDO2.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(1);
-                cbDO3.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(2);
-                cbDO4.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(3);
-                cbDO0.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(4);
+                cbDO0.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(0);
+                cbDO1.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(1);
+                cbDO2.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(2);
+                cbDO3.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(3);
+                cbDO4.Checked = DWSensorEmulator.SENSOR.GetDOPinToShowOnEmulator(4);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -8,6 +9,8 @@ using System.Threading;
 using System.Windows.Forms;
 using DWLPRSrv;
 using ElnoNo;
+using ObnoRel;
+using Tests.BrabeBex;
 using Xunit;
 
 namespace Tests.ElnoNo
@@ -112,6 +115,130 @@ namespace Tests.ElnoNo
             Assert.True(frames > 10);
             Assert.Contains("No License. The LPR will be disabled.", File.ReadAllText(log));
             Assert.Equal(0, plates);
+        }
+
+        /// <summary>
+        /// A module named in the settings is made and initialised with the window as its master,
+        /// its control is on the administrator tab, its server events reach the data server's
+        /// clients through the window's connection, and the licence it names is refused.
+        /// </summary>
+        [Fact]
+        public void AModuleOfTheSettingsWorksThroughTheWindowAndItsLicenceIsRefused()
+        {
+            using (DataServerFixture server = new DataServerFixture())
+            {
+                Configuration config = PointAtClosedDataServer();
+                config.server_port = server.Port;
+                config.server_user = "operator";
+                config.server_password = Password.GetPasswordHash(DataServerFixture.OperatorPassword);
+                ModuleInfo info = new ModuleInfo();
+                info.modulePath = typeof(LicensedModule).Assembly.Location;
+                info.className = typeof(LicensedModule).FullName;
+                info.moduleID = "7";
+                config.Modules.Add(info);
+                config.Save(true);
+                DataServerClient listener = server.Connect();
+                List<byte[]> heard = new List<byte[]>();
+                listener.OnServerEventReceived += (sender, id, param) => heard.Add(param);
+                listener.RegisterServerEvents(new List<int> { 10 });
+                bool shown = false, licensed = true;
+
+                RunMainWindow(form =>
+                {
+                    if (LicensedModule.master == null)
+                    {
+                        return true;
+                    }
+                    if (!shown)
+                    {
+                        shown = IsIn(form, LicensedModule.control);
+                        licensed = form.CheckLic(Form1.config.Modules[0].module);
+                        LicensedModule.master.FireServerEvent(10, new byte[] { 1, 2, 3 });
+                    }
+                    return heard.Count > 0;
+                }, 5000);
+
+                Assert.IsType<Form1>(LicensedModule.master);
+                Assert.Equal("7", LicensedModule.moduleID);
+                Assert.True(shown);
+                Assert.False(licensed);
+                Assert.Equal(new byte[] { 1, 2, 3 }, Assert.Single(heard));
+            }
+        }
+
+        /// <summary>
+        /// A module that needs licence 2 and keeps what it was initialised with.
+        /// </summary>
+        public class LicensedModule : IModule
+        {
+            public static IModuleMaster master;
+            public static string moduleID;
+            public static Label control = new Label();
+
+            public void Init(IModuleMaster master, string moduleID)
+            {
+                LicensedModule.master = master;
+                LicensedModule.moduleID = moduleID;
+            }
+
+            public Control GetControl() { return control; }
+            public string DispName { get { return "Licensed"; } }
+            public List<int> GetLicID() { return new List<int> { 2 }; }
+        }
+
+        /// <summary>
+        /// The emulator DLL named as sensor plug-in in the settings is loaded and reads its saved
+        /// inputs; registered as module from the window, its panel is on the administrator tab,
+        /// needs no licence, a toggled input reaches the sensor's subscribers and an output set
+        /// shows on its own pin.
+        /// </summary>
+        [Fact]
+        public void TheEmulatorAsSensorAndModuleDrivesItsPinsFromTheAdministratorTab()
+        {
+            Configuration config = PointAtClosedDataServer();
+            string emulator = typeof(DWSensorEmulator.DWSensorEmulator).Assembly.Location;
+            config.SensorPlugins.Add(emulator);
+            config.Save(true);
+            Directory.CreateDirectory(Path.Combine(userFolder, "DorraDor"));
+            File.WriteAllText(Path.Combine(userFolder, "DorraDor", "DWSensorEmulator.xml"),
+                "<DWSensorEmulator><DIPins><boolean>false</boolean><boolean>false</boolean><boolean>true</boolean></DIPins></DWSensorEmulator>");
+            // the first emulator made is the one its panel drives
+            DWSensorEmulator.DWSensorEmulator.SENSOR = null;
+            List<string> changes = new List<string>();
+            Control panel = null;
+            bool savedInput = false, licensed = false, shown = false, output3 = false, output4 = true;
+            int added = 0;
+
+            RunMainWindow(form =>
+            {
+                if (panel == null)
+                {
+                    ISensor sensor = form.GetSensor();
+                    savedInput = sensor.GetPin(0, 2);
+                    sensor.DigitalInputStatusChange += (sender, device, pin, state) => changes.Add(device + ":" + pin + ":" + state);
+                    added = form.RegisterModule(emulator);
+                    panel = Form1.config.Modules[0].module.GetControl();
+                    licensed = form.CheckLic(Form1.config.Modules[0].module);
+                    ((TabControl)form.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
+                    ((CheckBox)panel.Controls.Find("cbDI1", true)[0]).Checked = true;
+                    sensor.SetPin(0, 3, true);
+                    return false;
+                }
+                shown = panel.Visible && IsIn(form, panel);
+                output3 = ((CheckBox)panel.Controls.Find("cbDO3", true)[0]).Checked;
+                output4 = ((CheckBox)panel.Controls.Find("cbDO4", true)[0]).Checked;
+                // the panel polls the outputs on a timer of its own
+                return output3;
+            }, 5000);
+
+            Assert.True(savedInput);
+            Assert.Equal(1, added);
+            Assert.Equal("DWSensorEmulator.DwSensorEmulatorControl", Assert.Single(Form1.LoadConfiguration(configFile).Modules).className);
+            Assert.True(licensed);
+            Assert.True(shown);
+            Assert.Equal(new[] { "0:1:True" }, changes);
+            Assert.True(output3);
+            Assert.False(output4);
         }
 
         /// <summary>
