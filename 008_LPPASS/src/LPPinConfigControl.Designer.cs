@@ -141,7 +141,9 @@ namespace LPPASS
             // LPPinConfigControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // Inherit: the form that holds the control scales it and its fields together (a control
+            // scaling itself keeps, under Mono, the smaller size the form then gives it).
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.rbLow);
             this.Controls.Add(this.rbHigh);
             this.Controls.Add(this.labelLevel);
