@@ -11,6 +11,7 @@ namespace BlackListModule
     /// One alert level: who gets the mail, whether the plate or the description goes in the
     /// subject, and whether the plate image is attached.
     /// </summary>
+    [TypeConverter(typeof(ExpandableObjectConverter))]
     public class EmailNotifyLevelCfg
     {
         public string EmailAddress
