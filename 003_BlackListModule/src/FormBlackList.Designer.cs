@@ -30,7 +30,6 @@ namespace BlackListModule
             // 
             // dgvBlackList
             // 
-            this.dgvBlackList.AutoGenerateColumns = false;
             this.dgvBlackList.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvBlackList.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.colPlateNumber,
@@ -44,23 +43,21 @@ namespace BlackListModule
             // 
             // colPlateNumber
             // 
-            this.colPlateNumber.DataPropertyName = "PlateNumber";
             this.colPlateNumber.HeaderText = "Plate number";
             this.colPlateNumber.Name = "colPlateNumber";
             // 
             // colComments
             // 
-            this.colComments.DataPropertyName = "Comments";
             this.colComments.FillWeight = 200F;
             this.colComments.HeaderText = "Comments";
             this.colComments.Name = "colComments";
             // 
             // colLevel
             // 
-            this.colLevel.DataPropertyName = "Level";
             this.colLevel.FillWeight = 60F;
             this.colLevel.HeaderText = "Alarm level";
             this.colLevel.Name = "colLevel";
+            this.colLevel.ValueType = typeof(int);
             // 
             // panelButtons
             // 

@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace BlackListModule
 {
     /// <summary>
-    /// Edits the module's black list in place (the checker uses the edits at once) and saves it to
-    /// the module's list file, one CSV row an entry.
+    /// Edits the module's black list: Save puts the rows in the list the checker uses and writes
+    /// them to the module's list file, one CSV row an entry. Rows without a plate number are left out.
     /// </summary>
     public partial class FormBlackList : Form
     {
@@ -23,16 +23,33 @@ namespace BlackListModule
         public void SetBlackList(SafeBindingList<BlackListItem> list)
         {
             blackList = list;
-            dgvBlackList.DataSource = list;
+            foreach (BlackListItem item in list)
+            {
+                dgvBlackList.Rows.Add(item.PlateNumber, item.Comments, item.Level);
+            }
         }
 
         private void btnSave_Click(object sender, EventArgs e)
         {
             dgvBlackList.EndEdit();
+            List<BlackListItem> items = new List<BlackListItem>();
             List<string> lines = new List<string>();
-            foreach (BlackListItem item in blackList)
+            foreach (DataGridViewRow row in dgvBlackList.Rows)
             {
-                lines.Add(item.ToCsvRowString());
+                BlackListItem item = new BlackListItem();
+                item.PlateNumber = Convert.ToString(row.Cells[colPlateNumber.Index].Value).Trim();
+                item.Comments = Convert.ToString(row.Cells[colComments.Index].Value);
+                item.Level = Convert.ToInt32(row.Cells[colLevel.Index].Value);
+                if (!row.IsNewRow && item.PlateNumber.Length > 0)
+                {
+                    items.Add(item);
+                    lines.Add(item.ToCsvRowString());
+                }
+            }
+            blackList.Clear();
+            foreach (BlackListItem item in items)
+            {
+                blackList.Add(item);
             }
             try
             {

@@ -24,14 +24,17 @@ namespace BlackListModule
         }
 
         /// <summary>
-        /// Sends one test e-mail, with the SMTP fields as entered, to the addresses of all levels.
+        /// Sends one test e-mail, with the SMTP fields as entered, to the addresses the levels have.
         /// </summary>
         private void btnTestEmail_Click(object sender, EventArgs e)
         {
             List<string> recipients = new List<string>();
             foreach (EmailNotifyLevelCfg level in config.GetNotifyLevels())
             {
-                recipients.Add(level.EmailAddress);
+                if (!string.IsNullOrWhiteSpace(level.EmailAddress))
+                {
+                    recipients.Add(level.EmailAddress);
+                }
             }
             BlackListControl.SendMail(string.Join(";", recipients), "Test e-mail", "Test e-mail from the black list module\n", null,
                 tbSmtpUser.Text, tbSmtpPassword.Text, tbSenderEmail.Text, tbSmtpServer.Text, true, null);

@@ -103,13 +103,14 @@ namespace Tests.BlackListModule
             BlackListControl control = new BlackListControl();
             SafeBindingList<BlackListItem> list = new SafeBindingList<BlackListItem>();
             list.Add(new BlackListItem { PlateNumber = "AB123", Comments = "red car, \"fast\"", Level = 3 });
-            list.Add(new BlackListItem { PlateNumber = "CD456", Comments = "", Level = 1 });
             using (FormBlackList editor = new FormBlackList(control))
             {
                 editor.SetBlackList(list);
                 editor.Show();
+                Get<DataGridView>(editor, "dgvBlackList").Rows.Add("CD456", "", 1);
                 Get<Button>(editor, "btnSave").PerformClick();
             }
+            Assert.Equal(new[] { "AB123", "CD456" }, list.Select(i => i.PlateNumber));
             File.AppendAllText(control.config.BlackListFileName, "PlateNumber,Comments,Level\nEF789;no commas;2\n\"GH\"1\",x,1\n,empty plate,1\n");
 
             BlackListControl loaded = new BlackListControl();
