@@ -1887,7 +1887,9 @@ namespace ElnoNo
                             }
                             if (mFrameImg == null)
                             {
-                                mFrameImg = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat);
+                                // A copy: the frame memory is the capture control's, and the
+                                // copies below would read and write the same rows.
+                                mFrameImg = (Bitmap)GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone();
                             }
                             else
                             {
@@ -2676,7 +2678,11 @@ namespace ElnoNo
                     m_camProp.ZoneMaskBitmap = true;
                     m_camProp.ZomeMaskBitmapFile = System.Environment.GetEnvironmentVariable("USERPROFILE") + "\\DorraDor\\" + m_camProp.Id + "_mask.png";
 
-                    img.Save(m_camProp.ZomeMaskBitmapFile, ImageFormat.Png);
+                    // Through a stream, as Mono's Image.Save(string) takes the '\' path as a file name.
+                    using (System.IO.FileStream maskFile = System.IO.File.Create(m_camProp.ZomeMaskBitmapFile))
+                    {
+                        img.Save(maskFile, ImageFormat.Png);
+                    }
                     m_engine.SetMaskFromFile(m_camProp.ZomeMaskBitmapFile);
                 }
                 else
@@ -3334,8 +3340,8 @@ namespace ElnoNo
 
             var now = DateTime.Now;
             // A new file starts whenever the current hour differs from the hour of the last
-            // switch.
-            if (now > dtDVRStartTime && now.Hour != dtDVRStartTime.Hour)
+            // switch, also at the first tick between midnight and one o'clock.
+            if (now > dtDVRStartTime && (now.Hour != dtDVRStartTime.Hour || now.Date != dtDVRStartTime.Date))
             {
                 dtDVRStartTime = DateTime.Now;
                 axVideoCapture1.OutputFileName = GetDVRNewFileName();
@@ -3748,11 +3754,13 @@ namespace ElnoNo
         private void numMinCharHeight_ValueChanged(object sender, EventArgs e)
         {
             m_camProp.MinCharHeight = (int)numMinCharHeight.Value;
+            ApplyANPREngineSettings(m_engine);
         }
 
         private void numMaxCharHeight_ValueChanged(object sender, EventArgs e)
         {
             m_camProp.MaxCharHeight = (int)numMaxCharHeight.Value;
+            ApplyANPREngineSettings(m_engine);
         }
 
         /// <summary>
@@ -3925,6 +3933,7 @@ namespace ElnoNo
             try
             {
                 m_camProp.DeviationAngle = (int)numDeviationAngle.Value;
+                ApplyANPREngineSettings(m_engine);
                 Form1.config.Save(true);
             }
             catch (System.Exception)
@@ -3938,6 +3947,7 @@ namespace ElnoNo
             try
             {
                 m_camProp.RotateAngle = (int)numRotateAngle.Value;
+                ApplyANPREngineSettings(m_engine);
                 Form1.config.Save(true);
             }
             catch (System.Exception)
@@ -4105,7 +4115,8 @@ namespace ElnoNo
             this.dataGridView1.RowTemplate.DefaultCellStyle.ForeColor = System.Drawing.SystemColors.ControlText;
             this.dataGridView1.RowTemplate.DefaultCellStyle.SelectionBackColor = System.Drawing.SystemColors.ControlDark;
             this.dataGridView1.RowTemplate.DefaultCellStyle.SelectionForeColor = System.Drawing.SystemColors.ControlText;
-            this.dataGridView1.RowTemplate.Height = 14;
+            // Mono draws no text in a cell lower than 15 px at this font.
+            this.dataGridView1.RowTemplate.Height = 15;
             this.dataGridView1.RowTemplate.ReadOnly = true;
             this.dataGridView1.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.dataGridView1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;

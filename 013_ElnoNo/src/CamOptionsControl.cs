@@ -44,7 +44,8 @@ namespace ElnoNo
 
         /// <summary>
         /// Background consumer of jobQueue. Each job is sent as an HTTP GET to the camera and the
-        /// response body is ignored. It runs until the main form starts closing.
+        /// response body is ignored. It runs until the main form starts closing or the next
+        /// SetCamProperties starts another.
         /// </summary>
         public void ThreadProc(Object state)
         {
@@ -69,7 +70,9 @@ namespace ElnoNo
             // Once any request has failed and been logged, later failures on this thread are not
             // logged again.
             bool isLogState = false;
-            while (!Form1.mainForm.bClosingStarted && host.Length > 0)
+            // A thread started by an earlier SetCamProperties stops, so jobs go to the camera as
+            // it is set now.
+            while (!Form1.mainForm.bClosingStarted && host.Length > 0 && camOptCtrl.thread == System.Threading.Thread.CurrentThread)
             {
                 // This unlocked check avoids taking the lock while idle. It is repeated under the
                 // lock because the queue may have been emptied in between.

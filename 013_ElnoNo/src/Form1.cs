@@ -146,6 +146,7 @@ namespace ElnoNo
             CamControl cam = new CamControl(camProp);
             camProp.CamControl = cam;
             cam.ShowInfoWindow = config.ShowInfoWindow;
+            cam.SetAdminMode(adminModeToolStripMenuItem.Checked);
             cameras.Add(cam);
             tableCameras.Controls.Add(cam);
         }
@@ -198,9 +199,11 @@ namespace ElnoNo
             for (int i = 0; i < cameras.Count; i++)
             {
                 CamControl cam = cameras[i];
-                cam.Visible = (fullScreenCamera == null || cam == fullScreenCamera);
+                // Visible reads false while the window is not shown yet, so it is not read back.
+                bool shown = (fullScreenCamera == null || cam == fullScreenCamera);
+                cam.Visible = shown;
                 cam.FullScreenButtonVisible = cameras.Count > 1;
-                float share = cam.Visible ? 100f / shownCount : 0;
+                float share = shown ? 100f / shownCount : 0;
                 if (config.VerticalView)
                 {
                     tableCameras.RowStyles.Add(new RowStyle(SizeType.Percent, share));
@@ -212,9 +215,16 @@ namespace ElnoNo
                     tableCameras.SetCellPosition(cam, new TableLayoutPanelCellPosition(i, 0));
                 }
             }
-            // the other direction's single row or column; styles past the counts are not used
-            tableCameras.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            tableCameras.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            // the other direction's single row or column; Mono shares the width and height among
+            // all styles, also those past the counts
+            if (config.VerticalView)
+            {
+                tableCameras.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+            }
+            else
+            {
+                tableCameras.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            }
             tableCameras.ResumeLayout();
         }
 
@@ -273,6 +283,17 @@ namespace ElnoNo
             LayoutCameras();
         }
 
+        /// <summary>
+        /// The cameras show their admin-only log lines and their state while it is on.
+        /// </summary>
+        private void adminModeToolStripMenuItem_CheckedChanged(object sender, EventArgs e)
+        {
+            foreach (CamControl cam in cameras)
+            {
+                cam.SetAdminMode(adminModeToolStripMenuItem.Checked);
+            }
+        }
+
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             bClosingStarted = true;
@@ -299,6 +320,7 @@ namespace ElnoNo
         private ToolStripMenuItem removeCameraToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator1;
         private ToolStripMenuItem generalToolStripMenuItem;
+        private ToolStripMenuItem adminModeToolStripMenuItem;
         private TableLayoutPanel tableCameras;
 
         private void InitializeComponent()
@@ -309,6 +331,7 @@ namespace ElnoNo
             this.removeCameraToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.generalToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.adminModeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tableCameras = new System.Windows.Forms.TableLayoutPanel();
             this.menuStrip1.SuspendLayout();
             this.SuspendLayout();
@@ -328,7 +351,8 @@ namespace ElnoNo
             this.addCameraToolStripMenuItem,
             this.removeCameraToolStripMenuItem,
             this.toolStripSeparator1,
-            this.generalToolStripMenuItem});
+            this.generalToolStripMenuItem,
+            this.adminModeToolStripMenuItem});
             this.settingsToolStripMenuItem.Name = "settingsToolStripMenuItem";
             this.settingsToolStripMenuItem.Text = "Settings";
             // 
@@ -350,6 +374,13 @@ namespace ElnoNo
             this.generalToolStripMenuItem.Name = "generalToolStripMenuItem";
             this.generalToolStripMenuItem.Text = "General...";
             this.generalToolStripMenuItem.Click += new System.EventHandler(this.generalToolStripMenuItem_Click);
+            // 
+            // adminModeToolStripMenuItem
+            // 
+            this.adminModeToolStripMenuItem.CheckOnClick = true;
+            this.adminModeToolStripMenuItem.Name = "adminModeToolStripMenuItem";
+            this.adminModeToolStripMenuItem.Text = "Administrator mode";
+            this.adminModeToolStripMenuItem.CheckedChanged += new System.EventHandler(this.adminModeToolStripMenuItem_CheckedChanged);
             // 
             // tableCameras
             // 

@@ -96,8 +96,7 @@ namespace ElnoNo
 
         #region  Functions Calculate sunrise and sunset through given GPS
         /// <summary>
-        /// Always returns true. Times are built on the current UTC date with no time zone offset
-        /// added (tz is 0), so the results are in UTC hours.
+        /// Always returns true. The results are in UTC (tz is 0), the sunrise before the sunset.
         /// </summary>
         public static bool CalculateSunriseSunsetTime(double i_dLatt, double i_dLong, out DateTime odtSunriseTime, out DateTime odtSunSetTime)
         {
@@ -111,7 +110,9 @@ namespace ElnoNo
             double y, m, d, h = 0.0, n, sr, sset, dlatt, dlong, tz;
 
             DateTime today = System.DateTime.Now;
-            DateTime dateThisDay = localZone.ToUniversalTime( today );
+            // The day is the one at that longitude, so the times found are those of the sun's day
+            // now running or next there.
+            DateTime dateThisDay = localZone.ToUniversalTime( today ).AddHours(i_dLong / 15);
 
             y = dateThisDay.Year; // Input: Year,
             m = dateThisDay.Month; // month,
@@ -154,19 +155,10 @@ namespace ElnoNo
             // Compute local time and account for timezone
             sr = 12 - (12 * latt / pi) + tz - (dlong / 15) + tr / 60;
             sset = 12 + (12 * latt / pi) + tz - (dlong / 15) + tr / 60;
-            /* adjust times for value being > 24.0 hours */
-            if (sr > 24)
-                sr = sr - 24;
-            if (sset > 24)
-                sset = sset - 24;
-            int sunriseH = (int)sr;
-            // Minutes are truncated, not rounded; 6.99 h gives 06:59.
-            int sunriseM = (int)((sr - sunriseH) * 60);
-            odtSunriseTime = new DateTime((int)y, (int)m, (int)d, sunriseH, sunriseM, 0);
-
-            int SunsetH = (int)sset;
-            int SunsetM = (int)((sset - SunsetH) * 60);
-            odtSunSetTime = new DateTime((int)y, (int)m, (int)d, SunsetH, SunsetM, 0);
+            // Hours below 0 or from 24 on fall on the day before or after. Minutes are truncated,
+            // not rounded; 6.99 h gives 06:59.
+            odtSunriseTime = new DateTime((int)y, (int)m, (int)d).AddMinutes((int)(sr * 60));
+            odtSunSetTime = new DateTime((int)y, (int)m, (int)d).AddMinutes((int)(sset * 60));
             boolResult = true;
 
             return boolResult;

@@ -63,7 +63,7 @@ namespace Tests.ElnoNo
             CamProperties camera = new CamProperties();
             camera.Name = "Gate";
             camera.Type = CameraType.VideoFile;
-            camera.VideoFileName = MakeImages();
+            camera.VideoFileName = MakeImages(userFolder);
             bool shownAfterAdd = false, savedAfterAdd = false, shownAfterRemove = true, savedAfterRemove = true;
 
             RunMainWindow(form =>
@@ -90,7 +90,7 @@ namespace Tests.ElnoNo
             Configuration config = PointAtClosedDataServer();
             CamProperties camera = new CamProperties();
             camera.Type = CameraType.VideoFile;
-            camera.VideoFileName = MakeImages();
+            camera.VideoFileName = MakeImages(userFolder);
             config.Cameras.Add(camera);
             config.Save(true);
             string log = Path.Combine(userFolder, "DorraDor", "ElnoNo.log");
@@ -130,7 +130,7 @@ namespace Tests.ElnoNo
             return config;
         }
 
-        string MakeImages()
+        internal static string MakeImages(string userFolder)
         {
             string folder = Path.Combine(userFolder, "images");
             Directory.CreateDirectory(folder);
@@ -166,7 +166,7 @@ namespace Tests.ElnoNo
         /// 200 ms until it returns true or the time is up; then the window is closed as the user
         /// closes it.
         /// </summary>
-        static void RunMainWindow(Func<Form1, bool> check, int timeoutMs)
+        internal static void RunMainWindow(Func<Form1, bool> check, int timeoutMs)
         {
             Exception error = null;
             Thread thread = new Thread(() =>

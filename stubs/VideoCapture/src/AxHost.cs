@@ -1,7 +1,8 @@
 // Stand-in (stubs/VideoCapture) for the ActiveX hosting of System.Windows.Forms.AxHost, which Mono
 // lacks. Inside namespace AxCynoRex this type is found before System.Windows.Forms.AxHost, so
 // 001's wrapper builds on it unchanged. It hosts no ActiveX: its "control" is the managed
-// CynoRex.CaptureDevice, attached and joined to the wrapper's event sink as soon as it is made.
+// CynoRex.CaptureDevice, attached and joined to the wrapper's event sink as soon as it is made,
+// which paints the frames in it.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -16,6 +17,7 @@ namespace AxCynoRex
         public AxHost(string clsid)
         {
             device = new CaptureDevice(this);
+            DoubleBuffered = true;
             AttachInterfaces();
             CreateSink();
         }
@@ -48,6 +50,12 @@ namespace AxCynoRex
 
         public void EndInit()
         {
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            device.Paint(e.Graphics, ClientRectangle);
         }
 
         protected override void Dispose(bool disposing)

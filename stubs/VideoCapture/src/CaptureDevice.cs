@@ -2,7 +2,8 @@
 // managed capture device. StartCaptureFromFile plays an image file, or the images of a folder in
 // name order, in a loop; StartCapture fetches JPEG snapshots from an http(s) IPCameraURL (with
 // IPCameraUser/IPCameraPassword, at most IPCameraFrameRate a second). It has no local devices,
-// codecs or rtsp, and draws nothing. A source it cannot open or read raises VideoError. Every
+// codecs or rtsp. It shows the frames in its control, at most RenderFPSLimit a second (0: every
+// frame), unless RenderDisable is set. A source it cannot open or read raises VideoError. Every
 // frame goes to the joined sinks' FrameReceivedBuffer as 32-bit rows stored bottom-up; while
 // OutputFileName is set, every frame is also appended to that file as a JPEG (a Motion-JPEG
 // stream). Motion zones are signalled by the difference between consecutive frames.
@@ -35,6 +36,8 @@ namespace CynoRex
         private Capture running;
         private IntPtr frameBuffer = IntPtr.Zero;
         private int frameBufferSize;
+        private Bitmap shownFrame;
+        private int shownFrameTicks;
 
         public CaptureDevice(Control host)
         {
@@ -127,7 +130,8 @@ namespace CynoRex
             if (capture != null && !capture.Stopped)
             {
                 capture.Stopped = true;
-                Raise(sink => sink.VideoStopped());
+                // Reported from the capture side after the call has returned, as the device does.
+                ThreadPool.QueueUserWorkItem(state => Raise(sink => sink.VideoStopped()));
             }
         }
 
@@ -201,6 +205,44 @@ namespace CynoRex
             lock (sinks)
             {
                 sinks.Remove(sink);
+            }
+        }
+
+        /// <summary>
+        /// Draws the last frame shown, scaled to fit the control with its aspect kept.
+        /// </summary>
+        internal void Paint(Graphics graphics, Rectangle area)
+        {
+            lock (host)
+            {
+                if (shownFrame != null && !RenderDisable)
+                {
+                    float scale = Math.Min((float)area.Width / shownFrame.Width, (float)area.Height / shownFrame.Height);
+                    int width = (int)(shownFrame.Width * scale), height = (int)(shownFrame.Height * scale);
+                    graphics.DrawImage(shownFrame, area.X + (area.Width - width) / 2, area.Y + (area.Height - height) / 2, width, height);
+                }
+            }
+        }
+
+        private void Show(Bitmap frame)
+        {
+            if (RenderDisable || (RenderFPSLimit > 0 && unchecked(Environment.TickCount - shownFrameTicks) < 1000 / RenderFPSLimit))
+            {
+                return;
+            }
+            shownFrameTicks = Environment.TickCount;
+            lock (host)
+            {
+                shownFrame?.Dispose();
+                shownFrame = new Bitmap(frame);
+            }
+            try
+            {
+                host.BeginInvoke(new MethodInvoker(host.Invalidate));
+            }
+            catch (InvalidOperationException)
+            {
+                // The control has no window (yet, or any more).
             }
         }
 
@@ -288,11 +330,13 @@ namespace CynoRex
                         frame.UnlockBits(data);
 
                         previousLuma = DetectMotion(pixels, width, height, previousLuma);
+                        Show(frame);
 
                         string outputFileName = OutputFileName;
                         try
                         {
-                            if (outputFileName != recordingName)
+                            // A recording deleted while open (Windows refuses that) starts anew.
+                            if (outputFileName != recordingName || (recording != null && !File.Exists(outputFileName)))
                             {
                                 recordingName = outputFileName;
                                 recording?.Dispose();
