@@ -130,8 +130,16 @@ namespace CynoRex
             if (capture != null && !capture.Stopped)
             {
                 capture.Stopped = true;
-                // Reported from the capture side after the call has returned, as the device does.
-                ThreadPool.QueueUserWorkItem(state => Raise(sink => sink.VideoStopped()));
+                // Reported on the control's thread after the call has returned, as an ActiveX
+                // control's events are.
+                try
+                {
+                    host.BeginInvoke(new MethodInvoker(() => Raise(sink => sink.VideoStopped())));
+                }
+                catch (InvalidOperationException)
+                {
+                    Raise(sink => sink.VideoStopped());
+                }
             }
         }
 
@@ -335,8 +343,10 @@ namespace CynoRex
                         string outputFileName = OutputFileName;
                         try
                         {
-                            // A recording deleted while open (Windows refuses that) starts anew.
-                            if (outputFileName != recordingName || (recording != null && !File.Exists(outputFileName)))
+                            // A recording that could not be opened yet (a capture before this one
+                            // may still hold it) is tried again, and one deleted while open
+                            // (Windows refuses that) starts anew.
+                            if (outputFileName != recordingName || recording == null || !File.Exists(outputFileName))
                             {
                                 recordingName = outputFileName;
                                 recording?.Dispose();
