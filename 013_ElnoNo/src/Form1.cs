@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.NetworkInformation;
 using System.Reflection;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using DWLPRSrv;
@@ -218,9 +219,11 @@ namespace ElnoNo
             for (int i = 0; i < cameras.Count; i++)
             {
                 CamControl cam = cameras[i];
-                cam.Visible = (fullScreenCamera == null || cam == fullScreenCamera);
+                // Visible reads false while the window is not shown yet, so it is not read back.
+                bool shown = (fullScreenCamera == null || cam == fullScreenCamera);
+                cam.Visible = shown;
                 cam.FullScreenButtonVisible = cameras.Count > 1;
-                float share = cam.Visible ? 100f / shownCount : 0;
+                float share = shown ? 100f / shownCount : 0;
                 if (config.VerticalView)
                 {
                     tableCameras.RowStyles.Add(new RowStyle(SizeType.Percent, share));
@@ -232,9 +235,16 @@ namespace ElnoNo
                     tableCameras.SetCellPosition(cam, new TableLayoutPanelCellPosition(i, 0));
                 }
             }
-            // the other direction's single row or column; styles past the counts are not used
-            tableCameras.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            tableCameras.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            // the other direction's single row or column; Mono shares the width and height among
+            // all styles, also those past the counts
+            if (config.VerticalView)
+            {
+                tableCameras.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+            }
+            else
+            {
+                tableCameras.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
+            }
             tableCameras.ResumeLayout();
         }
 
@@ -356,10 +366,11 @@ namespace ElnoNo
         /// </summary>
         public int RegisterModule(string path)
         {
-            Type[] types;
+            List<Type> types;
             try
             {
-                types = Assembly.LoadFile(path).GetTypes();
+                // A class whose libraries can't be found throws here too.
+                types = Assembly.LoadFile(path).GetTypes().Where(type => type.IsClass && !type.IsAbstract && typeof(IModule).IsAssignableFrom(type)).ToList();
             }
             catch (Exception)
             {
@@ -368,22 +379,19 @@ namespace ElnoNo
             int added = 0;
             foreach (Type type in types)
             {
-                if (type.IsClass && !type.IsAbstract && typeof(IModule).IsAssignableFrom(type))
+                int id = 1;
+                while (config.Modules.Exists(m => m.moduleID == id.ToString()))
                 {
-                    int id = 1;
-                    while (config.Modules.Exists(m => m.moduleID == id.ToString()))
-                    {
-                        id++;
-                    }
-                    ModuleInfo info = new ModuleInfo();
-                    info.modulePath = path;
-                    info.className = type.FullName;
-                    info.moduleID = id.ToString();
-                    if (LoadModule(info))
-                    {
-                        config.Modules.Add(info);
-                        added++;
-                    }
+                    id++;
+                }
+                ModuleInfo info = new ModuleInfo();
+                info.modulePath = path;
+                info.className = type.FullName;
+                info.moduleID = id.ToString();
+                if (LoadModule(info))
+                {
+                    config.Modules.Add(info);
+                    added++;
                 }
             }
             if (added > 0)
