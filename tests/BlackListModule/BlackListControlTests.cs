@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using BlackListLib;
@@ -50,7 +47,7 @@ namespace Tests.BlackListModule
             receiver.OnServerEventReceived += (sender, eventID, param) => { lock (events) events.Add(BlackListMessage.DeserializeMessage(param)); };
             Assert.True(receiver.RegisterServerEvents(new List<int> { 10 }));
             TestCamera camera = new TestCamera();
-            using (SmtpListener smtp = new SmtpListener())
+            using (ProcessSmtpListener smtp = new ProcessSmtpListener())
             using (Form form = new Form())
             {
                 BlackListControl control = new BlackListControl();
@@ -65,14 +62,14 @@ namespace Tests.BlackListModule
                 LicensePlate unlisted = camera.Recognize(client, "XY999");
                 LicensePlate listed = camera.Recognize(client, "AB123");
                 int start = Environment.TickCount;
-                while ((events.Count == 0 || smtp.Sessions.Count == 0) && Environment.TickCount - start < 10000)
+                while ((events.Count == 0 || smtp.Listener.Sessions.Count == 0) && Environment.TickCount - start < 10000)
                 {
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }
 
                 Assert.True(Get<System.Windows.Forms.Timer>(control, "timer1").Enabled);
-                string mail = Assert.Single(smtp.Sessions);
+                string mail = Assert.Single(smtp.Listener.Sessions);
                 Assert.Contains("RCPT TO:<guard@example.test>", mail);
                 Assert.Contains("Subject: Level 2 alarm[AB123]", mail);
                 BlackListMessage message = Assert.Single(events);
@@ -184,24 +181,20 @@ namespace Tests.BlackListModule
         }
 
         /// <summary>
-        /// A local SMTP listener on a free port, made the process's SMTP port (as the program's
-        /// .config would); it keeps what each session sent.
+        /// The shared SMTP listener, made the process's SMTP port (as the program's .config would).
         /// </summary>
-        sealed class SmtpListener : IDisposable
+        sealed class ProcessSmtpListener : IDisposable
         {
-            readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            public readonly SmtpListener Listener = new SmtpListener();
             readonly object network;
-            public readonly List<string> Sessions = new List<string>();
 
-            public SmtpListener()
+            public ProcessSmtpListener()
             {
-                listener.Start();
                 // system.net/mailSettings/smtp, through reflection: the tests do not reference System.Configuration
                 object section = Type.GetType("System.Configuration.ConfigurationManager, System.Configuration, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")
                     .GetMethod("GetSection", new[] { typeof(string) }).Invoke(null, new object[] { "system.net/mailSettings/smtp" });
                 network = section.GetType().GetProperty("Network").GetValue(section);
-                SetPort(((IPEndPoint)listener.LocalEndpoint).Port);
-                new Thread(Serve) { IsBackground = true }.Start();
+                SetPort(Listener.Port);
             }
 
             void SetPort(int port)
@@ -209,45 +202,10 @@ namespace Tests.BlackListModule
                 network.GetType().GetProperty("Port").SetValue(network, port);
             }
 
-            void Serve()
-            {
-                try
-                {
-                    while (true)
-                    {
-                        using (TcpClient connection = listener.AcceptTcpClient())
-                        {
-                            StreamReader reader = new StreamReader(connection.GetStream());
-                            StreamWriter writer = new StreamWriter(connection.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
-                            StringBuilder session = new StringBuilder();
-                            writer.WriteLine("220 localhost");
-                            bool data = false;
-                            string line;
-                            while ((line = reader.ReadLine()) != null)
-                            {
-                                session.AppendLine(line);
-                                if (data)
-                                {
-                                    if (line == ".") { data = false; writer.WriteLine("250 OK"); }
-                                }
-                                else if (line.StartsWith("DATA")) { data = true; writer.WriteLine("354 End with ."); }
-                                else if (line.StartsWith("QUIT")) { writer.WriteLine("221 Bye"); break; }
-                                else writer.WriteLine("250 OK");
-                            }
-                            lock (Sessions) Sessions.Add(session.ToString());
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                    // stopped
-                }
-            }
-
             public void Dispose()
             {
                 SetPort(25);
-                listener.Stop();
+                Listener.Dispose();
             }
         }
     }

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using EvdeVel;
@@ -203,16 +200,12 @@ namespace Tests.EvdeVel
         [Fact]
         public void SendExportMailsTheListAsCsvWithOneQuotedRowPerEntry()
         {
-            TcpListener smtp = new TcpListener(IPAddress.Loopback, 0);
-            smtp.Start();
-            string mail = null;
-            Thread sink = new Thread(() => mail = ReceiveMail(smtp));
-            sink.Start();
+            SmtpListener smtp = new SmtpListener();
 
             ViewConfiguration settings = new ViewConfiguration();
             settings.SendEmailTo = "gate@example.org";
             settings.SMTPSettings.Server = "127.0.0.1";
-            settings.SMTPSettings.Port = ((IPEndPoint)smtp.LocalEndpoint).Port;
+            settings.SMTPSettings.Port = smtp.Port;
             settings.SMTPSettings.SenderEmail = "visitors@example.org";
             Directory.CreateDirectory(profile + "\\DorraDor");
             using (FileStream file = File.Create(profile + "\\DorraDor\\EvdeVel.xml"))
@@ -237,8 +230,8 @@ namespace Tests.EvdeVel
                     Find<Button>(view, "btnExport").PerformClick();
                 }
             }
-            Assert.True(sink.Join(10000));
-            smtp.Stop();
+            string mail = smtp.WaitForSession(10000);
+            smtp.Dispose();
 
             Assert.Contains("To: gate@example.org", mail);
             Match attachment = Regex.Match(mail, "filename=(\\S+)\r\n\r\n([A-Za-z0-9+/=\r\n]+)");
@@ -249,35 +242,6 @@ namespace Tests.EvdeVel
             Assert.StartsWith("EVX1;\"Smith; Sons\";DE;", lines[1]);
             Assert.EndsWith(";45;", lines[1]);
             Assert.StartsWith("EVX2;Plain;DE;", lines[2]);
-        }
-
-        /// <summary>
-        /// A mail server for one message: answers each command and gives back what was sent after DATA.
-        /// </summary>
-        private static string ReceiveMail(TcpListener listener)
-        {
-            using (TcpClient connection = listener.AcceptTcpClient())
-            using (StreamReader reader = new StreamReader(connection.GetStream()))
-            using (StreamWriter writer = new StreamWriter(connection.GetStream()))
-            {
-                writer.AutoFlush = true;
-                writer.Write("220 test\r\n");
-                StringBuilder data = new StringBuilder();
-                string line;
-                while ((line = reader.ReadLine()) != null)
-                {
-                    if (line.StartsWith("DATA"))
-                    {
-                        writer.Write("354 go on\r\n");
-                        while ((line = reader.ReadLine()) != ".")
-                            data.Append(line).Append("\r\n");
-                    }
-                    writer.Write(line.StartsWith("QUIT") ? "221 bye\r\n" : "250 ok\r\n");
-                    if (line.StartsWith("QUIT"))
-                        break;
-                }
-                return data.ToString();
-            }
         }
     }
 }
