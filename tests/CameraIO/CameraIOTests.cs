@@ -1,7 +1,6 @@
 using System;
 using System.Net;
-using System.Net.Sockets;
-using System.Threading;
+using System.Text;
 using global::CameraIO;
 using Xunit;
 
@@ -16,40 +15,29 @@ namespace Tests.CameraIO
         [Fact]
         public void SetPinCallsThePinsUrlWithTheCredentialsInIt()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            HttpListener camera = new HttpListener();
-            camera.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            camera.AuthenticationSchemes = AuthenticationSchemes.Basic;
-            camera.Start();
-            try
+            string heard = null;
+            // The challenge is answered by the camera's own server: Mono's HttpListener, answering
+            // it for Basic, loses the context of a retry that comes back before it listens again.
+            using (CameraServer camera = new CameraServer(IPAddress.Loopback, 0, (path, authorization) =>
             {
-                string heard = null;
-                Thread serve = new Thread(() =>
+                if (authorization == null)
                 {
-                    HttpListenerContext context = camera.GetContext();
-                    HttpListenerBasicIdentity identity = (HttpListenerBasicIdentity)context.User.Identity;
-                    heard = identity.Name + ":" + identity.Password + " " + context.Request.Url.PathAndQuery;
-                    context.Response.Close();
-                });
-                serve.Start();
+                    return null;
+                }
+                heard = authorization + " " + path;
+                return new byte[0];
+            }))
+            {
                 global::CameraIO.CameraIO io = new global::CameraIO.CameraIO();
                 PinInfo pin = new PinInfo();
                 pin.PinNum = 3;
-                pin.URLSetActive = "http://gate:opens@127.0.0.1:" + port + "/io?out3=1";
-                pin.URLSetInactive = "http://gate:opens@127.0.0.1:" + port + "/io?out3=0";
+                pin.URLSetActive = "http://gate:opens@127.0.0.1:" + camera.Port + "/io?out3=1";
+                pin.URLSetInactive = "http://gate:opens@127.0.0.1:" + camera.Port + "/io?out3=0";
                 io.pins.Add(pin);
 
                 Assert.False(io.SetPin(0, 2, true));
                 Assert.True(io.SetPin(0, 3, true));
-                Assert.True(serve.Join(5000));
-                Assert.Equal("gate:opens /io?out3=1", heard);
-            }
-            finally
-            {
-                camera.Close();
+                Assert.Equal("Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("gate:opens")) + " /io?out3=1", heard);
             }
         }
     }
