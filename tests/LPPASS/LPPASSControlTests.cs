@@ -87,12 +87,25 @@ namespace Tests.LPPASS
 
         public void Dispose()
         {
-            // A pulse still running would write the emulator's file into the folder deleted here.
+            // A pulse still running would write the emulator's file into the folder deleted here;
+            // the emulator saves it just after the output drops, so a delete that meets that save
+            // is tried again.
             WaitFor(() => !Output(1) && !Output(2));
             form.Dispose();
             client.Disconnect();
             master.Client.Disconnect();
-            Directory.Delete(userFolder, true);
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    Directory.Delete(userFolder, true);
+                    break;
+                }
+                catch (IOException) when (i < 20)
+                {
+                    Thread.Sleep(50);
+                }
+            }
         }
 
         /// <summary>
