@@ -130,16 +130,7 @@ namespace CynoRex
             if (capture != null && !capture.Stopped)
             {
                 capture.Stopped = true;
-                // Reported on the control's thread after the call has returned, as an ActiveX
-                // control's events are.
-                try
-                {
-                    host.BeginInvoke(new MethodInvoker(() => Raise(sink => sink.VideoStopped())));
-                }
-                catch (InvalidOperationException)
-                {
-                    Raise(sink => sink.VideoStopped());
-                }
+                RaiseOnHost(sink => sink.VideoStopped());
             }
         }
 
@@ -293,6 +284,22 @@ namespace CynoRex
         }
 
         /// <summary>
+        /// Reported on the control's thread after the call that started or stopped the capture has
+        /// returned, as an ActiveX control's events are.
+        /// </summary>
+        private void RaiseOnHost(Action<_IDTKVideoCaptureEvents> call)
+        {
+            try
+            {
+                host.BeginInvoke(new MethodInvoker(() => Raise(call)));
+            }
+            catch (InvalidOperationException)
+            {
+                Raise(call);
+            }
+        }
+
+        /// <summary>
         /// A capture already running is ended without VideoStopped, so a restart is not reported
         /// as a stop.
         /// </summary>
@@ -326,7 +333,7 @@ namespace CynoRex
                         if (!started)
                         {
                             started = true;
-                            Raise(sink => sink.VideoStarted());
+                            RaiseOnHost(sink => sink.VideoStarted());
                         }
                         int width = frame.Width, height = frame.Height, stride = width * 4;
                         byte[] pixels = new byte[stride * height];
