@@ -49,7 +49,7 @@ namespace ElnoNo
         /// </summary>
         List<DWLPREngine.LPRPlate> ricentlyDetectedPlates = new List<DWLPREngine.LPRPlate>();
         private volatile bool m_StillImageThreadWorking = true;
-        private volatile bool bClientRunning = false;
+        private volatile bool bClientRunning = true;
         private DWLPREngine.LPREngine m_engine = null;
         System.Drawing.SolidBrush brush30 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(60)), (int)((byte)(128)), (int)((byte)(128)), (int)((byte)(128))));
         System.Drawing.SolidBrush brush40 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(80)), (int)((byte)(128)), (int)((byte)(128)), (int)((byte)(128))));
@@ -1038,11 +1038,8 @@ namespace ElnoNo
                 }
             }
 
-            // This is set only after the connection attempts, which take about a minute when the
-            // server cannot be reached: 10 × (5 s + 1 s).
-            bClientRunning = true;
-
-
+            // A camera destroyed during the connection attempts (about a minute when the server
+            // cannot be reached: 10 × (5 s + 1 s)) has cleared bClientRunning, and the loop ends.
             while (bClientRunning && !Form1.mainForm.IsDisposed)
             {
                 while (clientTaskQueue.Count > 0 && !Form1.mainForm.IsDisposed)
