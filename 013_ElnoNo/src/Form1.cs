@@ -446,11 +446,12 @@ namespace ElnoNo
         }
 
         /// <summary>
-        /// A module that names licences needs the licence of the engine's licence manager.
+        /// Every module needs the server's licence from the engine's licence manager; the licences
+        /// a module names come on top of it.
         /// </summary>
         public bool CheckLic(IModule sender)
         {
-            return sender.GetLicID().Count == 0 || licenseManager.IsLicensed;
+            return licenseManager.IsLicensed;
         }
 
         public void FireServerEvent(int eventID, byte[] param)

@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DWLPRSrv;
 using ElnoNo;
+using LPPASS;
 using ObnoRel;
 using Tests.BrabeBex;
 using Xunit;
@@ -187,10 +188,40 @@ namespace Tests.ElnoNo
         }
 
         /// <summary>
+        /// The barrier module of the settings names no licence of its own, yet the server's licence,
+        /// refused here, stops it from starting by itself and from its panel's Start.
+        /// </summary>
+        [Fact]
+        public void TheBarrierModuleDoesNotStartWithoutTheServersLicence()
+        {
+            Configuration config = PointAtClosedDataServer();
+            ModuleInfo info = new ModuleInfo();
+            info.modulePath = typeof(LPPASSControl).Assembly.Location;
+            info.className = typeof(LPPASSControl).FullName;
+            info.moduleID = "3";
+            config.Modules.Add(info);
+            config.Save(true);
+            Directory.CreateDirectory(Path.Combine(userFolder, "DorraDor"));
+            new LPConfiguration { StartAutomatically = true }.Save("3");
+            ListBox log = null;
+
+            RunMainWindow(form =>
+            {
+                Control panel = Form1.config.Modules[0].module.GetControl();
+                log = (ListBox)panel.Controls.Find("lbLog", true)[0];
+                ((TabControl)form.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
+                ((Button)panel.Controls.Find("btnStartStop", true)[0]).PerformClick();
+                return true;
+            }, 5000);
+
+            Assert.Equal(2, log.Items.Cast<string>().Count(line => line.EndsWith("No license. The barrier is not started.")));
+            Assert.Equal(2, log.Items.Count);
+        }
+
+        /// <summary>
         /// The emulator DLL named as sensor plug-in in the settings is loaded and reads its saved
         /// inputs; registered as module from the window, its panel is on the administrator tab,
-        /// needs no licence, a toggled input reaches the sensor's subscribers and an output set
-        /// shows on its own pin.
+        /// a toggled input reaches the sensor's subscribers and an output set shows on its own pin.
         /// </summary>
         [Fact]
         public void TheEmulatorAsSensorAndModuleDrivesItsPinsFromTheAdministratorTab()
@@ -206,7 +237,7 @@ namespace Tests.ElnoNo
             DWSensorEmulator.DWSensorEmulator.SENSOR = null;
             List<string> changes = new List<string>();
             Control panel = null;
-            bool savedInput = false, licensed = false, shown = false, output3 = false, output4 = true;
+            bool savedInput = false, shown = false, output3 = false, output4 = true;
             int added = 0;
 
             RunMainWindow(form =>
@@ -218,7 +249,6 @@ namespace Tests.ElnoNo
                     sensor.DigitalInputStatusChange += (sender, device, pin, state) => changes.Add(device + ":" + pin + ":" + state);
                     added = form.RegisterModule(emulator);
                     panel = Form1.config.Modules[0].module.GetControl();
-                    licensed = form.CheckLic(Form1.config.Modules[0].module);
                     ((TabControl)form.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
                     ((CheckBox)panel.Controls.Find("cbDI1", true)[0]).Checked = true;
                     sensor.SetPin(0, 3, true);
@@ -234,7 +264,6 @@ namespace Tests.ElnoNo
             Assert.True(savedInput);
             Assert.Equal(1, added);
             Assert.Equal("DWSensorEmulator.DwSensorEmulatorControl", Assert.Single(Form1.LoadConfiguration(configFile).Modules).className);
-            Assert.True(licensed);
             Assert.True(shown);
             Assert.Equal(new[] { "0:1:True" }, changes);
             Assert.True(output3);
