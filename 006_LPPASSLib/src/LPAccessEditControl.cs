@@ -81,6 +81,11 @@ namespace LPPASSLib
         /// edit. The list is empty while the panel is hidden after Save or Cancel.
         /// </summary>
         private List<LPAccessEntry> mSelectedEntires = new List<LPAccessEntry>();
+        /// <summary>
+        /// The pickers of a date or time that differs among the selected entries, with what they
+        /// show; saving keeps each entry's own value unless the user sets the picker.
+        /// </summary>
+        private Dictionary<DateTimePicker, DateTime> mMixedPickers = new Dictionary<DateTimePicker, DateTime>();
 
         /// <summary>
         /// The edit panel starts hidden and appears only after a row click or Add.
@@ -851,6 +856,8 @@ namespace LPPASSLib
             // skipped and the panel keeps its previous values.
             if (mSelectedEntires.Count > 0)
             {
+                mMixedPickers.Clear();
+
                 // ThreeState is turned off first so that Checked = false gives a plain Unchecked
                 // box. It is turned back on below only for a flag whose value differs across the
                 // selection, so Indeterminate always means mixed.
@@ -887,9 +894,9 @@ namespace LPPASSLib
                 dtpTimeDiapasonFrom.Value = DateTime.Now;
                 dtpTimeDiapasonTo.Value = DateTime.Now;
 
-                // One selection shows that entry's values. Several leave the text boxes empty and
-                // the dates at MinDate and MaxDate, and saveSelectedEntries treats the empty texts
-                // as keep.
+                // One selection shows that entry's values. Several leave the text boxes empty, and
+                // a validity date that differs among them at MinDate or MaxDate; saveSelectedEntries
+                // treats the empty texts and those untouched dates as keep.
                 if (mSelectedEntires.Count == 1)
                 {
                     if (mSelectedEntires[0].DBRecord != null)
@@ -929,7 +936,7 @@ namespace LPPASSLib
                     tbCarNumber.Text = "";
                 }
 
-                if (mSelectedEntires.Count == 1)
+                if (Shared(item => item.DBRecord.ValidFrom))
                 {
                     if (mSelectedEntires[0].DBRecord != null)
                     {
@@ -948,9 +955,10 @@ namespace LPPASSLib
                 else
                 {
                     dateTimePickerValidFrom.Value = dateTimePickerValidTo.MinDate;
+                    mMixedPickers[dateTimePickerValidFrom] = dateTimePickerValidFrom.Value;
                 }
 
-                if (mSelectedEntires.Count == 1)
+                if (Shared(item => item.DBRecord.ValidTo))
                 {
                     if (mSelectedEntires[0].DBRecord != null)
                     {
@@ -971,6 +979,7 @@ namespace LPPASSLib
                 else
                 {
                     dateTimePickerValidTo.Value = dateTimePickerValidTo.MaxDate;
+                    mMixedPickers[dateTimePickerValidTo] = dateTimePickerValidTo.Value;
                 }
 
                 if (mSelectedEntires.Count == 1)
@@ -1172,13 +1181,23 @@ namespace LPPASSLib
                         {
                             cbUseTimeDiapason.Checked = val;
 
-                            // Each pass overwrites the pickers, so they end up showing the window
-                            // of the last selected entry. Saving then copies that one window to
-                            // every entry.
-                            foreach (LPAccessEntry item in mSelectedEntires)
+                            // A time the entries share is shown; one that differs keeps the
+                            // time of the reset above.
+                            if (Shared(item => item.Rule.TimeDiapasonFrom.TimeOfDay))
                             {
-                                dtpTimeDiapasonFrom.Value = item.Rule.TimeDiapasonFrom;
-                                dtpTimeDiapasonTo.Value = item.Rule.TimeDiapasonTo;
+                                dtpTimeDiapasonFrom.Value = mSelectedEntires[0].Rule.TimeDiapasonFrom;
+                            }
+                            else
+                            {
+                                mMixedPickers[dtpTimeDiapasonFrom] = dtpTimeDiapasonFrom.Value;
+                            }
+                            if (Shared(item => item.Rule.TimeDiapasonTo.TimeOfDay))
+                            {
+                                dtpTimeDiapasonTo.Value = mSelectedEntires[0].Rule.TimeDiapasonTo;
+                            }
+                            else
+                            {
+                                mMixedPickers[dtpTimeDiapasonTo] = dtpTimeDiapasonTo.Value;
                             }
                         }
                         else
@@ -1595,6 +1614,24 @@ namespace LPPASSLib
         }
 
         /// <summary>
+        /// Whether every selected entry has the same value of this field.
+        /// </summary>
+        private bool Shared<T>(Func<LPAccessEntry, T> field)
+        {
+            return mSelectedEntires.TrueForAll(item => field(item).Equals(field(mSelectedEntires[0])));
+        }
+
+        /// <summary>
+        /// False for a picker of a date or time that differs among the selected entries and that
+        /// still shows what ShowSelectedEntries put there.
+        /// </summary>
+        private bool IsSet(DateTimePicker picker)
+        {
+            DateTime shown;
+            return !mMixedPickers.TryGetValue(picker, out shown) || picker.Value != shown;
+        }
+
+        /// <summary>
         /// Saves the visible data to the (possibly multiple) selected LPEntry-s
         /// </summary>
         private void saveSelectedEntries()
@@ -1610,19 +1647,24 @@ namespace LPPASSLib
                 }
             }
 
-            // The validity dates have no keep-unchanged state: both are written to every selected
-            // entry. With several selected, ShowSelectedEntries put the pickers at MinDate and
-            // MaxDate, so those values are stored unless the user changes them.
+            // A validity date is written to every selected entry, unless it differs among them
+            // and the user left its picker as ShowSelectedEntries put it.
             DateTime val = dateTimePickerValidFrom.Value;
-            foreach (LPAccessEntry item in mSelectedEntires)
+            if (IsSet(dateTimePickerValidFrom))
             {
-                item.DBRecord.ValidFrom = val;
+                foreach (LPAccessEntry item in mSelectedEntires)
+                {
+                    item.DBRecord.ValidFrom = val;
+                }
             }
 
             val = dateTimePickerValidTo.Value;
-            foreach (LPAccessEntry item in mSelectedEntires)
+            if (IsSet(dateTimePickerValidTo))
             {
-                item.DBRecord.ValidTo = val;
+                foreach (LPAccessEntry item in mSelectedEntires)
+                {
+                    item.DBRecord.ValidTo = val;
+                }
             }
 
             if (tbDriverName.Text != "")
@@ -1670,9 +1712,16 @@ namespace LPPASSLib
                     {
                         item.Rule.UseTimeDiapason = cbUseTimeDiapason.Checked;
                         // Both times are copied whenever the use flag is not Indeterminate, even
-                        // when it is unchecked, so the stored window always follows the pickers.
-                        item.Rule.TimeDiapasonFrom = dtpTimeDiapasonFrom.Value;
-                        item.Rule.TimeDiapasonTo = dtpTimeDiapasonTo.Value;
+                        // when it is unchecked, so the stored window follows the pickers; a time
+                        // that differs among the entries is copied only once the user sets it.
+                        if (IsSet(dtpTimeDiapasonFrom))
+                        {
+                            item.Rule.TimeDiapasonFrom = dtpTimeDiapasonFrom.Value;
+                        }
+                        if (IsSet(dtpTimeDiapasonTo))
+                        {
+                            item.Rule.TimeDiapasonTo = dtpTimeDiapasonTo.Value;
+                        }
                     }
                 }
 

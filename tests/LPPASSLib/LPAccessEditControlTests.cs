@@ -66,14 +66,14 @@ namespace Tests.LPPASSLib
             return client.GetAccessRecords(filter).Select(r => new LPAccessEntry(r)).OrderBy(e => e.DBRecord.LicensePlateNumber).ToList();
         }
 
-        private void Store(string plate, string driver, LPAccessEntryRule rule)
+        private void Store(string plate, string driver, LPAccessEntryRule rule, int validFromYear = 2024)
         {
             LPAccessEntry entry = new LPAccessEntry();
             entry.DBRecord.LicensePlateNumber = plate;
             entry.DBRecord.DriverName = driver;
             entry.DBRecord.UnitID = module;
-            entry.DBRecord.ValidFrom = new DateTime(2024, 1, 1);
-            entry.DBRecord.ValidTo = new DateTime(2030, 1, 1);
+            entry.DBRecord.ValidFrom = new DateTime(validFromYear, 1, 1);
+            entry.DBRecord.ValidTo = new DateTime(validFromYear + 6, 1, 1);
             entry.Rule = rule;
             entry.Save(client);
         }
@@ -130,6 +130,24 @@ namespace Tests.LPPASSLib
             typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(useTimeWindow, new object[] { EventArgs.Empty });
             Get<Button>("buttonSave").PerformClick();
             Assert.True(Stored()[1].Rule.UseTimeDiapason);
+        }
+
+        [Fact]
+        public void SeveralEntriesEditedAtOnceKeepTheirOwnTimeWindowsAndValidityDates()
+        {
+            Store("QR222ST", "Ann", new LPAccessEntryRule { AllowEntrance = true, AdvancedRuleEnabled = true, UseTimeDiapason = true, TimeDiapasonFrom = DateTime.Today.AddHours(7), TimeDiapasonTo = DateTime.Today.AddHours(9) });
+            Store("XY987ZT", "Bob", new LPAccessEntryRule { AllowEntrance = true, AdvancedRuleEnabled = true, UseTimeDiapason = true, TimeDiapasonFrom = DateTime.Today.AddHours(22), TimeDiapasonTo = DateTime.Today.AddHours(6) }, 2025);
+            Get<Button>("buttonSearch").PerformClick();
+
+            ClickRows("QR222ST", "XY987ZT");
+            Get<CheckBox>("cbAllowEntrance").Checked = false;
+            Get<Button>("buttonSave").PerformClick();
+
+            List<LPAccessEntry> stored = Stored();
+            Assert.Equal(new[] { false, false }, stored.Select(e => e.Rule.AllowEntrance));
+            Assert.Equal(new[] { "[07:00:00 - 09:00:00]; [All week days]", "[22:00:00 - 06:00:00]; [All week days]" }, stored.Select(e => e.GetAdvancedRulesAsString()));
+            Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2025, 1, 1) }, stored.Select(e => e.DBRecord.ValidFrom));
+            Assert.Equal(new[] { new DateTime(2030, 1, 1), new DateTime(2031, 1, 1) }, stored.Select(e => e.DBRecord.ValidTo));
         }
 
         [Fact]
