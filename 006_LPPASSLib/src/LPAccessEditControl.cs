@@ -1177,28 +1177,28 @@ namespace LPPASSLib
 
                     try
                     {
+                        // A time the entries share is shown; one that differs keeps the time of
+                        // the reset above, also when the use flag differs.
+                        if (Shared(item => item.Rule.TimeDiapasonFrom.TimeOfDay))
+                        {
+                            dtpTimeDiapasonFrom.Value = mSelectedEntires[0].Rule.TimeDiapasonFrom;
+                        }
+                        else
+                        {
+                            mMixedPickers[dtpTimeDiapasonFrom] = dtpTimeDiapasonFrom.Value;
+                        }
+                        if (Shared(item => item.Rule.TimeDiapasonTo.TimeOfDay))
+                        {
+                            dtpTimeDiapasonTo.Value = mSelectedEntires[0].Rule.TimeDiapasonTo;
+                        }
+                        else
+                        {
+                            mMixedPickers[dtpTimeDiapasonTo] = dtpTimeDiapasonTo.Value;
+                        }
+
                         if (allEqual)
                         {
                             cbUseTimeDiapason.Checked = val;
-
-                            // A time the entries share is shown; one that differs keeps the
-                            // time of the reset above.
-                            if (Shared(item => item.Rule.TimeDiapasonFrom.TimeOfDay))
-                            {
-                                dtpTimeDiapasonFrom.Value = mSelectedEntires[0].Rule.TimeDiapasonFrom;
-                            }
-                            else
-                            {
-                                mMixedPickers[dtpTimeDiapasonFrom] = dtpTimeDiapasonFrom.Value;
-                            }
-                            if (Shared(item => item.Rule.TimeDiapasonTo.TimeOfDay))
-                            {
-                                dtpTimeDiapasonTo.Value = mSelectedEntires[0].Rule.TimeDiapasonTo;
-                            }
-                            else
-                            {
-                                mMixedPickers[dtpTimeDiapasonTo] = dtpTimeDiapasonTo.Value;
-                            }
                         }
                         else
                         {

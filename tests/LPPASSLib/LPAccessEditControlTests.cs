@@ -148,6 +148,14 @@ namespace Tests.LPPASSLib
             Assert.Equal(new[] { "[07:00:00 - 09:00:00]; [All week days]", "[22:00:00 - 06:00:00]; [All week days]" }, stored.Select(e => e.GetAdvancedRulesAsString()));
             Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2025, 1, 1) }, stored.Select(e => e.DBRecord.ValidFrom));
             Assert.Equal(new[] { new DateTime(2030, 1, 1), new DateTime(2031, 1, 1) }, stored.Select(e => e.DBRecord.ValidTo));
+
+            // With the window on for one and off for the other, turning it on for both keeps each one's times.
+            Store("NW333", "Cy", new LPAccessEntryRule { AdvancedRuleEnabled = true, TimeDiapasonFrom = DateTime.Today.AddHours(12), TimeDiapasonTo = DateTime.Today.AddHours(13) });
+            Get<Button>("buttonSearch").PerformClick();
+            ClickRows("NW333", "QR222ST");
+            Get<CheckBox>("cbUseTimeDiapason").Checked = true;
+            Get<Button>("buttonSave").PerformClick();
+            Assert.Equal(new[] { "[12:00:00 - 13:00:00]; [All week days]", "[07:00:00 - 09:00:00]; [All week days]" }, Stored().Take(2).Select(e => e.GetAdvancedRulesAsString()));
         }
 
         [Fact]
