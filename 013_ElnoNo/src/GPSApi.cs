@@ -59,9 +59,10 @@ namespace ElnoNo
             dfo = rads * (0.5 * SunDia + AirRefr);
             if (lat < 0.0) dfo = -dfo;
             double fo = Math.Tan(declin + dfo) * Math.Tan(lat * rads);
-            // Clamps the value before Asin, since Asin gives NaN for inputs above 1 near the
-            // poles; large negative values are not clamped.
+            // Clamps the value before Asin, since Asin gives NaN outside -1 to 1 near the poles:
+            // 1 gives the sun up all day (polar day), -1 a day of no length (polar night).
             if (fo > 0.99999) fo = 1.0; // to avoid overflow //
+            if (fo < -0.99999) fo = -1.0;
             fo = Math.Asin(fo) + pi / 2.0;
 
             return fo;
@@ -96,7 +97,8 @@ namespace ElnoNo
 
         #region  Functions Calculate sunrise and sunset through given GPS
         /// <summary>
-        /// Always returns true. The results are in UTC (tz is 0), the sunrise before the sunset.
+        /// Always returns true. The results are in UTC (tz is 0), the sunrise before the sunset;
+        /// in polar night both are the same time.
         /// </summary>
         public static bool CalculateSunriseSunsetTime(double i_dLatt, double i_dLong, out DateTime odtSunriseTime, out DateTime odtSunSetTime)
         {

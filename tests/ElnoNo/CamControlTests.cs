@@ -283,7 +283,7 @@ namespace Tests.ElnoNo
         }
 
         [Fact]
-        public void SunriseComesBeforeSunsetOfTheSunDayRunningOrNextEastWestAndAtTheDateLine()
+        public void SunriseComesBeforeSunsetOfTheSunDayRunningOrNextEastWestAtTheDateLineAndNearThePoles()
         {
             foreach (double longitude in new[] { 151.2, 139.7, 24.1, -0.1, -155.5, 179.9, -179.9 })
             {
@@ -292,6 +292,16 @@ namespace Tests.ElnoNo
                 Assert.True(sunrise < sunset, "at " + longitude);
                 DateTime noon = sunrise.AddTicks((sunset - sunrise).Ticks / 2);
                 Assert.True(Math.Abs((noon - DateTime.UtcNow).TotalHours) < 12.5, "at " + longitude);
+            }
+            // One of the two has polar night on most days of the year, when the sun's times are
+            // the same; the other polar day.
+            foreach (double latitude in new[] { 89.5, -89.5 })
+            {
+                DateTime sunrise, sunset;
+                Assert.True(GPSApi.CalculateSunriseSunsetTime(latitude, 15.6, out sunrise, out sunset));
+                Assert.True(sunrise <= sunset, "at " + latitude);
+                DateTime noon = sunrise.AddTicks((sunset - sunrise).Ticks / 2);
+                Assert.True(Math.Abs((noon - DateTime.UtcNow).TotalHours) < 12.5, "at " + latitude);
             }
         }
 
