@@ -226,9 +226,9 @@ namespace ElnoNo
             p.bSavePlatesWithCCOnly = this.bSavePlatesWithCCOnly;
             // masking
             p.maskPoints = new List<Point>(this.maskPoints);
-            // A new list that still holds the same zone objects, so changing a zone changes it in
-            // both cameras.
-            p.motionZones = new List<MotionZoneSettings>(this.motionZones);
+            // The zones and presets are copies of their own, so that editing them in one camera
+            // leaves the other as it is.
+            p.motionZones = CopyThroughXml(this.motionZones);
             //
             p.m_bGrayscale = m_bGrayscale;
             // sensors
@@ -236,12 +236,23 @@ namespace ElnoNo
             p.sensorName = sensorName;
             p.sensorPin = sensorPin;
             // presets
-            this.camOptPresets.CopyTo(p.camOptPresets, 0);
+            p.camOptPresets = CopyThroughXml(this.camOptPresets);
             p.mGPSLattitude = mGPSLattitude;
             p.mGPSLongitude = mGPSLongitude;
             p.mSwitchDayNightByGPS = mSwitchDayNightByGPS;
             p.mEnableCameraOptions = mEnableCameraOptions;
             return p;
+        }
+
+        /// <summary>
+        /// A copy made through the XML the settings are saved in.
+        /// </summary>
+        static T CopyThroughXml<T>(T value)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+            System.IO.StringWriter xml = new System.IO.StringWriter();
+            serializer.Serialize(xml, value);
+            return (T)serializer.Deserialize(new System.IO.StringReader(xml.ToString()));
         }
 
         // Is enabled (like channel list)

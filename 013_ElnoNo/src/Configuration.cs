@@ -145,10 +145,11 @@ namespace ElnoNo
             // they have no setters, so the constructor defaults apply only to elements missing
             // from the file.
             XmlSerializer ser = new XmlSerializer(typeof(Configuration));
-            if (bMakeBackupCopy)
+            if (bMakeBackupCopy && File.Exists(configFile))
             {
                 // The backup is written before the original is deleted, so a failed serialization
-                // still leaves the previous settings in the .bak file.
+                // still leaves the previous settings in the .bak file. Before the first save there
+                // is nothing to back up.
                 File.Copy(configFile, configFile + ".bak", true);
             }
 

@@ -58,6 +58,31 @@ namespace Tests.ElnoNo
             Assert.Equal("Gate", back.Name);
             Assert.Equal(CameraType.NetworkIpCamera, back.Type);
             Assert.Equal("127.0.0.1", back.IPCamIPAddress);
+
+            // a configuration saved with the default backup before any file of it exists
+            Configuration fresh = new Configuration();
+            fresh.configFile = Path.Combine(userFolder, "DetectWORKS", "Fresh.xml");
+            fresh.Save();
+            Assert.True(File.Exists(fresh.configFile));
+        }
+
+        [Fact]
+        public void ADuplicatedCameraHasPresetsAndMotionZonesOfItsOwn()
+        {
+            CamProperties camera = new CamProperties();
+            camera.CamPresets[CamProperties.CAMOPT_PRESET_NIGHT].IrisValue = 3;
+            camera.CamPresets[CamProperties.CAMOPT_PRESET_DAY].CustomParametersList.SetValueForKey("wdr", "on");
+            camera.MotionZones.Add(new MotionZoneSettings { Rectangle = new Rectangle(10, 10, 50, 40), Sensitivity = 60 });
+            CamProperties copy = camera.Duplicate();
+            Assert.Equal(3, copy.CamPresets[CamProperties.CAMOPT_PRESET_NIGHT].IrisValue);
+            Assert.Equal(new Rectangle(10, 10, 50, 40), copy.MotionZones[0].Rectangle);
+
+            copy.CamPresets[CamProperties.CAMOPT_PRESET_NIGHT].IrisValue = 7;
+            copy.CamPresets[CamProperties.CAMOPT_PRESET_DAY].CustomParametersList.SetValueForKey("wdr", "off");
+            copy.MotionZones[0].Sensitivity = 90;
+            Assert.Equal(3, camera.CamPresets[CamProperties.CAMOPT_PRESET_NIGHT].IrisValue);
+            Assert.Equal("on", camera.CamPresets[CamProperties.CAMOPT_PRESET_DAY].CustomParametersList.GetValueForKey("wdr"));
+            Assert.Equal(60, camera.MotionZones[0].Sensitivity);
         }
 
         [Fact]
