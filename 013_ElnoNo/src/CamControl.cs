@@ -37,7 +37,8 @@ namespace ElnoNo
         }
         /// <summary>
         /// Records waiting for the data server, first in, first out. Only the client thread removes
-        /// items, and only after the server has accepted them.
+        /// items, and only after the server has accepted them. Guarded by locking the queue itself:
+        /// the frame, still-image and module threads add to it.
         /// </summary>
         Queue<ClientTask> clientTaskQueue = new Queue<ClientTask>();
         /// <summary>
@@ -550,7 +551,10 @@ namespace ElnoNo
                                 // After the client thread has created this '?' record on the
                                 // server, it hands the record to the still-image thread, which
                                 // retries recognition on these snapshots.
-                                clientTaskQueue.Enqueue(new ClientTask(plate, buf, buf2, buf3, buf4));
+                                lock (clientTaskQueue)
+                                {
+                                    clientTaskQueue.Enqueue(new ClientTask(plate, buf, buf2, buf3, buf4));
+                                }
 
                                 // Removing the interval before the break keeps it from being
                                 // reported twice.
@@ -767,7 +771,10 @@ namespace ElnoNo
                                                 // not sent to the data server.
                                                 if (!m_camProp.SavePlatesWithCCOnly || plate.CountryCode.Length > 0)
                                                 {
-                                                    clientTaskQueue.Enqueue(new ClientTask(lp, full_image_bytes));
+                                                    lock (clientTaskQueue)
+                                                    {
+                                                        clientTaskQueue.Enqueue(new ClientTask(lp, full_image_bytes));
+                                                    }
                                                 }
 
                                                 SetPlate(plate, cropped);
@@ -829,7 +836,10 @@ namespace ElnoNo
         public void AddRecordForUpdate(ObnoRel.LicensePlate plate)
         {
             plate.CameraMilestoneUID = m_camProp.Type == CameraType.MilestoneCamera ? m_camProp.MilestoneCameraID : "";
-            clientTaskQueue.Enqueue(new ClientTask(plate));
+            lock (clientTaskQueue)
+            {
+                clientTaskQueue.Enqueue(new ClientTask(plate));
+            }
         }
 
         public void AddRecordForUpdateWithImage(ObnoRel.LicensePlate plate, byte[] image_bytes)
@@ -837,7 +847,10 @@ namespace ElnoNo
             plate.CameraMilestoneUID = m_camProp.Type == CameraType.MilestoneCamera ? m_camProp.MilestoneCameraID : "";
             ClientTask task = new ClientTask(plate);
             task.full_image_bytes = image_bytes;
-            clientTaskQueue.Enqueue(task);
+            lock (clientTaskQueue)
+            {
+                clientTaskQueue.Enqueue(task);
+            }
         }
 
 
@@ -964,7 +977,10 @@ namespace ElnoNo
 
                                         new_plate_rec.Comments += "**";
 
-                                        clientTaskQueue.Enqueue(new ClientTask(new_plate_rec, full_image_bytes));
+                                        lock (clientTaskQueue)
+                                        {
+                                            clientTaskQueue.Enqueue(new ClientTask(new_plate_rec, full_image_bytes));
+                                        }
 
 
                                         SetPlate(plate, cropped);
@@ -1051,7 +1067,11 @@ namespace ElnoNo
 
                     // Peek, not Dequeue: a task leaves the queue only once the server accepts it,
                     // so a failing task holds up everything behind it.
-                    var task = clientTaskQueue.Peek();
+                    ClientTask task;
+                    lock (clientTaskQueue)
+                    {
+                        task = clientTaskQueue.Peek();
+                    }
                     bool bRemoveTask = false;
                     if (task.dtError != DateTime.MinValue)
                     {
@@ -1090,7 +1110,10 @@ namespace ElnoNo
 
                                 if (client.UpdateRecord(task.record))
                                 {
-                                    clientTaskQueue.Dequeue();
+                                    lock (clientTaskQueue)
+                                    {
+                                        clientTaskQueue.Dequeue();
+                                    }
                                     bRemoveTask = true;
                                 }
                                 else
@@ -1111,7 +1134,10 @@ namespace ElnoNo
                                 }
                                 if (client.CreateRecord(task.record))
                                 {
-                                    clientTaskQueue.Dequeue();
+                                    lock (clientTaskQueue)
+                                    {
+                                        clientTaskQueue.Dequeue();
+                                    }
                                     bRemoveTask = true;
 
 
