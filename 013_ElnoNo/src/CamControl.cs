@@ -592,8 +592,8 @@ namespace ElnoNo
                             mz_state = axVideoCapture1.get_MotionZoneState(m_index);
                         }
 
-                        // The loop stops at the first zone found moving, so at most one snapshot
-                        // is taken per frame.
+                        // The loop stops at the first moving zone that takes a snapshot, so at
+                        // most one snapshot is taken per frame.
                         if (mz_state)
                         {
                             motionDetected = true;
@@ -612,11 +612,13 @@ namespace ElnoNo
                             {
                                 // A new burst of motion in a zone that already has a snapshot
                                 // counts as a new passage only after that zone has gone quiet
-                                // (flagClosed). Until then the frame adds nothing.
+                                // (flagClosed). Until then the frame adds nothing here, and the
+                                // next zone is checked at its own index.
                                 if (currentMotionInterval.images[m_index] != null)
                                 {
                                     if (!currentMotionInterval.flagClosed[m_index])
                                     {
+                                        m_index++;
                                         continue;
                                     }
 
@@ -719,9 +721,12 @@ namespace ElnoNo
                                             MotionInterval closestInterval = null;
                                             if (m_camProp.RecognitionOnMotion)
                                             {
+                                                // The intervals are timed in tick counts, the plate
+                                                // by its frame's time (CustomData).
+                                                int plateTicks = Environment.TickCount - (int)(DateTime.Now - DateTime.FromBinary(plate.CustomData)).TotalMilliseconds;
                                                 foreach (var interval in motionIntervals)
                                                 {
-                                                    if (plate.CustomData >= interval.timeFrom && plate.CustomData <= interval.timeTo)
+                                                    if (plateTicks >= interval.timeFrom && plateTicks <= interval.timeTo)
                                                     {
                                                         closestInterval = interval;
                                                         motionIntervals.Remove(interval);
