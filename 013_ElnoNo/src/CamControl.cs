@@ -1235,6 +1235,10 @@ namespace ElnoNo
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
                 bmp.Save(ms, ImageFormat.Jpeg);
                 buffer_to_save = ms.GetBuffer();
+                g.Dispose();
+                bmp.Dispose();
+                image1.Dispose();
+                image2.Dispose();
             }
             else if (image_buffers.Count == 3)
             {
@@ -1251,6 +1255,11 @@ namespace ElnoNo
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
                 bmp.Save(ms, ImageFormat.Jpeg);
                 buffer_to_save = ms.GetBuffer();
+                g.Dispose();
+                bmp.Dispose();
+                image1.Dispose();
+                image2.Dispose();
+                image3.Dispose();
             }
             else if (image_buffers.Count == 4)
             {
@@ -1268,6 +1277,12 @@ namespace ElnoNo
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
                 bmp.Save(ms, ImageFormat.Jpeg);
                 buffer_to_save = ms.GetBuffer();
+                g.Dispose();
+                bmp.Dispose();
+                image1.Dispose();
+                image2.Dispose();
+                image3.Dispose();
+                image4.Dispose();
             }
 
             return buffer_to_save;
@@ -3620,6 +3635,7 @@ namespace ElnoNo
                             ShowMinMaxCharHeights(gmask);
                             ShowRotateAndDeviationAngle(gmask);
                             bMaskDrawn = true;
+                            brushRed.Dispose();
                         }
 
                         if (groupBoxMotionZone.Visible)
@@ -3640,7 +3656,7 @@ namespace ElnoNo
 
                                 if (rect.Height > 0 && rect.Width > 0)
                                 {
-                                    gmask.DrawString("Zone " + (mzone_index + 1).ToString(), new Font(FontFamily.GenericSansSerif, 10, FontStyle.Regular), Brushes.Red, rect.X + 5, rect.Y + 5);
+                                    gmask.DrawString("Zone " + (mzone_index + 1).ToString(), charsFont, Brushes.Red, rect.X + 5, rect.Y + 5);
                                     // The green fill uses the camera-wide Milestone motion flag,
                                     // so all zones light up together.
                                     if(camStatus != CameraStatus.Stopped && bMilestoneMotion)
@@ -3664,6 +3680,8 @@ namespace ElnoNo
 
                                 mzone_index++;
                             }
+                            brushRed.Dispose();
+                            brushDarkGreen.Dispose();
                         }
 
                         // When nothing was drawn, the copy is shown without the layer.
@@ -3777,6 +3795,10 @@ namespace ElnoNo
             txtSize = gmask.MeasureString(txt, f);
             gmask.FillRectangle(txtbackbrush, startX, startY, txtSize.Width, txtSize.Height);
             gmask.DrawString(txt, f, brush_for_text, startX, startY);
+            brush_for_min_max.Dispose();
+            brush_for_text.Dispose();
+            txtbackbrush.Dispose();
+            f.Dispose();
         }
 
         private void numMinCharHeight_ValueChanged(object sender, EventArgs e)
