@@ -96,13 +96,13 @@ namespace ElnoNo
                         {
                             client.DownloadString(url);
                         }
-                        catch (WebException we)
+                        catch (WebException we) when (we.Response is HttpWebResponse && ((HttpWebResponse)we.Response).StatusCode == HttpStatusCode.Unauthorized)
                         {
                             if (we.Response != null && we.Response is HttpWebResponse)
                             {
                                 HttpStatusCode statuscode = ((HttpWebResponse)we.Response).StatusCode;
-                                // Only a 401 is retried. Any other WebException leaves the job
-                                // unsent and writes no log entry.
+                                // Only a 401 comes here and is retried. Any other failure
+                                // leaves the job unsent and is logged below.
                                 if (statuscode == HttpStatusCode.Unauthorized)
                                 {
                                     try
@@ -144,7 +144,8 @@ namespace ElnoNo
                         }
                         catch (Exception e)
                         {
-                            // Failures other than WebException follow the same log-once rule.
+                            // Other failures, also a WebException without a 401 (no answer,
+                            // time-out, another HTTP error), follow the same log-once rule.
                             if (isLogState == false)
                             {
                                 if (camOptCtrl.mCamProp != null)
@@ -204,7 +205,14 @@ namespace ElnoNo
         /// </summary>
         private void InitPresetValues(CamProperties camProp)
         {
+            // The controls of the last build are not used again.
+            Control[] oldControls = new Control[this.panelControls.Controls.Count];
+            this.panelControls.Controls.CopyTo(oldControls, 0);
             this.panelControls.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
             object[] options;            
             object[] optionTexts;
 
@@ -349,11 +357,11 @@ namespace ElnoNo
                         zoomControl = new CamOpCtrl();
                         zoomControl.CaptionText = rm.GetString("txtZoom", ci) + ": ";
 
-                        zoomControl.CurrentValueIndex = mCamOptPreset.ZoomValue;
                         if (mCamOptPreset.ZoomValue == -1)
                         {
                             mCamOptPreset.ZoomValue = defaultSelectedIndex;
                         }
+                        zoomControl.CurrentValueIndex = mCamOptPreset.ZoomValue;
                         zoomControl.SetInfo(ElnoNo.Properties.Resources.zoom_out, ElnoNo.Properties.Resources.zoom_in, options, optionTexts, retCamOpCtrlType);
                         zoomControl.ValueChanged += new ValueChangedHandler(zoomControl_ValueChanged);
                         this.panelControls.Controls.Add(zoomControl);
