@@ -140,6 +140,12 @@ namespace ElnoNo
                         }
                     }
                     catch (Exception ex) { }
+                    // The handle is closed, so that this copy's handles don't keep the name alive
+                    // once the first instance has ended.
+                    if (m != null)
+                    {
+                        m.Dispose();
+                    }
                     m = null;
                     // Collecting and waiting here gives the runtime a chance to finalize dropped
                     // Mutex objects before the next attempt to create the name.
