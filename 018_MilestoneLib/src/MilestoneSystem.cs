@@ -80,9 +80,10 @@ namespace MilestoneLib
                 string userName = (authMethod == MilestoneAuthMethod.CurrentUser) ? "" : user;
 
                 _credentialCache = Util.BuildCredentialCache(serverUri, userName, password, authType);
-                // Adding the server is the only step taken here; no login is attempted, so a true
-                // result does not confirm the credentials were accepted.
+                // The server is added and then logged in to; a login that fails (credentials
+                // refused, server not reached) throws, so true means the site's items are there.
                 VideoOS.Platform.SDK.Environment.AddServer(serverUri, _credentialCache, false);
+                VideoOS.Platform.SDK.Environment.Login(serverUri);
             }
             catch (Exception errex)
             {

@@ -28,6 +28,7 @@ namespace VideoOS.Platform.Login
         }
 
         public Uri Uri { get; }
+        internal bool LoggedIn { get; set; }
         public List<Item> Cameras { get; } = new List<Item>();
     }
 }

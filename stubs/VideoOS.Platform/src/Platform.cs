@@ -1,6 +1,6 @@
 // Stand-in (stubs/VideoOS.Platform) for the video-management SDK's configuration items: the
-// cameras of the sites added through SDK.Environment.AddServer, as read from the site file
-// (Login.Site).
+// cameras of the sites added through SDK.Environment.AddServer and logged in to, as read from
+// the site file (Login.Site).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,7 @@ namespace VideoOS.Platform
         {
             lock (SDK.Environment.Sites)
             {
-                return SDK.Environment.Sites.SelectMany(site => site.Cameras).ToList();
+                return SDK.Environment.Sites.Where(site => site.LoggedIn).SelectMany(site => site.Cameras).ToList();
             }
         }
 

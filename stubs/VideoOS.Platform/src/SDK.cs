@@ -1,5 +1,6 @@
 // Stand-in (stubs/VideoOS.Platform) for the video-management SDK's environment: it keeps the
-// sites added to it; the stand-in signs in nowhere, so a site is logged in while it is added.
+// sites added to it, and a site's items are listed once it is logged in to; the stand-in signs in
+// nowhere, so a login checks no credentials.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -21,7 +22,7 @@ namespace VideoOS.Platform.SDK
 
         /// <summary>
         /// Reads the site's cameras from the site file now; a server added again replaces the
-        /// earlier entry. The credentials and the flag are not used.
+        /// earlier entry and is not logged in. The credentials and the flag are not used.
         /// </summary>
         public static void AddServer(Uri serverUri, CredentialCache credentialCache, bool masterOnly)
         {
@@ -30,6 +31,14 @@ namespace VideoOS.Platform.SDK
             {
                 Sites.RemoveAll(s => s.Uri == serverUri);
                 Sites.Add(site);
+            }
+        }
+
+        public static void Login(Uri serverUri)
+        {
+            lock (Sites)
+            {
+                Sites.FindAll(s => s.Uri == serverUri).ForEach(s => s.LoggedIn = true);
             }
         }
 
@@ -45,7 +54,7 @@ namespace VideoOS.Platform.SDK
         {
             lock (Sites)
             {
-                return Sites.Exists(s => s.Uri == serverUri);
+                return Sites.Exists(s => s.Uri == serverUri && s.LoggedIn);
             }
         }
 
