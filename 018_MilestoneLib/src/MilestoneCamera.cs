@@ -155,9 +155,10 @@ namespace MilestoneLib
             }
             catch (Exception)
             {
-                // On failure the source is dropped without Close or handler removal, and the
-                // caller gets no exception; later frames simply stop arriving.
-                _bitmapLiveSource = null;
+                // On failure the source is closed with its handlers removed, and the caller gets
+                // the exception.
+                StopCapture();
+                throw;
             }
         }
 

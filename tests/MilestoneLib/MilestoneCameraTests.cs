@@ -52,6 +52,8 @@ namespace Tests.MilestoneLib
                         framed.Set();
                     }
                 };
+                // The stand-in's live source delivers 4:2:0 planes only; its Init refuses another format.
+                Assert.Throws<NotSupportedException>(() => camera.StartCaptureBitmap(MilestoneBitmapFormat.RGB24));
                 camera.StartCaptureBitmap(MilestoneBitmapFormat.Bitmap_YV12);
                 Assert.True(framed.Wait(5000));
                 camera.StopCapture();
