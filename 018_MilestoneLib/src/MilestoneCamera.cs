@@ -45,6 +45,11 @@ namespace MilestoneLib
         {
             _camera = cam;
         }
+
+        ~MilestoneCamera()
+        {
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(_imageBuffer);
+        }
         #endregion
 
         #region Public Properties
@@ -228,8 +233,8 @@ namespace MilestoneLib
                 // The second and third planes are written in reverse order, so the buffer holds
                 // plane 0, then plane 2, then plane 1. Each size is that plane's own stride times
                 // its rows.
-                CopyMemory(_imageBuffer + plane0Count, plane2Ptr, (uint)plane1Count); // Swapped for BGR
-                CopyMemory(_imageBuffer + plane0Count + plane1Count, plane1Ptr, (uint)plane2Count); // Swapped for BGR
+                CopyMemory(_imageBuffer + plane0Count, plane2Ptr, (uint)plane2Count); // Swapped for BGR
+                CopyMemory(_imageBuffer + plane0Count + plane2Count, plane1Ptr, (uint)plane1Count); // Swapped for BGR
 
                 // Timestamps are passed on in local time; Unspecified and Local values are left
                 // unchanged.
@@ -241,14 +246,15 @@ namespace MilestoneLib
                 {
                     this.MilestoneBitmapReceived(this, planeWidth, planeHeight, strideInBytes, _imageBuffer, timestamp);
                 }
-
-                // Content is disposed only after subscribers return, because the plane pointers
-                // copied above belong to it. If an exception is thrown earlier it is swallowed and
-                // this Dispose is skipped.
-                content.Dispose();
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                // Content is disposed only after subscribers return, because the plane pointers
+                // copied above belong to it; also when an exception was thrown and swallowed.
+                content.Dispose();
             }
         }
 
@@ -261,7 +267,8 @@ namespace MilestoneLib
 
         #region Private Members
         /// <summary>
-        /// Allocated with AllocHGlobal and replaced with FreeHGlobal when a larger frame arrives.
+        /// Allocated with AllocHGlobal and replaced with FreeHGlobal when a larger frame arrives;
+        /// freed when the camera is finalized.
         /// </summary>
         IntPtr _imageBuffer = IntPtr.Zero;
 

@@ -152,15 +152,17 @@ namespace MilestoneLib
         /// <returns></returns>
         public static MilestoneCamera ShowSelectCameraDialog()
         {
-            VideoOS.Platform.UI.ItemPickerForm itemPicker = new VideoOS.Platform.UI.ItemPickerForm();
-            itemPicker.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            itemPicker.KindFilter = VideoOS.Platform.Kind.Camera;
-            // With AutoAccept off, the user has to confirm the selection; cancel returns null.
-            itemPicker.AutoAccept = false;
-            itemPicker.Init(VideoOS.Platform.Configuration.Instance.GetItems());
-            if (itemPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            using (VideoOS.Platform.UI.ItemPickerForm itemPicker = new VideoOS.Platform.UI.ItemPickerForm())
             {
-                return new MilestoneCamera(itemPicker.SelectedItem);
+                itemPicker.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                itemPicker.KindFilter = VideoOS.Platform.Kind.Camera;
+                // With AutoAccept off, the user has to confirm the selection; cancel returns null.
+                itemPicker.AutoAccept = false;
+                itemPicker.Init(VideoOS.Platform.Configuration.Instance.GetItems());
+                if (itemPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    return new MilestoneCamera(itemPicker.SelectedItem);
+                }
             }
             return null;
         }
