@@ -151,12 +151,15 @@ namespace CameraIO
                     }
                 }
 
+                // The folder is made on the first save, on a profile that has none yet.
+                Directory.CreateDirectory(Path.GetDirectoryName(configFile));
                 FileStream fs = File.OpenWrite(configFile);
                 ser.Serialize(fs, this);
                 fs.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show("Cannot save the settings to " + configFile + ". " + ex.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
 

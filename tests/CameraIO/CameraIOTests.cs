@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Net;
 using System.Text;
 using global::CameraIO;
@@ -38,6 +39,35 @@ namespace Tests.CameraIO
                 Assert.False(io.SetPin(0, 2, true));
                 Assert.True(io.SetPin(0, 3, true));
                 Assert.Equal("Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("gate:opens")) + " /io?out3=1", heard);
+            }
+        }
+
+        /// <summary>
+        /// The pins saved on a profile that has no DorraDor folder yet are read by the next plug-in.
+        /// </summary>
+        [Fact]
+        public void SavedPinsAreReadBackOnAProfileWithoutItsFolder()
+        {
+            string oldProfile = Environment.GetEnvironmentVariable("USERPROFILE");
+            string profile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(profile);
+            Environment.SetEnvironmentVariable("USERPROFILE", profile);
+            try
+            {
+                global::CameraIO.CameraIO io = new global::CameraIO.CameraIO();
+                io.pins.Add(new PinInfo { PinNum = 2, URLSetActive = "http://camera/io?out2=1", URLSetInactive = "http://camera/io?out2=0" });
+                io.SaveConfig();
+
+                global::CameraIO.CameraIO next = new global::CameraIO.CameraIO();
+                Assert.True(next.Init());
+                PinInfo pin = Assert.Single(next.pins);
+                Assert.Equal(2, pin.PinNum);
+                Assert.Equal("http://camera/io?out2=0", pin.URLSetInactive);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("USERPROFILE", oldProfile);
+                Directory.Delete(profile, true);
             }
         }
     }
