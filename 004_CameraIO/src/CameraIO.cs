@@ -37,12 +37,13 @@ namespace CameraIO
 
         public void ShowConfiguration()
         {		
-			FormConfig oFormConfig = new FormConfig(pins);
-
-            // Changes are written only when the dialog closes with OK.
-            if (oFormConfig.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			using (FormConfig oFormConfig = new FormConfig(pins))
             {
-                SaveConfig();
+                // Changes are written only when the dialog closes with OK.
+                if (oFormConfig.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    SaveConfig();
+                }
             }
         }
 
