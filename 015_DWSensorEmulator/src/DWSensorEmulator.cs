@@ -137,7 +137,7 @@ namespace DWSensorEmulator
                     {
                     }
                 }
-                FileStream tw = System.IO.File.OpenWrite(configFile);
+                FileStream tw = System.IO.File.Create(configFile);
                 serializer.Serialize(tw, this);
                 tw.Close();
             }
@@ -156,14 +156,16 @@ namespace DWSensorEmulator
             {
                 try
                 {
-                    FileStream tr = System.IO.File.OpenRead(configFile);
-                    if (tr != null)
+                    using (FileStream tr = System.IO.File.OpenRead(configFile))
                     {
-                        // The deserialized copy is a separate object; only its input pins are
-                        // taken over.
-                        DWSensorEmulator newObj = (DWSensorEmulator)serializer.Deserialize(tr);
-                        CopyFrom(newObj);
-                        tr.Close();
+                        if (tr != null)
+                        {
+                            // The deserialized copy is a separate object; only its input pins are
+                            // taken over.
+                            DWSensorEmulator newObj = (DWSensorEmulator)serializer.Deserialize(tr);
+                            CopyFrom(newObj);
+                            tr.Close();
+                        }
                     }
                 }
                 catch (Exception)
