@@ -154,7 +154,7 @@ namespace CameraIO
 
                 // The folder is made on the first save, on a profile that has none yet.
                 Directory.CreateDirectory(Path.GetDirectoryName(configFile));
-                FileStream fs = File.OpenWrite(configFile);
+                FileStream fs = File.Create(configFile);
                 ser.Serialize(fs, this);
                 fs.Close();
             }
