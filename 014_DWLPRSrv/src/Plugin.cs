@@ -29,7 +29,8 @@ namespace DWLPRSrv
 				//get main module
 				Module[] mule = next.GetModules();
 				// Only the first module of the assembly is searched, and the first type assignable
-				// to ISensor is created, so it needs a public parameterless constructor.
+				// to ISensor that is no interface or abstract class is created, so it needs a public
+				// parameterless constructor.
 				Module main = mule[0];
 				Type[] types = main.GetTypes();				
 				//check type
@@ -37,7 +38,7 @@ namespace DWLPRSrv
 				{
 					//verify if it is a sensor
 
-					if (typeof(ISensor).IsAssignableFrom(type) == true) 
+					if (typeof(ISensor).IsAssignableFrom(type) == true && !type.IsAbstract) 
 					{
 						//get sensor instance
 						ISensor cam = (ISensor) Activator.CreateInstance(type); 
