@@ -58,9 +58,9 @@ namespace CynoRex
         /// The buffer arrives as a raw address in a long; it is only valid for the pointer width
         /// and lifetime the native side gives it.
         /// </summary>
-        public void FrameReceivedBuffer(long buffer, int bufferLength, int width, int height, int stride, CynoRex.ImageBufferFormatEnum format) {
+        public void FrameReceivedBuffer(long buffer, int width, int height, int stride, int bpp, CynoRex.ImageBufferFormatEnum imageFormat) {
             if (m_FrameReceivedBufferDelegate != null) {
-                m_FrameReceivedBufferDelegate.Invoke(buffer, bufferLength, width, height, stride, format);
+                m_FrameReceivedBufferDelegate.Invoke(buffer, width, height, stride, bpp, imageFormat);
                 return;
             }
         }
