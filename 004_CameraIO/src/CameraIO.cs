@@ -37,12 +37,13 @@ namespace CameraIO
 
         public void ShowConfiguration()
         {		
-			FormConfig oFormConfig = new FormConfig(pins);
-
-            // Changes are written only when the dialog closes with OK.
-            if (oFormConfig.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+			using (FormConfig oFormConfig = new FormConfig(pins))
             {
-                SaveConfig();
+                // Changes are written only when the dialog closes with OK.
+                if (oFormConfig.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    SaveConfig();
+                }
             }
         }
 
@@ -151,12 +152,15 @@ namespace CameraIO
                     }
                 }
 
-                FileStream fs = File.OpenWrite(configFile);
+                // The folder is made on the first save, on a profile that has none yet.
+                Directory.CreateDirectory(Path.GetDirectoryName(configFile));
+                FileStream fs = File.Create(configFile);
                 ser.Serialize(fs, this);
                 fs.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show("Cannot save the settings to " + configFile + ". " + ex.Message, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
 

@@ -80,9 +80,10 @@ namespace MilestoneLib
                 string userName = (authMethod == MilestoneAuthMethod.CurrentUser) ? "" : user;
 
                 _credentialCache = Util.BuildCredentialCache(serverUri, userName, password, authType);
-                // Adding the server is the only step taken here; no login is attempted, so a true
-                // result does not confirm the credentials were accepted.
+                // The server is added and then logged in to; a login that fails (credentials
+                // refused, server not reached) throws, so true means the site's items are there.
                 VideoOS.Platform.SDK.Environment.AddServer(serverUri, _credentialCache, false);
+                VideoOS.Platform.SDK.Environment.Login(serverUri);
             }
             catch (Exception errex)
             {
@@ -151,15 +152,17 @@ namespace MilestoneLib
         /// <returns></returns>
         public static MilestoneCamera ShowSelectCameraDialog()
         {
-            VideoOS.Platform.UI.ItemPickerForm itemPicker = new VideoOS.Platform.UI.ItemPickerForm();
-            itemPicker.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            itemPicker.KindFilter = VideoOS.Platform.Kind.Camera;
-            // With AutoAccept off, the user has to confirm the selection; cancel returns null.
-            itemPicker.AutoAccept = false;
-            itemPicker.Init(VideoOS.Platform.Configuration.Instance.GetItems());
-            if (itemPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            using (VideoOS.Platform.UI.ItemPickerForm itemPicker = new VideoOS.Platform.UI.ItemPickerForm())
             {
-                return new MilestoneCamera(itemPicker.SelectedItem);
+                itemPicker.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                itemPicker.KindFilter = VideoOS.Platform.Kind.Camera;
+                // With AutoAccept off, the user has to confirm the selection; cancel returns null.
+                itemPicker.AutoAccept = false;
+                itemPicker.Init(VideoOS.Platform.Configuration.Instance.GetItems());
+                if (itemPicker.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    return new MilestoneCamera(itemPicker.SelectedItem);
+                }
             }
             return null;
         }
