@@ -599,6 +599,7 @@ namespace BrabeBex
         {
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.IDWDataRecord iRec = (ObnoRel.IDWDataRecord)f.Deserialize(ms);
             if (iRec == null)
@@ -726,6 +727,7 @@ namespace BrabeBex
             Trace("NewRec 1");
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.LicensePlate lp = (ObnoRel.LicensePlate)f.Deserialize(ms);
             Trace("NewRec 2");
@@ -929,6 +931,7 @@ namespace BrabeBex
         {
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.LicensePlate lp = (ObnoRel.LicensePlate)f.Deserialize(ms);
             if (lp == null)
@@ -1021,6 +1024,7 @@ namespace BrabeBex
         {
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.IDWDataRecord iRec = (ObnoRel.IDWDataRecord)f.Deserialize(ms);
             if (iRec == null)
@@ -1136,6 +1140,7 @@ namespace BrabeBex
 
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.IDWDataRecordFilter rFlt = (ObnoRel.IDWDataRecordFilter)f.Deserialize(ms);
             if (rFlt == null)
@@ -1409,6 +1414,7 @@ namespace BrabeBex
         {
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.AccessRecord ar = (ObnoRel.AccessRecord)f.Deserialize(ms);
             if (ar == null)
@@ -1484,6 +1490,7 @@ namespace BrabeBex
         {
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.AccessRecord ar = (ObnoRel.AccessRecord)f.Deserialize(ms);
             if (ar == null)

@@ -1,12 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
 using System.Threading;
 using Hik.Communication.Scs.Client;
 using Hik.Communication.Scs.Communication.EndPoints.Tcp;
 using Hik.Communication.Scs.Communication.Messages;
 using Hik.Communication.Scs.Communication.Messengers;
+using Hik.Communication.Scs.Server;
 using ObnoRel;
 using Xunit;
 
@@ -137,6 +144,64 @@ namespace Tests.BrabeBex
             Assert.True(deleted.Deleted);
             Assert.Equal("operator", deleted.ModifyUserName);
             client.Disconnect();
+        }
+
+        /// <summary>
+        /// Counts how often it is read from a stream; the data server's messages never carry it.
+        /// </summary>
+        [Serializable]
+        public class NotARecord
+        {
+            public static int Read;
+
+            [OnDeserialized]
+            private void OnDeserialized(StreamingContext context)
+            {
+                Read++;
+            }
+        }
+
+        /// <summary>
+        /// A message carrying another serializable type in place of a record is refused unread,
+        /// by the data server and by DataServerClient.
+        /// </summary>
+        [Fact]
+        public void MessageOfAnotherSerializableTypeIsNotRead()
+        {
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new NotARecord());
+            byte[] other = stream.ToArray();
+
+            IScsClient raw = ScsClientFactory.CreateClient(new ScsTcpEndPoint("127.0.0.1", server.Port));
+            SynchronizedMessenger<IScsClient> messenger = new SynchronizedMessenger<IScsClient>(raw);
+            messenger.Start();
+            raw.Connect();
+            Assert.StartsWith("OK", Send(messenger, "LOGIN|operator@" + Password.GetPasswordHash(DataServerFixture.OperatorPassword) + "@"));
+            byte[] head = Encoding.UTF8.GetBytes("NEW_RECORD|");
+            Array.Resize(ref head, 128);
+            ScsRawDataMessage request = new ScsRawDataMessage(head.Concat(other).ToArray());
+            messenger.SendMessage(request);
+            Assert.Equal("1", messenger.ReceiveMessage<ScsTextMessage>(5000, request.MessageId).Text);
+            raw.Disconnect();
+
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            IScsServer otherServer = ScsServerFactory.CreateServer(new ScsTcpEndPoint(port));
+            otherServer.ClientConnected += (sender, e) => e.Client.MessageReceived +=
+                (client, m) => e.Client.SendMessage(new ScsRawDataMessage(other, m.Message.MessageId));
+            otherServer.Start();
+            DataServerClient reader = new DataServerClient();
+            reader.Host = "127.0.0.1";
+            reader.Port = port;
+            string error;
+            Assert.True(reader.Connect(5000, out error), error);
+            Assert.Throws<Exception>(() => reader.GetRecords(new LicensePlateFilter()));
+            reader.Disconnect();
+            otherServer.Stop();
+
+            Assert.Equal(0, NotARecord.Read);
         }
 
         [Fact]

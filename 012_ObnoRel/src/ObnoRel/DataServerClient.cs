@@ -318,6 +318,7 @@ namespace ObnoRel
                 ScsRawDataMessage recv_message = synchronizedMessenger.ReceiveMessage<ScsRawDataMessage>(message.MessageId);
 
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new RecordBinder();
                 MemoryStream ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
 
                 if (recv_message.MessageData.Length > 1)
@@ -369,6 +370,7 @@ namespace ObnoRel
             ScsRawDataMessage recv_message = synchronizedMessenger.ReceiveMessage<ScsRawDataMessage>(message.MessageId);
 
             MemoryStream reply_ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
+            bf.Binder = new RecordBinder();
 
             if (recv_message.MessageData.Length > 1)
                 collection = (List<IDWDataRecord>)bf.Deserialize(reply_ms);
@@ -509,6 +511,7 @@ namespace ObnoRel
                 ScsRawDataMessage recv_message = synchronizedMessenger.ReceiveMessage<ScsRawDataMessage>(message.MessageId);
 
                 BinaryFormatter bf = new BinaryFormatter();
+                bf.Binder = new RecordBinder();
                 MemoryStream ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
 
                 if (recv_message.MessageData.Length > 1)
