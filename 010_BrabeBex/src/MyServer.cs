@@ -597,6 +597,11 @@ namespace BrabeBex
 
         private void ProcessNewRecord2(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
             f.Binder = new ObnoRel.RecordBinder();
@@ -724,6 +729,11 @@ namespace BrabeBex
 
         private void ProcessNewRecord(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             Trace("NewRec 1");
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
@@ -929,6 +939,11 @@ namespace BrabeBex
 
         private void ProcessUpdateRecord(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
             f.Binder = new ObnoRel.RecordBinder();
@@ -1022,6 +1037,11 @@ namespace BrabeBex
 
         private void ProcessUpdateRecord2(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
             f.Binder = new ObnoRel.RecordBinder();
@@ -1412,6 +1432,11 @@ namespace BrabeBex
 
         private void ProcessNewAccessRecord(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
             f.Binder = new ObnoRel.RecordBinder();
@@ -1488,6 +1513,11 @@ namespace BrabeBex
 
         private void ProcessUpdateAccessRecord(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
             f.Binder = new ObnoRel.RecordBinder();
@@ -1550,6 +1580,10 @@ namespace BrabeBex
 
         private bool ProcessPutFile(ServerClient client, bool bSentResponce, ScsRawDataMessage message, string[] parameters)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                return bSentResponce;
+            }
             string relPath = parameters[1].Replace("\0", "");
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
 

@@ -146,6 +146,45 @@ namespace Tests.BrabeBex
             client.Disconnect();
         }
 
+        [Fact]
+        public void WritesNeedALogInWithWritePermission()
+        {
+            DataServerClient client = server.Connect();
+            LicensePlate plate = Reading("WP900", new DateTime(2024, 5, 7, 8, 0, 0));
+            Assert.True(client.CreateRecord(plate));
+
+            DataServerClient loggedOut = new DataServerClient();
+            loggedOut.Host = "127.0.0.1";
+            loggedOut.Port = server.Port;
+            string error;
+            Assert.True(loggedOut.Connect(5000, out error), error);
+            foreach (DataServerClient reader in new[] { server.Connect("viewer", DataServerFixture.ViewerPassword), loggedOut })
+            {
+                Assert.False(reader.CreateRecord(Reading("WP901", new DateTime(2024, 5, 7, 9, 0, 0))));
+                plate.LicensePlateNumber = "WP902";
+                Assert.False(reader.UpdateRecord(plate));
+                Assert.False(reader.PutRemoteFile(new byte[] { 1 }, "2024-05-07\\WP900.jpg"));
+                AccessRecord entry = new AccessRecord();
+                entry.LicensePlateNumber = "WP903";
+                Assert.False(reader.CreateAccessRecord(entry));
+                WagonRecord wagon = new WagonRecord();
+                wagon.number = "WP904";
+                wagon.cfg = "";
+                Assert.False(reader.CreateRecord2(wagon));
+                reader.Disconnect();
+            }
+
+            Assert.Equal("WP900", Assert.Single(Find(client, "WP90%")).LicensePlateNumber);
+            Assert.Null(client.GetRemoteFile("2024-05-07\\WP900.jpg"));
+            AccessRecordFilter entries = new AccessRecordFilter();
+            entries.Number = "WP903";
+            Assert.Empty(client.GetAccessRecords(entries));
+            WagonRecordFilter wagons = new WagonRecordFilter();
+            wagons.Number = "WP904";
+            Assert.Empty(client.GetRecords2(wagons));
+            client.Disconnect();
+        }
+
         /// <summary>
         /// Counts how often it is read from a stream; the data server's messages never carry it.
         /// </summary>

@@ -20,23 +20,28 @@ namespace Tests.BrabeBex
         }
 
         /// <summary>
-        /// With a size limit of 0 every stored reading fills the database file: the server moves it
-        /// aside under the dates of its journal and goes on in a new file, ids going on.
+        /// With a size limit of 0 every message finds the database file full: the server moves it
+        /// aside under the dates of its journal and goes on in a new file, ids going on. It gets
+        /// that limit once the journal holds a reading, as a file with an empty journal is not
+        /// moved.
         /// </summary>
         [Fact]
         public void FullDatabaseFileRollsOverToANewOne()
         {
-            using (DataServerFixture server = new DataServerFixture(0))
+            using (DataServerFixture server = new DataServerFixture())
             {
-                // As an LPR server stores readings: writes need no log-in.
-                DataServerClient client = new DataServerClient();
-                client.Host = "127.0.0.1";
-                client.Port = server.Port;
-                string error;
-                Assert.True(client.Connect(5000, out error), error);
+                // As an LPR server stores readings, logged in as a user with Write permission.
+                DataServerClient client = server.Connect();
                 LicensePlate first = Reading("RO900", new DateTime(2020, 1, 1, 8, 0, 0));
                 LicensePlate second = Reading("RO901", new DateTime(2021, 1, 1, 8, 0, 0));
                 Assert.True(client.CreateRecord(first));
+                server.Server.Stop();
+                for (int i = 0; i < 50 && client.IsConnected(); i++)
+                    System.Threading.Thread.Sleep(100);
+                MyServer full = new MyServer(DataServerFixture.WriteSettings(server.Folder, server.Port, 0));
+                full.Start();
+                string error;
+                Assert.True(client.CheckConnection(out error), error);
                 Assert.True(client.CreateRecord(second));
                 Assert.Equal(first.ID + 1, second.ID);
                 WagonRecord wagon = new WagonRecord();
@@ -46,8 +51,6 @@ namespace Tests.BrabeBex
 
                 Assert.Equal(new[] { "20200101-20200101.sdf", "20210101-20210101.sdf", "MELBEVIAData.sdf" },
                     Directory.GetFiles(Path.Combine(server.Folder, "db"), "*.sdf").Select(Path.GetFileName).OrderBy(name => name));
-                int errorCode;
-                Assert.True(client.Login("operator", DataServerFixture.OperatorPassword, out errorCode));
                 LicensePlateFilter filter = new LicensePlateFilter();
                 filter.PlateNumber = "RO90%";
                 Assert.Equal(new[] { first.ID, second.ID }, client.GetRecords(filter).Select(plate => plate.ID));
@@ -55,6 +58,7 @@ namespace Tests.BrabeBex
                 wagonFilter.Number = "RO902";
                 Assert.Single(client.GetRecords2(wagonFilter));
                 client.Disconnect();
+                full.Stop();
             }
         }
 
