@@ -1587,10 +1587,16 @@ namespace BrabeBex
             string relPath = parameters[1].Replace("\0", "");
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
 
-            string dirPath = Path.GetDirectoryName(archivePath + "\\" + relPath);
+            // A name leading out of the archive is refused.
+            string fName = Path.GetFullPath(archivePath + "\\" + relPath);
+            if (!fName.StartsWith(Path.GetFullPath(archivePath + "\\")))
+            {
+                return bSentResponce;
+            }
+            string dirPath = Path.GetDirectoryName(fName);
             if (!Directory.Exists(dirPath)) Directory.CreateDirectory(dirPath);
 
-            File.WriteAllBytes(archivePath + "\\" + relPath, outMessageBytes);
+            File.WriteAllBytes(fName, outMessageBytes);
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
             return bSentResponce;
@@ -2352,7 +2358,7 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
             if ((client.Premissions & ObnoRel.UserPermissions.Read) == ObnoRel.UserPermissions.Read)
             {
                 string fName = Path.GetFullPath(archivePath + "\\" + parameters[1]);
-                if (File.Exists(fName))
+                if (fName.StartsWith(Path.GetFullPath(archivePath + "\\")) && File.Exists(fName))
                 {
                     byte[] data = File.ReadAllBytes(fName);
                     client.Client.SendMessage(new ScsRawDataMessage(data, message.MessageId));

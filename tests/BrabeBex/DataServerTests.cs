@@ -185,6 +185,16 @@ namespace Tests.BrabeBex
             client.Disconnect();
         }
 
+        [Fact]
+        public void FileNamesLeadingOutOfTheArchiveAreRefused()
+        {
+            DataServerClient client = server.Connect();
+            Assert.False(client.PutRemoteFile(new byte[] { 1 }, "..\\beside.jpg"));
+            Assert.False(File.Exists(Path.Combine(server.Folder, "beside.jpg")));
+            Assert.Null(client.GetRemoteFile("..\\BrabeBex.xml"));
+            client.Disconnect();
+        }
+
         /// <summary>
         /// Counts how often it is read from a stream; the data server's messages never carry it.
         /// </summary>
