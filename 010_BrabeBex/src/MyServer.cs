@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Diagnostics;
@@ -414,6 +415,30 @@ namespace BrabeBex
                 }
             }
             return string.Join(",", result.ToArray());
+        }
+
+        /// <summary>
+        /// The filter text a client adds to a query, its quoted values made parameters of the
+        /// commands; besides them it may hold only names, keywords, numbers, =, &lt;, &gt; and
+        /// $$MAIN_FILTER$$.
+        /// </summary>
+        private string ToFilter(string filter, params SqlCeCommand[] commands)
+        {
+            int count = 0;
+            string sql = Regex.Replace(filter, "'((?:[^']|'')*)'", value =>
+            {
+                string name = "@FILTER" + count++;
+                foreach (SqlCeCommand sqlComm in commands)
+                {
+                    sqlComm.Parameters.Add(name, value.Groups[1].Value.Replace("''", "'"));
+                }
+                return name;
+            });
+            if (!Regex.IsMatch(sql, @"^[\w\s.$@=<>]*$"))
+            {
+                throw new Exception("Filter not allowed: " + filter);
+            }
+            return sql;
         }
 
 
@@ -1217,7 +1242,7 @@ namespace BrabeBex
                     bool order_by_addon_presents = false;
                     if (flt.addWhere.Length > 0)
                     {
-                        sqlComm.CommandText += " " + flt.addWhere;
+                        sqlComm.CommandText += " " + ToFilter(flt.addWhere, sqlComm);
                         if (flt.addWhere.ToUpper().Contains("ORDER BY"))
                         {
                             order_by_addon_presents = true;
@@ -1270,7 +1295,7 @@ namespace BrabeBex
                     bool order_by_addon_presents = false;
                     if (flt.addWhere.Length > 0)
                     {
-                        sqlComm.CommandText += " " + flt.addWhere;
+                        sqlComm.CommandText += " " + ToFilter(flt.addWhere, sqlComm);
                         if (flt.addWhere.ToUpper().Contains("ORDER BY"))
                         {
                             order_by_addon_presents = true;
@@ -1339,7 +1364,7 @@ namespace BrabeBex
                     bool order_by_addon_presents = false;
                     if (flt.addWhere.Length > 0)
                     {
-                        sqlComm.CommandText += " " + flt.addWhere;
+                        sqlComm.CommandText += " " + ToFilter(flt.addWhere, sqlComm);
                         if (flt.addWhere.ToUpper().Contains("ORDER BY"))
                         {
                             order_by_addon_presents = true;
@@ -1390,7 +1415,7 @@ namespace BrabeBex
                     bool order_by_addon_presents = false;
                     if (flt.addWhere.Length > 0)
                     {
-                        sqlComm.CommandText += " " + flt.addWhere;
+                        sqlComm.CommandText += " " + ToFilter(flt.addWhere, sqlComm);
                         if (flt.addWhere.ToUpper().Contains("ORDER BY"))
                         {
                             order_by_addon_presents = true;
@@ -1919,17 +1944,17 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
 
                     if (whereString.Length == 0) whereString = "1 = 1";
 
-                    extraFilter = extraFilter.Replace("$$MAIN_FILTER$$", whereString);
+                    string extraSql = ToFilter(extraFilter, sqlComm, sqlComm2).Replace("$$MAIN_FILTER$$", whereString);
 
                     if (whereString.Length > 0)
                     {
-                        sqlComm.CommandText = sqlComm.CommandText + "WHERE " + whereString + " " + extraFilter + " ORDER BY DT";
+                        sqlComm.CommandText = sqlComm.CommandText + "WHERE " + whereString + " " + extraSql + " ORDER BY DT";
                     }
 
                     sqlComm2.CommandText = "SELECT COUNT(*) FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Server ON Journal.ID_SERVER = Server.ID ";
                     if (whereString.Length > 0)
                     {
-                        sqlComm2.CommandText = sqlComm2.CommandText + "WHERE " + whereString + " " + extraFilter;
+                        sqlComm2.CommandText = sqlComm2.CommandText + "WHERE " + whereString + " " + extraSql;
                     }
 
                     object runRes2 = sqlComm2.ExecuteScalar();
