@@ -1270,6 +1270,7 @@ namespace BrabeBex
                         rec.sensor_off = sqlReader.GetDateTime(10);
                         rec.sensor_on_msec = sqlReader.GetInt32(11);
                         rec.sensor_off_msec = sqlReader.GetInt32(12);
+                        rec.confirmed = sqlReader.GetInt32(13);
                         retValue.Add(rec);
                     }
                     sqlReader.Close();

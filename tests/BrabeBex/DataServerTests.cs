@@ -310,6 +310,7 @@ namespace Tests.BrabeBex
             wagon.sensor_off = wagon.dt.AddSeconds(3);
             wagon.cfg = "";
             wagon.lane = 2;
+            wagon.confirmed = 1;
             Assert.True(client.CreateRecord2(wagon));
             WagonPhotoRecord photo = new WagonPhotoRecord();
             photo.wagon_id = (int)wagon.ID;
@@ -321,6 +322,7 @@ namespace Tests.BrabeBex
             wagonFilter.Number = "WG500";
             WagonRecord foundWagon = (WagonRecord)Assert.Single(client.GetRecords2(wagonFilter));
             Assert.Equal(2, foundWagon.lane);
+            Assert.Equal(1, foundWagon.confirmed);
             wagon.lane = 3;
             Assert.True(client.UpdateRecord2(wagon));
             Assert.Equal(3, ((WagonRecord)Assert.Single(client.GetRecords2(wagonFilter))).lane);
