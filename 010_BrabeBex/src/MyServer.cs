@@ -80,9 +80,12 @@ namespace BrabeBex
                     }
                 }
 
-                catch (Exception)
+                catch (Exception ex)
                 {
                     config = null;
+                    // The file is kept for the user to mend, and the server doesn't start.
+                    Log("Unable to read configuration file. Error: " + ex.Message, EventLogEntryType.Error);
+                    return;
                 }
             }
             Trace("#2");

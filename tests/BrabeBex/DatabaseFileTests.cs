@@ -93,6 +93,29 @@ namespace Tests.BrabeBex
         }
 
         /// <summary>
+        /// Settings the server can't read are kept as they are, and it doesn't start on defaults.
+        /// </summary>
+        [Fact]
+        public void UnreadableSettingsFileIsKept()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "brabebex-" + Guid.NewGuid().ToString("N"));
+            string configPath = DataServerFixture.WriteSettings(folder, 1, 1024);
+            File.WriteAllText(configPath, File.ReadAllText(configPath).Replace("<maxDatabaseFileSize>1024<", "<maxDatabaseFileSize>1 GB<"));
+            try
+            {
+                MyServer server = new MyServer(configPath);
+                Assert.False(server.Ready);
+                Assert.Contains("<maxDatabaseFileSize>1 GB<", File.ReadAllText(configPath));
+                Assert.Contains("<UserName>operator</UserName>", File.ReadAllText(configPath));
+                server.Stop();
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
         /// A database file the server can't open keeps it from becoming ready; the service then
         /// stops it, and so does its finalizer.
         /// </summary>
