@@ -81,9 +81,12 @@ namespace BrabeBex
                 OnStop();
                 string src = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\BrabeBex.xml";
                 string dest = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\BrabeBex.xml";
-                System.IO.File.Delete(dest);
-                // This move has no existence check, so it throws if no new file is waiting.
-                System.IO.File.Move(src, dest);
+                // Without a new file waiting, the server starts again on the settings it has.
+                if (System.IO.File.Exists(src))
+                {
+                    System.IO.File.Delete(dest);
+                    System.IO.File.Move(src, dest);
+                }
                 OnStart(null);
             }
         }
