@@ -746,9 +746,14 @@ namespace BrabeBex
             {
                 Log(ex.Message, EventLogEntryType.Error);
                 client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                bSentResponce = true;
             }
 
             conn.Close();
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK|" + recordID.ToString(), message.MessageId));
             bSentResponce = true;
@@ -1053,11 +1058,16 @@ namespace BrabeBex
                 {
                     Log(ex.Message, EventLogEntryType.Error);
                     client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                    bSentResponce = true;
                 }
 
                 conn.Close();
             }
 
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
@@ -1167,11 +1177,16 @@ namespace BrabeBex
                 {
                     Log(ex.Message, EventLogEntryType.Error);
                     client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                    bSentResponce = true;
                 }
 
                 conn.Close();
             }
 
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
@@ -1532,9 +1547,14 @@ namespace BrabeBex
             {
                 Log(ex.Message, EventLogEntryType.Error);
                 client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                bSentResponce = true;
             }
 
             conn.Close();
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK|" + recordID.ToString(), message.MessageId));
             bSentResponce = true;
@@ -1597,11 +1617,16 @@ namespace BrabeBex
                 {
                     Log(ex.Message, EventLogEntryType.Error);
                     client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                    bSentResponce = true;
                 }
 
                 conn.Close();
             }
 
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
