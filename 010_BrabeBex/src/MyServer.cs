@@ -528,7 +528,7 @@ namespace BrabeBex
                     else if (e.Message is ScsRawDataMessage)
                     {
                         ScsRawDataMessage rawMsg = e.Message as ScsRawDataMessage;
-                        if (rawMsg.MessageData.Length > 128)
+                        if (rawMsg.MessageData.Length >= 128)
                         {
                             string parametersString = Encoding.UTF8.GetString(rawMsg.MessageData, 0, 128);
                             string[] parameters = (parametersString).Split('|');

@@ -153,7 +153,7 @@ namespace ObnoRel
             { 
                 ScsRawDataMessage m = e.Message as ScsRawDataMessage;
 
-                if (m.MessageData.Length > 128)
+                if (m.MessageData.Length >= 128)
                 { 
                     string head = ASCIIEncoding.UTF8.GetString(m.MessageData, 0, 128);
 
