@@ -30,9 +30,10 @@ namespace BrabeBex
 
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    Console.WriteLine(ex.Message);
+                    Environment.ExitCode = 1;
                 }
             }
             else

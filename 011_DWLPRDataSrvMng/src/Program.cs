@@ -35,7 +35,7 @@ namespace DWLPRDataSrvMng
                         {
                             m_NVRLicService.Stop();
                             // WaitForStatus throws System.ServiceProcess.TimeoutException after 15
-                            // seconds; the outer catch then swallows it silently.
+                            // seconds; the outer catch then sets the exit code.
                             m_NVRLicService.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 0, 15));
                             m_NVRLicService.Close();
                         }
@@ -78,7 +78,8 @@ namespace DWLPRDataSrvMng
                 }
                 catch ( Exception )
                 {
-
+                    // A failed command ends the tool with exit code 1.
+                    Environment.ExitCode = 1;
                 }
                 Application.Exit();
                 return;
