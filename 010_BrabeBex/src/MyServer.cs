@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Diagnostics;
@@ -79,9 +80,12 @@ namespace BrabeBex
                     }
                 }
 
-                catch (Exception)
+                catch (Exception ex)
                 {
                     config = null;
+                    // The file is kept for the user to mend, and the server doesn't start.
+                    Log("Unable to read configuration file. Error: " + ex.Message, EventLogEntryType.Error);
+                    return;
                 }
             }
             Trace("#2");
@@ -416,6 +420,30 @@ namespace BrabeBex
             return string.Join(",", result.ToArray());
         }
 
+        /// <summary>
+        /// The filter text a client adds to a query, its quoted values made parameters of the
+        /// commands; besides them it may hold only names, keywords, numbers, =, &lt;, &gt; and
+        /// $$MAIN_FILTER$$.
+        /// </summary>
+        private string ToFilter(string filter, params SqlCeCommand[] commands)
+        {
+            int count = 0;
+            string sql = Regex.Replace(filter, "'((?:[^']|'')*)'", value =>
+            {
+                string name = "@FILTER" + count++;
+                foreach (SqlCeCommand sqlComm in commands)
+                {
+                    sqlComm.Parameters.Add(name, value.Groups[1].Value.Replace("''", "'"));
+                }
+                return name;
+            });
+            if (!Regex.IsMatch(sql, @"^[\w\s.$@=<>]*$"))
+            {
+                throw new Exception("Filter not allowed: " + filter);
+            }
+            return sql;
+        }
+
 
         private void Client_MessageReceived(object sender, MessageEventArgs e)
         {
@@ -500,7 +528,7 @@ namespace BrabeBex
                     else if (e.Message is ScsRawDataMessage)
                     {
                         ScsRawDataMessage rawMsg = e.Message as ScsRawDataMessage;
-                        if (rawMsg.MessageData.Length > 128)
+                        if (rawMsg.MessageData.Length >= 128)
                         {
                             string parametersString = Encoding.UTF8.GetString(rawMsg.MessageData, 0, 128);
                             string[] parameters = (parametersString).Split('|');
@@ -597,8 +625,14 @@ namespace BrabeBex
 
         private void ProcessNewRecord2(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.IDWDataRecord iRec = (ObnoRel.IDWDataRecord)f.Deserialize(ms);
             if (iRec == null)
@@ -712,9 +746,14 @@ namespace BrabeBex
             {
                 Log(ex.Message, EventLogEntryType.Error);
                 client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                bSentResponce = true;
             }
 
             conn.Close();
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK|" + recordID.ToString(), message.MessageId));
             bSentResponce = true;
@@ -723,9 +762,15 @@ namespace BrabeBex
 
         private void ProcessNewRecord(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             Trace("NewRec 1");
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.LicensePlate lp = (ObnoRel.LicensePlate)f.Deserialize(ms);
             Trace("NewRec 2");
@@ -927,8 +972,14 @@ namespace BrabeBex
 
         private void ProcessUpdateRecord(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.LicensePlate lp = (ObnoRel.LicensePlate)f.Deserialize(ms);
             if (lp == null)
@@ -1007,11 +1058,16 @@ namespace BrabeBex
                 {
                     Log(ex.Message, EventLogEntryType.Error);
                     client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                    bSentResponce = true;
                 }
 
                 conn.Close();
             }
 
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
@@ -1019,8 +1075,14 @@ namespace BrabeBex
 
         private void ProcessUpdateRecord2(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.IDWDataRecord iRec = (ObnoRel.IDWDataRecord)f.Deserialize(ms);
             if (iRec == null)
@@ -1115,11 +1177,16 @@ namespace BrabeBex
                 {
                     Log(ex.Message, EventLogEntryType.Error);
                     client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                    bSentResponce = true;
                 }
 
                 conn.Close();
             }
 
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
@@ -1136,6 +1203,7 @@ namespace BrabeBex
 
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.IDWDataRecordFilter rFlt = (ObnoRel.IDWDataRecordFilter)f.Deserialize(ms);
             if (rFlt == null)
@@ -1192,7 +1260,7 @@ namespace BrabeBex
                     bool order_by_addon_presents = false;
                     if (flt.addWhere.Length > 0)
                     {
-                        sqlComm.CommandText += " " + flt.addWhere;
+                        sqlComm.CommandText += " " + ToFilter(flt.addWhere, sqlComm);
                         if (flt.addWhere.ToUpper().Contains("ORDER BY"))
                         {
                             order_by_addon_presents = true;
@@ -1220,6 +1288,7 @@ namespace BrabeBex
                         rec.sensor_off = sqlReader.GetDateTime(10);
                         rec.sensor_on_msec = sqlReader.GetInt32(11);
                         rec.sensor_off_msec = sqlReader.GetInt32(12);
+                        rec.confirmed = sqlReader.GetInt32(13);
                         retValue.Add(rec);
                     }
                     sqlReader.Close();
@@ -1245,7 +1314,7 @@ namespace BrabeBex
                     bool order_by_addon_presents = false;
                     if (flt.addWhere.Length > 0)
                     {
-                        sqlComm.CommandText += " " + flt.addWhere;
+                        sqlComm.CommandText += " " + ToFilter(flt.addWhere, sqlComm);
                         if (flt.addWhere.ToUpper().Contains("ORDER BY"))
                         {
                             order_by_addon_presents = true;
@@ -1314,7 +1383,7 @@ namespace BrabeBex
                     bool order_by_addon_presents = false;
                     if (flt.addWhere.Length > 0)
                     {
-                        sqlComm.CommandText += " " + flt.addWhere;
+                        sqlComm.CommandText += " " + ToFilter(flt.addWhere, sqlComm);
                         if (flt.addWhere.ToUpper().Contains("ORDER BY"))
                         {
                             order_by_addon_presents = true;
@@ -1365,7 +1434,7 @@ namespace BrabeBex
                     bool order_by_addon_presents = false;
                     if (flt.addWhere.Length > 0)
                     {
-                        sqlComm.CommandText += " " + flt.addWhere;
+                        sqlComm.CommandText += " " + ToFilter(flt.addWhere, sqlComm);
                         if (flt.addWhere.ToUpper().Contains("ORDER BY"))
                         {
                             order_by_addon_presents = true;
@@ -1407,8 +1476,14 @@ namespace BrabeBex
 
         private void ProcessNewAccessRecord(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.AccessRecord ar = (ObnoRel.AccessRecord)f.Deserialize(ms);
             if (ar == null)
@@ -1472,9 +1547,14 @@ namespace BrabeBex
             {
                 Log(ex.Message, EventLogEntryType.Error);
                 client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                bSentResponce = true;
             }
 
             conn.Close();
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK|" + recordID.ToString(), message.MessageId));
             bSentResponce = true;
@@ -1482,8 +1562,14 @@ namespace BrabeBex
 
         private void ProcessUpdateAccessRecord(ServerClient client, ref bool bSentResponce, ref byte errorCode, ScsRawDataMessage message)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                errorCode = 2;
+                return;
+            }
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
             BinaryFormatter f = new BinaryFormatter();
+            f.Binder = new ObnoRel.RecordBinder();
             MemoryStream ms = new MemoryStream(outMessageBytes);
             ObnoRel.AccessRecord ar = (ObnoRel.AccessRecord)f.Deserialize(ms);
             if (ar == null)
@@ -1531,11 +1617,16 @@ namespace BrabeBex
                 {
                     Log(ex.Message, EventLogEntryType.Error);
                     client.Client.SendMessage(new ScsTextMessage(errorCode.ToString() + "|" + ex.Message, message.MessageId));
+                    bSentResponce = true;
                 }
 
                 conn.Close();
             }
 
+            if (bSentResponce)
+            {
+                return;
+            }
             errorCode = 0;
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
@@ -1543,13 +1634,23 @@ namespace BrabeBex
 
         private bool ProcessPutFile(ServerClient client, bool bSentResponce, ScsRawDataMessage message, string[] parameters)
         {
+            if ((client.Premissions & ObnoRel.UserPermissions.Write) != ObnoRel.UserPermissions.Write)
+            {
+                return bSentResponce;
+            }
             string relPath = parameters[1].Replace("\0", "");
             byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
 
-            string dirPath = Path.GetDirectoryName(archivePath + "\\" + relPath);
+            // A name leading out of the archive is refused.
+            string fName = Path.GetFullPath(archivePath + "\\" + relPath);
+            if (!fName.StartsWith(Path.GetFullPath(archivePath + "\\")))
+            {
+                return bSentResponce;
+            }
+            string dirPath = Path.GetDirectoryName(fName);
             if (!Directory.Exists(dirPath)) Directory.CreateDirectory(dirPath);
 
-            File.WriteAllBytes(archivePath + "\\" + relPath, outMessageBytes);
+            File.WriteAllBytes(fName, outMessageBytes);
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
             return bSentResponce;
@@ -1872,17 +1973,17 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
 
                     if (whereString.Length == 0) whereString = "1 = 1";
 
-                    extraFilter = extraFilter.Replace("$$MAIN_FILTER$$", whereString);
+                    string extraSql = ToFilter(extraFilter, sqlComm, sqlComm2).Replace("$$MAIN_FILTER$$", whereString);
 
                     if (whereString.Length > 0)
                     {
-                        sqlComm.CommandText = sqlComm.CommandText + "WHERE " + whereString + " " + extraFilter + " ORDER BY DT";
+                        sqlComm.CommandText = sqlComm.CommandText + "WHERE " + whereString + " " + extraSql + " ORDER BY DT";
                     }
 
                     sqlComm2.CommandText = "SELECT COUNT(*) FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Server ON Journal.ID_SERVER = Server.ID ";
                     if (whereString.Length > 0)
                     {
-                        sqlComm2.CommandText = sqlComm2.CommandText + "WHERE " + whereString + " " + extraFilter;
+                        sqlComm2.CommandText = sqlComm2.CommandText + "WHERE " + whereString + " " + extraSql;
                     }
 
                     object runRes2 = sqlComm2.ExecuteScalar();
@@ -2311,7 +2412,7 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
             if ((client.Premissions & ObnoRel.UserPermissions.Read) == ObnoRel.UserPermissions.Read)
             {
                 string fName = Path.GetFullPath(archivePath + "\\" + parameters[1]);
-                if (File.Exists(fName))
+                if (fName.StartsWith(Path.GetFullPath(archivePath + "\\")) && File.Exists(fName))
                 {
                     byte[] data = File.ReadAllBytes(fName);
                     client.Client.SendMessage(new ScsRawDataMessage(data, message.MessageId));

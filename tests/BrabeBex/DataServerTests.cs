@@ -1,12 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
 using System.Threading;
 using Hik.Communication.Scs.Client;
 using Hik.Communication.Scs.Communication.EndPoints.Tcp;
 using Hik.Communication.Scs.Communication.Messages;
 using Hik.Communication.Scs.Communication.Messengers;
+using Hik.Communication.Scs.Server;
 using ObnoRel;
 using Xunit;
 
@@ -140,6 +147,113 @@ namespace Tests.BrabeBex
         }
 
         [Fact]
+        public void WritesNeedALogInWithWritePermission()
+        {
+            DataServerClient client = server.Connect();
+            LicensePlate plate = Reading("WP900", new DateTime(2024, 5, 7, 8, 0, 0));
+            Assert.True(client.CreateRecord(plate));
+
+            DataServerClient loggedOut = new DataServerClient();
+            loggedOut.Host = "127.0.0.1";
+            loggedOut.Port = server.Port;
+            string error;
+            Assert.True(loggedOut.Connect(5000, out error), error);
+            foreach (DataServerClient reader in new[] { server.Connect("viewer", DataServerFixture.ViewerPassword), loggedOut })
+            {
+                Assert.False(reader.CreateRecord(Reading("WP901", new DateTime(2024, 5, 7, 9, 0, 0))));
+                plate.LicensePlateNumber = "WP902";
+                Assert.False(reader.UpdateRecord(plate));
+                Assert.False(reader.PutRemoteFile(new byte[] { 1 }, "2024-05-07\\WP900.jpg"));
+                AccessRecord entry = new AccessRecord();
+                entry.LicensePlateNumber = "WP903";
+                Assert.False(reader.CreateAccessRecord(entry));
+                WagonRecord wagon = new WagonRecord();
+                wagon.number = "WP904";
+                wagon.cfg = "";
+                Assert.False(reader.CreateRecord2(wagon));
+                reader.Disconnect();
+            }
+
+            Assert.Equal("WP900", Assert.Single(Find(client, "WP90%")).LicensePlateNumber);
+            Assert.Null(client.GetRemoteFile("2024-05-07\\WP900.jpg"));
+            AccessRecordFilter entries = new AccessRecordFilter();
+            entries.Number = "WP903";
+            Assert.Empty(client.GetAccessRecords(entries));
+            WagonRecordFilter wagons = new WagonRecordFilter();
+            wagons.Number = "WP904";
+            Assert.Empty(client.GetRecords2(wagons));
+            client.Disconnect();
+        }
+
+        [Fact]
+        public void FileNamesLeadingOutOfTheArchiveAreRefused()
+        {
+            DataServerClient client = server.Connect();
+            Assert.False(client.PutRemoteFile(new byte[] { 1 }, "..\\beside.jpg"));
+            Assert.False(File.Exists(Path.Combine(server.Folder, "beside.jpg")));
+            Assert.Null(client.GetRemoteFile("..\\BrabeBex.xml"));
+            client.Disconnect();
+        }
+
+        /// <summary>
+        /// Counts how often it is read from a stream; the data server's messages never carry it.
+        /// </summary>
+        [Serializable]
+        public class NotARecord
+        {
+            public static int Read;
+
+            [OnDeserialized]
+            private void OnDeserialized(StreamingContext context)
+            {
+                Read++;
+            }
+        }
+
+        /// <summary>
+        /// A message carrying another serializable type in place of a record is refused unread,
+        /// by the data server and by DataServerClient.
+        /// </summary>
+        [Fact]
+        public void MessageOfAnotherSerializableTypeIsNotRead()
+        {
+            MemoryStream stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new NotARecord());
+            byte[] other = stream.ToArray();
+
+            IScsClient raw = ScsClientFactory.CreateClient(new ScsTcpEndPoint("127.0.0.1", server.Port));
+            SynchronizedMessenger<IScsClient> messenger = new SynchronizedMessenger<IScsClient>(raw);
+            messenger.Start();
+            raw.Connect();
+            Assert.StartsWith("OK", Send(messenger, "LOGIN|operator@" + Password.GetPasswordHash(DataServerFixture.OperatorPassword) + "@"));
+            byte[] head = Encoding.UTF8.GetBytes("NEW_RECORD|");
+            Array.Resize(ref head, 128);
+            ScsRawDataMessage request = new ScsRawDataMessage(head.Concat(other).ToArray());
+            messenger.SendMessage(request);
+            Assert.Equal("1", messenger.ReceiveMessage<ScsTextMessage>(5000, request.MessageId).Text);
+            raw.Disconnect();
+
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            IScsServer otherServer = ScsServerFactory.CreateServer(new ScsTcpEndPoint(port));
+            otherServer.ClientConnected += (sender, e) => e.Client.MessageReceived +=
+                (client, m) => e.Client.SendMessage(new ScsRawDataMessage(other, m.Message.MessageId));
+            otherServer.Start();
+            DataServerClient reader = new DataServerClient();
+            reader.Host = "127.0.0.1";
+            reader.Port = port;
+            string error;
+            Assert.True(reader.Connect(5000, out error), error);
+            Assert.Throws<Exception>(() => reader.GetRecords(new LicensePlateFilter()));
+            reader.Disconnect();
+            otherServer.Stop();
+
+            Assert.Equal(0, NotARecord.Read);
+        }
+
+        [Fact]
         public void AccessRecordsAreCreatedQueriedUpdatedAndDeleted()
         {
             DataServerClient client = server.Connect();
@@ -196,6 +310,7 @@ namespace Tests.BrabeBex
             wagon.sensor_off = wagon.dt.AddSeconds(3);
             wagon.cfg = "";
             wagon.lane = 2;
+            wagon.confirmed = 1;
             Assert.True(client.CreateRecord2(wagon));
             WagonPhotoRecord photo = new WagonPhotoRecord();
             photo.wagon_id = (int)wagon.ID;
@@ -207,6 +322,7 @@ namespace Tests.BrabeBex
             wagonFilter.Number = "WG500";
             WagonRecord foundWagon = (WagonRecord)Assert.Single(client.GetRecords2(wagonFilter));
             Assert.Equal(2, foundWagon.lane);
+            Assert.Equal(1, foundWagon.confirmed);
             wagon.lane = 3;
             Assert.True(client.UpdateRecord2(wagon));
             Assert.Equal(3, ((WagonRecord)Assert.Single(client.GetRecords2(wagonFilter))).lane);
