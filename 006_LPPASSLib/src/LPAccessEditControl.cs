@@ -691,7 +691,7 @@ namespace LPPASSLib
         /// <summary>
         /// Must be called before any data appears. Until then mDataClient is null and RefreshView
         /// leaves the grid empty. moduleID is both the search filter and the UnitID given to new
-        /// and saved entries.
+        /// entries and to saved ones taken out of all modules.
         /// </summary>
         public void Init(ObnoRel.DataServerClient client, string moduleID)
         {
@@ -861,6 +861,7 @@ namespace LPPASSLib
                 // ThreeState is turned off first so that Checked = false gives a plain Unchecked
                 // box. It is turned back on below only for a flag whose value differs across the
                 // selection, so Indeterminate always means mixed.
+                cbAllModules.ThreeState = false;
                 cbAllowEntrance.ThreeState = false;
                 cbAllowExit.ThreeState = false;
                 cbAdvancedRules.ThreeState = false;
@@ -897,15 +898,15 @@ namespace LPPASSLib
                 // One selection shows that entry's values. Several leave the text boxes empty, and
                 // a validity date that differs among them at MinDate or MaxDate; saveSelectedEntries
                 // treats the empty texts and those untouched dates as keep.
-                if (mSelectedEntires.Count == 1)
+                if (Shared(item => item.DBRecord.UnitID.Length == 0))
                 {
                     if (mSelectedEntires[0].DBRecord != null)
                     {
                         try
                         {
                             // An empty UnitID is how a record visible in all modules is stored.
-                            // With several entries this box stays unchecked, so saving moves them
-                            // all to this module.
+                            // Entries that differ in it show Indeterminate, and saving keeps
+                            // each one's own.
                             cbAllModules.Checked = mSelectedEntires[0].DBRecord.UnitID.Length == 0;
                         }
                         catch (Exception)
@@ -915,7 +916,8 @@ namespace LPPASSLib
                 }
                 else
                 {
-                    tbCarNumber.Text = "";
+                    cbAllModules.ThreeState = true;
+                    cbAllModules.CheckState = CheckState.Indeterminate;
                 }
 
                 if (mSelectedEntires.Count == 1)
@@ -1591,14 +1593,15 @@ namespace LPPASSLib
                 //save to DB
                 foreach (LPAccessEntry item in mSelectedEntires)
                 {
-                    // UnitID is set after saveSelectedEntries, for every entry. Save therefore
-                    // always sends either "" (all modules) or this control's module, whatever
-                    // UnitID the record had before.
-                    if (cbAllModules.Checked)
+                    // UnitID is set after saveSelectedEntries: "" (all modules) when the box is
+                    // checked; when it is unchecked, this control's module for an entry visible
+                    // in all modules, while an entry of a module keeps it. Indeterminate keeps
+                    // each entry's own.
+                    if (cbAllModules.CheckState == CheckState.Checked)
                     {
                         item.DBRecord.UnitID = "";
                     }
-                    else
+                    else if (cbAllModules.CheckState == CheckState.Unchecked && item.DBRecord.UnitID.Length == 0)
                     {
                         item.DBRecord.UnitID = mModuleID;
                     }

@@ -66,12 +66,12 @@ namespace Tests.LPPASSLib
             return client.GetAccessRecords(filter).Select(r => new LPAccessEntry(r)).OrderBy(e => e.DBRecord.LicensePlateNumber).ToList();
         }
 
-        private void Store(string plate, string driver, LPAccessEntryRule rule, int validFromYear = 2024)
+        private void Store(string plate, string driver, LPAccessEntryRule rule, int validFromYear = 2024, string unit = null)
         {
             LPAccessEntry entry = new LPAccessEntry();
             entry.DBRecord.LicensePlateNumber = plate;
             entry.DBRecord.DriverName = driver;
-            entry.DBRecord.UnitID = module;
+            entry.DBRecord.UnitID = unit ?? module;
             entry.DBRecord.ValidFrom = new DateTime(validFromYear, 1, 1);
             entry.DBRecord.ValidTo = new DateTime(validFromYear + 6, 1, 1);
             entry.Rule = rule;
@@ -156,6 +156,34 @@ namespace Tests.LPPASSLib
             Get<CheckBox>("cbUseTimeDiapason").Checked = true;
             Get<Button>("buttonSave").PerformClick();
             Assert.Equal(new[] { "[12:00:00 - 13:00:00]; [All week days]", "[07:00:00 - 09:00:00]; [All week days]" }, Stored().Take(2).Select(e => e.GetAdvancedRulesAsString()));
+        }
+
+        [Fact]
+        public void SavedEntriesKeepWhetherTheyAreVisibleInAllModulesOrInTheirOwn()
+        {
+            Store("AM1", "Ann", new LPAccessEntryRule());
+            Store("AM2", "Bob", new LPAccessEntryRule(), unit: "");
+            try
+            {
+                Get<Button>("buttonSearch").PerformClick();
+                ClickRows("AM1", "AM2");
+                Assert.Equal(CheckState.Indeterminate, Get<CheckBox>("cbAllModules").CheckState);
+                Get<CheckBox>("cbAllowExit").Checked = true;
+                Get<Button>("buttonSave").PerformClick();
+                Assert.Equal(new[] { module, "" }, Stored().Select(e => e.DBRecord.UnitID));
+
+                // The client's table (no module) leaves an entry of a module in it.
+                form.LPControl.Init(client, "");
+                ClickRows("AM1");
+                Get<CheckBox>("cbAllowExit").Checked = false;
+                Get<Button>("buttonSave").PerformClick();
+                Assert.Equal(module, Stored()[0].DBRecord.UnitID);
+            }
+            finally
+            {
+                // An entry of all modules would show in the other tests' modules.
+                client.DeleteAccessRecords(Stored().Where(e => e.DBRecord.UnitID == "").Select(e => e.DBRecord.ID).ToList());
+            }
         }
 
         [Fact]
