@@ -48,8 +48,9 @@ namespace LPPASSLib
             set 
             {
                 mAccessRecord = value;
-                // With a null record, or Config that fails to parse, Rule keeps whatever it held
-                // before, which may belong to the previously assigned record.
+                // The rule starts from the default, as in the constructor, so a record whose
+                // Config is missing or does not parse does not take the previous record's rule.
+                mRule = new LPAccessEntryRule();
                 if ( mAccessRecord != null)
                 {
                     ParseAdvancedRulesFromXML(mAccessRecord.Config);
@@ -83,6 +84,9 @@ namespace LPPASSLib
             return result;
         }
 
+        /// <summary>
+        /// Returns 1 only when the server reports the record stored, as Delete does.
+        /// </summary>
         public int Save(DataServerClient iDataServerClient)
         {
             int result = 0;
@@ -97,11 +101,14 @@ namespace LPPASSLib
                 // ID is updated.
                 if (mAccessRecord.ID == 0)
                 {
-                    iDataServerClient.CreateAccessRecord(mAccessRecord);
+                    if (iDataServerClient.CreateAccessRecord(mAccessRecord) == true)
+                    {
+                        result = 1;
+                    }
                 }
-                else
+                else if (iDataServerClient.UpdateAccessRecord(mAccessRecord) == true)
                 {
-                    iDataServerClient.UpdateAccessRecord(mAccessRecord);
+                    result = 1;
                 }
             }
             

@@ -187,6 +187,19 @@ namespace Tests.LPPASSLib
         }
 
         [Fact]
+        public void AnEntryReportsItsSaveAndDeleteWhenTheServerDidThem()
+        {
+            LPAccessEntry entry = new LPAccessEntry();
+            entry.DBRecord.LicensePlateNumber = "SV1";
+            entry.DBRecord.UnitID = module;
+            Assert.Equal(1, entry.Save(client));
+            entry.Rule.AllowExit = true;
+            Assert.Equal(1, entry.Save(client));
+            Assert.True(Assert.Single(Stored()).Rule.AllowExit);
+            Assert.Equal(1, entry.Delete(client));
+        }
+
+        [Fact]
         public void DeleteRemovesWhatTheGridShowsRemoved()
         {
             foreach (string plate in new[] { "DL1", "DL2", "DL3" })
