@@ -766,8 +766,8 @@ namespace LPPASSLib
             mSelectedEntires.Clear();
             if (mDataClient != null)
             {
-                // Any failure while loading is swallowed. The grid keeps whatever rows were added
-                // before the failure, and no message is shown.
+                // A failure while loading is shown; the grid keeps whatever rows were added
+                // before it.
                 try
                 {
                     if (mDataClient != null)
@@ -819,8 +819,9 @@ namespace LPPASSLib
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
