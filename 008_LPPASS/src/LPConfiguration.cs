@@ -276,6 +276,7 @@ namespace LPPASS
 				configFile = System.Environment.GetEnvironmentVariable("USERPROFILE")+"\\DorraDor\\LPPASS"+moduleID+".xml";
 
 			XmlSerializer poSer = new XmlSerializer(typeof(LPConfiguration));
+			Directory.CreateDirectory(Path.GetDirectoryName(configFile));
 			if(File.Exists(configFile))
 			{
 				try
@@ -290,10 +291,17 @@ namespace LPPASS
 					// Insufficient rights - e.g. standard user on Win Vista/7. No need for backup file.
 				}
 			}
-			// Write errors here are not caught and reach the caller.
-			FileStream fs = File.OpenWrite(configFile);
-			poSer.Serialize(fs, this);
-			fs.Close();
+			// Write errors here are not caught and reach the caller. A file left in place is
+			// truncated, and the file is closed also when the write fails.
+			FileStream fs = File.Create(configFile);
+			try
+			{
+				poSer.Serialize(fs, this);
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 
 		/// <summary>
@@ -308,9 +316,10 @@ namespace LPPASS
 			XmlSerializer poSer = new XmlSerializer(typeof(LPConfiguration));
 			if(File.Exists(configFile))
 			{
+				FileStream fs = null;
 				try
 				{
-					FileStream fs = File.OpenRead(configFile);
+					fs = File.OpenRead(configFile);
 					if(fs != null)
 					{
 						XmlReaderSettings readerSettings = new XmlReaderSettings();
@@ -323,12 +332,16 @@ namespace LPPASS
                         // Values are copied into this instance rather than replacing it, so
                         // existing references see the loaded settings.
                         CopyFrom(poXMLConfig);
-                        fs.Close();
 					}
 				}
 				catch(Exception)
 				{
 					// Insufficient rights. What can we do? Do nothing.
+				}
+				finally
+				{
+					if(fs != null)
+						fs.Close();
 				}
 			}
 		}

@@ -315,6 +315,21 @@ namespace Tests.LPPASS
             Assert.Equal(Exit.GetUID(), saved.EntranceCameraGUID);
         }
 
+        [Fact]
+        public void TheSettingsAreWrittenWholeIntoAMissingFolderAndOverALongerFileWhoseBackupFails()
+        {
+            string folder = Path.Combine(userFolder, "DorraDor");
+            Directory.Delete(folder);
+            new LPConfiguration { Name = "The north gate of the yard" }.Save(module);
+            // A folder in the backup's place: the copy to it fails, so the file is not deleted first.
+            Directory.CreateDirectory(Path.Combine(folder, "LPPASS" + module + ".xml.bak", "LPPASS" + module + ".xml"));
+            new LPConfiguration { Name = "North" }.Save(module);
+
+            LPConfiguration saved = new LPConfiguration();
+            saved.Load(module);
+            Assert.Equal("North", saved.Name);
+        }
+
         /// <summary>
         /// Clicks the settings button; in the form, types the name, picks the second camera as the
         /// entrance camera and clicks the button named.
