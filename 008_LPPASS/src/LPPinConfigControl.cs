@@ -104,7 +104,8 @@ namespace LPPASS
 
         private void rbHigh_CheckedChanged(object sender, EventArgs e)
         {
-            m_oAssignedPin.IsSignalTypeOn = rbHigh.Checked;
+            if (m_oAssignedPin != null)
+                m_oAssignedPin.IsSignalTypeOn = rbHigh.Checked;
         }
 
         /// <summary>
@@ -113,7 +114,8 @@ namespace LPPASS
         /// </summary>
         private void rbLow_CheckedChanged(object sender, EventArgs e)
         {
-            m_oAssignedPin.IsSignalTypeOn = rbHigh.Checked;
+            if (m_oAssignedPin != null)
+                m_oAssignedPin.IsSignalTypeOn = rbHigh.Checked;
         }
 
         private void tbSignalLength_TextChanged(object sender, EventArgs e)

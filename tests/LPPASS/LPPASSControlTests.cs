@@ -330,6 +330,16 @@ namespace Tests.LPPASS
             Assert.Equal("North", saved.Name);
         }
 
+        [Fact]
+        public void APinBoxWithoutItsPinTakesEnableAndLevel()
+        {
+            LPPinConfigControl pin = new LPPinConfigControl();
+            ((CheckBox)pin.Controls.Find("cbEnable", true)[0]).Checked = true;
+            ((RadioButton)pin.Controls.Find("rbLow", true)[0]).Checked = true;
+            ((RadioButton)pin.Controls.Find("rbHigh", true)[0]).Checked = true;
+            pin.Dispose();
+        }
+
         /// <summary>
         /// Clicks the settings button; in the form, types the name, picks the second camera as the
         /// entrance camera and clicks the button named.
