@@ -270,9 +270,23 @@ namespace LPPASS
         }
         #endregion
 
+        /// <summary>
+        /// A numeric box whose text does not parse has left its last parsed value in the
+        /// configuration, so OK waits until it holds a whole number again.
+        /// </summary>
         private bool ValidatSettingValues()
         {
             bool bRes = true;
+            int iValue;
+            foreach (TextBox oBox in new TextBox[] { tbSensorID, tbGateAutoCloseTimerMs, tbGateCloseTimerMs, tbGateOpenTimerMs, tbLicensePLateColdDownTime })
+            {
+                if (bRes && !Int32.TryParse(oBox.Text, out iValue))
+                {
+                    MessageBox.Show(this, "Please enter a whole number.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    oBox.Focus();
+                    bRes = false;
+                }
+            }
             return bRes;
         }
      
