@@ -1838,14 +1838,15 @@ namespace LPPASSLib
         private void buttonDelete_Click(object sender, EventArgs e)
         {
             // Deletes the entries of the selected rows, then removes those rows from the grid
-            // without reloading.
+            // without reloading. A row whose entry the server did not delete is unselected first,
+            // so it stays.
             if (MessageBox.Show("Are you sure you want to delete selected record(s)?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
                 foreach (DataGridViewRow row in dataGridViewAccessRecs.SelectedRows)
                 {
                     if (mDataClient != null)
                     {
-                        ((LPAccessEntry)row.Tag).Delete(mDataClient);
+                        row.Selected = ((LPAccessEntry)row.Tag).Delete(mDataClient) == 1;
                     }
                 }
 

@@ -17,11 +17,13 @@ namespace Tests.LPPASSLib
     public class LPAccessEditControlTests : IClassFixture<DataServerFixture>, IDisposable
     {
         private readonly string module = Guid.NewGuid().ToString("N");
+        private readonly DataServerFixture server;
         private readonly DataServerClient client;
         private readonly LPAccessForm form = new LPAccessForm();
 
         public LPAccessEditControlTests(DataServerFixture server)
         {
+            this.server = server;
             client = server.Connect();
             form.Show();
             form.LPControl.Init(client, module);
@@ -225,10 +227,19 @@ namespace Tests.LPPASSLib
             };
             confirm.Start();
             Get<Button>("buttonDelete").PerformClick();
-            confirm.Dispose();
 
             Assert.Equal(new[] { "DL1", "DL3" }, GridPlates);
             Assert.Equal(new[] { "DL1", "DL3" }, Stored().Select(e => e.DBRecord.LicensePlateNumber));
+
+            // A delete the server refuses (the user may only read) leaves the row.
+            DataServerClient viewer = server.Connect("viewer", DataServerFixture.ViewerPassword);
+            form.LPControl.Init(viewer, module);
+            ClickRows("DL3");
+            confirm.Start();
+            Get<Button>("buttonDelete").PerformClick();
+            confirm.Dispose();
+            viewer.Disconnect();
+            Assert.Equal(new[] { "DL1", "DL3" }, GridPlates);
         }
     }
 }
