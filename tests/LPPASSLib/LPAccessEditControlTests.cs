@@ -17,11 +17,13 @@ namespace Tests.LPPASSLib
     public class LPAccessEditControlTests : IClassFixture<DataServerFixture>, IDisposable
     {
         private readonly string module = Guid.NewGuid().ToString("N");
+        private readonly DataServerFixture server;
         private readonly DataServerClient client;
         private readonly LPAccessForm form = new LPAccessForm();
 
         public LPAccessEditControlTests(DataServerFixture server)
         {
+            this.server = server;
             client = server.Connect();
             form.Show();
             form.LPControl.Init(client, module);
@@ -66,12 +68,12 @@ namespace Tests.LPPASSLib
             return client.GetAccessRecords(filter).Select(r => new LPAccessEntry(r)).OrderBy(e => e.DBRecord.LicensePlateNumber).ToList();
         }
 
-        private void Store(string plate, string driver, LPAccessEntryRule rule, int validFromYear = 2024)
+        private void Store(string plate, string driver, LPAccessEntryRule rule, int validFromYear = 2024, string unit = null)
         {
             LPAccessEntry entry = new LPAccessEntry();
             entry.DBRecord.LicensePlateNumber = plate;
             entry.DBRecord.DriverName = driver;
-            entry.DBRecord.UnitID = module;
+            entry.DBRecord.UnitID = unit ?? module;
             entry.DBRecord.ValidFrom = new DateTime(validFromYear, 1, 1);
             entry.DBRecord.ValidTo = new DateTime(validFromYear + 6, 1, 1);
             entry.Rule = rule;
@@ -159,6 +161,47 @@ namespace Tests.LPPASSLib
         }
 
         [Fact]
+        public void SavedEntriesKeepWhetherTheyAreVisibleInAllModulesOrInTheirOwn()
+        {
+            Store("AM1", "Ann", new LPAccessEntryRule());
+            Store("AM2", "Bob", new LPAccessEntryRule(), unit: "");
+            try
+            {
+                Get<Button>("buttonSearch").PerformClick();
+                ClickRows("AM1", "AM2");
+                Assert.Equal(CheckState.Indeterminate, Get<CheckBox>("cbAllModules").CheckState);
+                Get<CheckBox>("cbAllowExit").Checked = true;
+                Get<Button>("buttonSave").PerformClick();
+                Assert.Equal(new[] { module, "" }, Stored().Select(e => e.DBRecord.UnitID));
+
+                // The client's table (no module) leaves an entry of a module in it.
+                form.LPControl.Init(client, "");
+                ClickRows("AM1");
+                Get<CheckBox>("cbAllowExit").Checked = false;
+                Get<Button>("buttonSave").PerformClick();
+                Assert.Equal(module, Stored()[0].DBRecord.UnitID);
+            }
+            finally
+            {
+                // An entry of all modules would show in the other tests' modules.
+                client.DeleteAccessRecords(Stored().Where(e => e.DBRecord.UnitID == "").Select(e => e.DBRecord.ID).ToList());
+            }
+        }
+
+        [Fact]
+        public void AnEntryReportsItsSaveAndDeleteWhenTheServerDidThem()
+        {
+            LPAccessEntry entry = new LPAccessEntry();
+            entry.DBRecord.LicensePlateNumber = "SV1";
+            entry.DBRecord.UnitID = module;
+            Assert.Equal(1, entry.Save(client));
+            entry.Rule.AllowExit = true;
+            Assert.Equal(1, entry.Save(client));
+            Assert.True(Assert.Single(Stored()).Rule.AllowExit);
+            Assert.Equal(1, entry.Delete(client));
+        }
+
+        [Fact]
         public void DeleteRemovesWhatTheGridShowsRemoved()
         {
             foreach (string plate in new[] { "DL1", "DL2", "DL3" })
@@ -184,10 +227,19 @@ namespace Tests.LPPASSLib
             };
             confirm.Start();
             Get<Button>("buttonDelete").PerformClick();
-            confirm.Dispose();
 
             Assert.Equal(new[] { "DL1", "DL3" }, GridPlates);
             Assert.Equal(new[] { "DL1", "DL3" }, Stored().Select(e => e.DBRecord.LicensePlateNumber));
+
+            // A delete the server refuses (the user may only read) leaves the row.
+            DataServerClient viewer = server.Connect("viewer", DataServerFixture.ViewerPassword);
+            form.LPControl.Init(viewer, module);
+            ClickRows("DL3");
+            confirm.Start();
+            Get<Button>("buttonDelete").PerformClick();
+            confirm.Dispose();
+            viewer.Disconnect();
+            Assert.Equal(new[] { "DL1", "DL3" }, GridPlates);
         }
     }
 }
