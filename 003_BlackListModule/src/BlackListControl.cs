@@ -298,7 +298,10 @@ namespace BlackListModule
           {
               if (platesToValidate.Count > 0)
               {
-                  PlateToValidate ptv = platesToValidate[0];
+                  // The camera threads add to the queue while this thread takes from it, so both
+                  // sides hold its lock.
+                  PlateToValidate ptv;
+                  lock (platesToValidate) ptv = platesToValidate[0];
                   foreach (BlackListItem bli in blackList)
                   {
                       // Surrounding spaces and letter case are ignored. Only the first matching
@@ -311,7 +314,7 @@ namespace BlackListModule
                   }
                   // The plate leaves the queue whether or not it matched. Plates are always taken
                   // from index 0, in arrival order.
-                  platesToValidate.Remove(ptv);
+                  lock (platesToValidate) platesToValidate.Remove(ptv);
               }
               else
               {
@@ -325,7 +328,7 @@ namespace BlackListModule
           ICamera cam = (ICamera)sender;
           // This runs on the camera's thread and only enqueues the plate. Matching is done by
           // CheckBlackListThreadProc.
-          platesToValidate.Add(new PlateToValidate(plate, frameImage, plateImage, cam));
+          lock (platesToValidate) platesToValidate.Add(new PlateToValidate(plate, frameImage, plateImage, cam));
       }
 
       private Thread thred;

@@ -119,6 +119,33 @@ namespace Tests.BlackListModule
             Assert.Equal(new[] { "AB123|red car, \"fast\"|3", "CD456||1" }, back.Select(i => i.PlateNumber + "|" + i.Comments + "|" + i.Level));
         }
 
+        [Fact]
+        public void PlatesFromSeveralCamerasAtOnceAreEachChecked()
+        {
+            TestMaster master = new TestMaster(null, null);
+            List<TestCamera> cameras = Enumerable.Range(0, 4).Select(i => new TestCamera()).ToList();
+            master.GetCameras().AddRange(cameras);
+            BlackListControl control = new BlackListControl();
+            File.WriteAllLines(control.config.BlackListFileName, new[] { "\"AB123\",\"Stolen car\",1" });
+            control.Init(master, "1");
+
+            // Each camera reads the listed plate on its own thread; every match asks the master for its client.
+            List<Thread> threads = cameras.Select(camera => new Thread(() =>
+            {
+                for (int i = 0; i < 10000; i++) camera.Raise(new LicensePlate { LicensePlateNumber = "AB123", ID = 1 });
+            })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            int start = Environment.TickCount;
+            while (master.ClientRequests < 40000 && Environment.TickCount - start < 20000)
+            {
+                Thread.Sleep(10);
+            }
+            control.Dispose();
+
+            Assert.Equal(40000, master.ClientRequests);
+        }
+
         static T Get<T>(object owner, string field)
         {
             return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -144,7 +171,9 @@ namespace Tests.BlackListModule
             }
 
             public List<ICamera> GetCameras() { return cameras; }
-            public DataServerClient GetClient() { return client; }
+            public int ClientRequests;
+
+            public DataServerClient GetClient() { ClientRequests++; return client; }
             public ISensor GetSensor() { return null; }
             public string GetConfigFolder() { return null; }
             public bool CheckLic(IModule sender) { return false; }
@@ -169,6 +198,11 @@ namespace Tests.BlackListModule
                 Assert.True(client.CreateRecord(plate));
                 PlateRecognized(this, plate, new Bitmap(64, 48), new Bitmap(32, 8));
                 return plate;
+            }
+
+            public void Raise(LicensePlate plate)
+            {
+                PlateRecognized(this, plate, null, null);
             }
 
             public string GetName() { return "Gate"; }
