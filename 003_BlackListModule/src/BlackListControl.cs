@@ -172,23 +172,25 @@ namespace BlackListModule
 
       public void PlateFound(LicensePlate plate, Image frameImage, Image plateImage, ICamera cam, string comments, int alarmLevel)
       {
-        // Matches are reported from the checker thread. Invoke moves the call onto the UI thread
-        // so the timer, the sound and the button colour are touched by their owner. Any exception
-        // from Invoke, such as from a disposed control, is ignored.
+        // Matches are reported from the checker thread. Invoke starts the timer on the UI thread,
+        // its owner; the rest, with the wait for the plate's ID below, stays on the checker thread
+        // so the window keeps answering. Any exception from Invoke, such as from a disposed
+        // control, is ignored.
+        // The timer toggles btnDetected every 250 ms until btnDetected_Click stops it.
         if (this.InvokeRequired)
         {
           try
           {
-            this.Invoke(new Action<LicensePlate, Image, Image, ICamera, string, int>(PlateFound), plate, frameImage, plateImage, cam, comments, alarmLevel);
+            this.Invoke(new MethodInvoker(timer1.Start));
           }
           catch (Exception)
           {
           }
-          return;
         }
-
-        // The timer toggles btnDetected every 250 ms until btnDetected_Click stops it.
-        timer1.Start();
+        else
+        {
+          timer1.Start();
+        }
         PlaySound();
 
         SendAlarmEmail(cam.GetName(), plate.LicensePlateNumber, frameImage, comments, alarmLevel, config, false);

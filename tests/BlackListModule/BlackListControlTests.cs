@@ -43,6 +43,7 @@ namespace Tests.BlackListModule
         {
             DataServerClient client = server.Connect();
             DataServerClient receiver = server.Connect();
+            DataServerClient journal = server.Connect();
             List<BlackListMessage> events = new List<BlackListMessage>();
             receiver.OnServerEventReceived += (sender, eventID, param) => { lock (events) events.Add(BlackListMessage.DeserializeMessage(param)); };
             Assert.True(receiver.RegisterServerEvents(new List<int> { 10 }));
@@ -59,15 +60,29 @@ namespace Tests.BlackListModule
                 form.Show();
                 control.Init(new TestMaster(camera, client), "1");
 
-                LicensePlate unlisted = camera.Recognize(client, "XY999");
-                LicensePlate listed = camera.Recognize(client, "AB123");
+                LicensePlate unlisted = camera.Recognize("XY999");
+                LicensePlate listed = camera.Recognize("AB123");
+                // The LPR server journals a plate after raising the event, on the camera's client
+                // thread, so the plate's ID comes late; meanwhile the window keeps answering.
+                Thread journalling = new Thread(() =>
+                {
+                    Thread.Sleep(1500);
+                    journal.CreateRecord(unlisted);
+                    journal.CreateRecord(listed);
+                });
+                journalling.Start();
                 int start = Environment.TickCount;
+                int longestStall = 0;
                 while ((events.Count == 0 || smtp.Listener.Sessions.Count == 0) && Environment.TickCount - start < 10000)
                 {
+                    int before = Environment.TickCount;
                     Application.DoEvents();
+                    longestStall = Math.Max(longestStall, Environment.TickCount - before);
                     Thread.Sleep(10);
                 }
+                journalling.Join();
 
+                Assert.InRange(longestStall, 0, 1000);
                 Assert.True(Get<System.Windows.Forms.Timer>(control, "timer1").Enabled);
                 string mail = Assert.Single(smtp.Listener.Sessions);
                 Assert.Contains("RCPT TO:<guard@example.test>", mail);
@@ -90,6 +105,7 @@ namespace Tests.BlackListModule
                 }
                 control.Dispose();
             }
+            journal.Disconnect();
             receiver.Disconnect();
             client.Disconnect();
         }
@@ -181,7 +197,7 @@ namespace Tests.BlackListModule
         }
 
         /// <summary>
-        /// A camera that journals a plate (as the LPR server does, which gives it its ID) and raises PlateRecognized.
+        /// A camera that raises PlateRecognized with a plate not yet journalled (its ID comes when the record is created).
         /// </summary>
         class TestCamera : ICamera
         {
@@ -189,13 +205,12 @@ namespace Tests.BlackListModule
             public event FrameReceivedBufferHandler FrameReceivedBuffer;
             public event PlateRecognizedHandler PlateRecognized;
 
-            public LicensePlate Recognize(DataServerClient client, string number)
+            public LicensePlate Recognize(string number)
             {
                 LicensePlate plate = new LicensePlate();
                 plate.LicensePlateNumber = number;
                 plate.RegDateTime = DateTime.Now;
                 plate.Comments = "";
-                Assert.True(client.CreateRecord(plate));
                 PlateRecognized(this, plate, new Bitmap(64, 48), new Bitmap(32, 8));
                 return plate;
             }
