@@ -28,9 +28,10 @@ namespace BlackListModule
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.panel1 = new System.Windows.Forms.Panel();
             this.label1 = new System.Windows.Forms.Label();
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.btnSettings = new System.Windows.Forms.Button();
             this.btnDetected = new System.Windows.Forms.Button();
             this.btnBlackList = new System.Windows.Forms.Button();

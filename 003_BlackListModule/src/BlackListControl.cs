@@ -102,16 +102,17 @@ namespace BlackListModule
           {
               XmlSerializer s = new XmlSerializer(typeof(Configuration));
               // The old file is kept as ".bak", then deleted before writing, because OpenWrite
-              // does not truncate and a shorter new file would leave old bytes at the end. Errors
-              // are ignored, so settings may then live only in memory.
+              // does not truncate and a shorter new file would leave old bytes at the end. On an
+              // error the user is told; the settings then live only in memory.
               File.Copy(configFileName, configFileName + ".bak",true);
               File.Delete(configFileName);
               FileStream ms = File.OpenWrite(configFileName);
               s.Serialize(ms, config);
               ms.Close();
           }
-          catch (Exception)
+          catch (Exception ex)
           {
+              MessageBox.Show("Cannot save the settings to " + configFileName + ". " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
           }
       }
 
@@ -214,7 +215,10 @@ namespace BlackListModule
           {
             // update the plate entry with a [BL] tag
             plate.Comments = "[BL]" + comments;
-            dbClient.UpdateRecord(plate);
+            if (!dbClient.UpdateRecord(plate))
+            {
+              Log("Cannot tag the record of the black-listed plate " + plate.LicensePlateNumber + " on the LPR Data Server.", System.Diagnostics.EventLogEntryType.Error);
+            }
           }
 
           BlackListMessage blm = new BlackListMessage();
@@ -226,8 +230,9 @@ namespace BlackListModule
           
           master.FireServerEvent(10, BlackListMessage.SerializeMessage(blm));
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+          Log("Cannot report the black-listed plate " + plate.LicensePlateNumber + ". " + ex.Message, System.Diagnostics.EventLogEntryType.Error);
         }
       }
 
@@ -430,7 +435,10 @@ namespace BlackListModule
               }
             }
 
-            // The temporary attachment is removed whatever the outcome of the send.
+            // The message and the client are released first, so the attachment's file is closed;
+            // the temporary attachment is removed whatever the outcome of the send.
+            eParams.message.Dispose();
+            ((SmtpClient)sender).Dispose();
             if (eParams.mAttachmentFileName != null)
             {
               try
