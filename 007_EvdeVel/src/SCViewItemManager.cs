@@ -19,23 +19,18 @@ namespace EvdeVel
     /// </summary>
     public class SCViewItemManager : ViewItemManager
     {
-        /// <summary>
-        /// One control instance per manager, returned on every call below, so every view item this
-        /// manager produces shows the same control.
-        /// </summary>
-        private SCViewControl viewControl = new SCViewControl();
-
         public SCViewItemManager()
             : base("SCViewItemManager")
         {
         }
 
         /// <summary>
-        /// Create ViewItemUserControl for a SCViewItemManager
+        /// Create ViewItemUserControl for a SCViewItemManager: a new one each time the view item is
+        /// shown, as the client disposes the one it had
         /// </summary>
         public override ViewItemUserControl GenerateViewItemUserControl()
         {
-            return viewControl;
+            return new SCViewControl();
         }
 
         /// <summary>

@@ -16,12 +16,6 @@ namespace EvdeVel
         /// The icon defined for the view item.
         /// </summary>
         protected internal static Image _treeNodeImage;
-        /// <summary>
-        /// Created once per plugin instance and always returned by GenerateViewItemManager, so
-        /// together with the manager's single control every view item from this instance shares one
-        /// control.
-        /// </summary>
-        private SCViewItemManager viewItemManager = new SCViewItemManager();
         
         public SCViewPlugin()
         {
@@ -69,12 +63,12 @@ namespace EvdeVel
         }
 
         /// <summary>
-        /// Deliver the SCViewItemManager
+        /// Deliver a new SCViewItemManager: the client asks for one for each view item
         /// </summary>
         /// <returns>The SCViewItemManager</returns>
         public override ViewItemManager GenerateViewItemManager()
         {
-            return viewItemManager;
+            return new SCViewItemManager();
         }
         
         /// <summary>

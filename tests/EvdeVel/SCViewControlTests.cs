@@ -151,6 +151,43 @@ namespace Tests.EvdeVel
         }
 
         [Fact]
+        public void EachViewItemShowsItsOwnViewAndAViewShownAgainIsANewOne()
+        {
+            SCWorkSpaceDefinition definition = new SCWorkSpaceDefinition();
+            definition.Init();
+            ViewItemPlugin plugin = definition.ViewItemPlugins[0];
+            plugin.Init();
+            // The client asks the plug-in for a manager for each view item of its type, and each
+            // manager for a control whenever its view item is shown.
+            ViewItemManager first = plugin.GenerateViewItemManager();
+            ViewItemManager second = plugin.GenerateViewItemManager();
+            using (Form form = new Form())
+            {
+                Panel left = new Panel { Dock = DockStyle.Left, Width = 600 };
+                Panel right = new Panel { Dock = DockStyle.Fill };
+                form.Controls.AddRange(new Control[] { right, left });
+                left.Controls.Add(first.GenerateViewItemUserControl());
+                right.Controls.Add(second.GenerateViewItemUserControl());
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Single(left.Controls.OfType<SCViewControl>());
+                Assert.Single(right.Controls.OfType<SCViewControl>());
+            }
+
+            // The form closed with its views, as the client disposes a view item's control when
+            // another workspace is chosen; coming back shows the view item again.
+            using (Form form = new Form())
+            {
+                form.Controls.Add(first.GenerateViewItemUserControl());
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Single(form.Controls.OfType<SCViewControl>());
+            }
+        }
+
+        [Fact]
         public void AnAddedRowIsStoredWithTheRightsTicked()
         {
             SCViewControl view;
