@@ -557,7 +557,12 @@ namespace EvdeVel
                         if (buffer != null)
                         {
                             MemoryStream ms = new MemoryStream(buffer);
-                            pictureBox1.Image = Image.FromStream(ms);
+                            // The picture box gets a copy: an image read from a stream needs the
+                            // stream for as long as it lives.
+                            using (Image image = Image.FromStream(ms))
+                            {
+                                pictureBox1.Image = new Bitmap(image);
+                            }
                             ms.Close();
                         }
                     }
@@ -660,6 +665,7 @@ namespace EvdeVel
 			catch (Exception)
 			{
 				MessageBox.Show("Cannot create export file " + exportFile, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				Cursor = cursor;
 				return;
 			}
 
@@ -678,12 +684,12 @@ namespace EvdeVel
                     
                     // Only saved rows are exported, with fields separated by ";". A row not yet
                     // saved has no AccessRecord Tag and is skipped.
-                    sw.WriteLine(MakeValueCsvFriendly(row.Cells["colNumber"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colComments"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colCountry"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colDateTime"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colDuration"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colDateTimeArrived"].Value.ToString()));
+                    sw.WriteLine(MakeValueCsvFriendly(row.Cells["colNumber"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colComments"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colCountry"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colDateTime"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colDuration"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colDateTimeArrived"].Value));
 				}
             }
             sw.Close();
