@@ -245,15 +245,16 @@ namespace EvdeVel
             // Suggestion lists are filled before any row gets a value. A combo box cell whose
             // value is not in its column's Items raises DataError when it is shown. A cell still
             // being edited is finished first: Mono's grid fails when the Items of a combo box
-            // column change under an open editor.
+            // column change under an open editor. Without a connection to the data server the
+            // grid is left empty.
             dataGridView1.EndEdit();
-            GetHistoryValues();
             dataGridView1.Rows.Clear();
             dataGridView1.SuspendLayout();
             XmlSerializer ser = new XmlSerializer(typeof(LPAccessEntryRule));
 
             try
             {
+                GetHistoryValues();
                 AccessRecordFilter filter = new AccessRecordFilter();
                 filter.ValidFrom = dateTimeRangeControl1.DateTimeFrom;
                 filter.ValidTo = dateTimeRangeControl1.DateTimeTo;

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using EvdeVel;
@@ -185,6 +189,42 @@ namespace Tests.EvdeVel
 
                 Assert.Single(form.Controls.OfType<SCViewControl>());
             }
+        }
+
+        [Fact]
+        public void WithoutADataServerTheViewOpensEmptyWhenTheLogInIsCancelled()
+        {
+            TcpListener unused = new TcpListener(IPAddress.Loopback, 0);
+            unused.Start();
+            ClientConfiguration login = ClientConfiguration.LoadConfig(CultureInfo.CurrentUICulture);
+            login.ServerPort = ((IPEndPoint)unused.LocalEndpoint).Port;
+            unused.Stop();
+            login.SaveConfig();
+
+            // What reaches the window's message loop would end the host's Application.Run.
+            List<Exception> unhandled = new List<Exception>();
+            ThreadExceptionEventHandler handler = (sender, e) => unhandled.Add(e.Exception);
+            Application.ThreadException += handler;
+            SCViewControl view;
+            try
+            {
+                using (System.Windows.Forms.Timer canceller = new System.Windows.Forms.Timer())
+                {
+                    // Cancels the log-in dialog that the failed automatic log-in opens.
+                    canceller.Interval = 100;
+                    canceller.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                    canceller.Start();
+                    using (ShowView(out view))
+                    {
+                        Assert.Empty(Find<DataGridView>(view, "dataGridView1").Rows);
+                    }
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+            Assert.Empty(unhandled);
         }
 
         [Fact]
