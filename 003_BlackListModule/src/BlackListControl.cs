@@ -102,16 +102,17 @@ namespace BlackListModule
           {
               XmlSerializer s = new XmlSerializer(typeof(Configuration));
               // The old file is kept as ".bak", then deleted before writing, because OpenWrite
-              // does not truncate and a shorter new file would leave old bytes at the end. Errors
-              // are ignored, so settings may then live only in memory.
+              // does not truncate and a shorter new file would leave old bytes at the end. On an
+              // error the user is told; the settings then live only in memory.
               File.Copy(configFileName, configFileName + ".bak",true);
               File.Delete(configFileName);
               FileStream ms = File.OpenWrite(configFileName);
               s.Serialize(ms, config);
               ms.Close();
           }
-          catch (Exception)
+          catch (Exception ex)
           {
+              MessageBox.Show("Cannot save the settings to " + configFileName + ". " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
           }
       }
 
@@ -172,23 +173,25 @@ namespace BlackListModule
 
       public void PlateFound(LicensePlate plate, Image frameImage, Image plateImage, ICamera cam, string comments, int alarmLevel)
       {
-        // Matches are reported from the checker thread. Invoke moves the call onto the UI thread
-        // so the timer, the sound and the button colour are touched by their owner. Any exception
-        // from Invoke, such as from a disposed control, is ignored.
+        // Matches are reported from the checker thread. Invoke starts the timer on the UI thread,
+        // its owner; the rest, with the wait for the plate's ID below, stays on the checker thread
+        // so the window keeps answering. Any exception from Invoke, such as from a disposed
+        // control, is ignored.
+        // The timer toggles btnDetected every 250 ms until btnDetected_Click stops it.
         if (this.InvokeRequired)
         {
           try
           {
-            this.Invoke(new Action<LicensePlate, Image, Image, ICamera, string, int>(PlateFound), plate, frameImage, plateImage, cam, comments, alarmLevel);
+            this.Invoke(new MethodInvoker(timer1.Start));
           }
           catch (Exception)
           {
           }
-          return;
         }
-
-        // The timer toggles btnDetected every 250 ms until btnDetected_Click stops it.
-        timer1.Start();
+        else
+        {
+          timer1.Start();
+        }
         PlaySound();
 
         SendAlarmEmail(cam.GetName(), plate.LicensePlateNumber, frameImage, comments, alarmLevel, config, false);
@@ -212,7 +215,10 @@ namespace BlackListModule
           {
             // update the plate entry with a [BL] tag
             plate.Comments = "[BL]" + comments;
-            dbClient.UpdateRecord(plate);
+            if (!dbClient.UpdateRecord(plate))
+            {
+              Log("Cannot tag the record of the black-listed plate " + plate.LicensePlateNumber + " on the LPR Data Server.", System.Diagnostics.EventLogEntryType.Error);
+            }
           }
 
           BlackListMessage blm = new BlackListMessage();
@@ -224,8 +230,9 @@ namespace BlackListModule
           
           master.FireServerEvent(10, BlackListMessage.SerializeMessage(blm));
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+          Log("Cannot report the black-listed plate " + plate.LicensePlateNumber + ". " + ex.Message, System.Diagnostics.EventLogEntryType.Error);
         }
       }
 
@@ -298,7 +305,10 @@ namespace BlackListModule
           {
               if (platesToValidate.Count > 0)
               {
-                  PlateToValidate ptv = platesToValidate[0];
+                  // The camera threads add to the queue while this thread takes from it, so both
+                  // sides hold its lock.
+                  PlateToValidate ptv;
+                  lock (platesToValidate) ptv = platesToValidate[0];
                   foreach (BlackListItem bli in blackList)
                   {
                       // Surrounding spaces and letter case are ignored. Only the first matching
@@ -311,7 +321,7 @@ namespace BlackListModule
                   }
                   // The plate leaves the queue whether or not it matched. Plates are always taken
                   // from index 0, in arrival order.
-                  platesToValidate.Remove(ptv);
+                  lock (platesToValidate) platesToValidate.Remove(ptv);
               }
               else
               {
@@ -325,7 +335,7 @@ namespace BlackListModule
           ICamera cam = (ICamera)sender;
           // This runs on the camera's thread and only enqueues the plate. Matching is done by
           // CheckBlackListThreadProc.
-          platesToValidate.Add(new PlateToValidate(plate, frameImage, plateImage, cam));
+          lock (platesToValidate) platesToValidate.Add(new PlateToValidate(plate, frameImage, plateImage, cam));
       }
 
       private Thread thred;
@@ -425,7 +435,10 @@ namespace BlackListModule
               }
             }
 
-            // The temporary attachment is removed whatever the outcome of the send.
+            // The message and the client are released first, so the attachment's file is closed;
+            // the temporary attachment is removed whatever the outcome of the send.
+            eParams.message.Dispose();
+            ((SmtpClient)sender).Dispose();
             if (eParams.mAttachmentFileName != null)
             {
               try

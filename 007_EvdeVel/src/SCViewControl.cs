@@ -245,15 +245,16 @@ namespace EvdeVel
             // Suggestion lists are filled before any row gets a value. A combo box cell whose
             // value is not in its column's Items raises DataError when it is shown. A cell still
             // being edited is finished first: Mono's grid fails when the Items of a combo box
-            // column change under an open editor.
+            // column change under an open editor. Without a connection to the data server the
+            // grid is left empty.
             dataGridView1.EndEdit();
-            GetHistoryValues();
             dataGridView1.Rows.Clear();
             dataGridView1.SuspendLayout();
             XmlSerializer ser = new XmlSerializer(typeof(LPAccessEntryRule));
 
             try
             {
+                GetHistoryValues();
                 AccessRecordFilter filter = new AccessRecordFilter();
                 filter.ValidFrom = dateTimeRangeControl1.DateTimeFrom;
                 filter.ValidTo = dateTimeRangeControl1.DateTimeTo;
@@ -557,7 +558,12 @@ namespace EvdeVel
                         if (buffer != null)
                         {
                             MemoryStream ms = new MemoryStream(buffer);
-                            pictureBox1.Image = Image.FromStream(ms);
+                            // The picture box gets a copy: an image read from a stream needs the
+                            // stream for as long as it lives.
+                            using (Image image = Image.FromStream(ms))
+                            {
+                                pictureBox1.Image = new Bitmap(image);
+                            }
                             ms.Close();
                         }
                     }
@@ -660,6 +666,7 @@ namespace EvdeVel
 			catch (Exception)
 			{
 				MessageBox.Show("Cannot create export file " + exportFile, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				Cursor = cursor;
 				return;
 			}
 
@@ -678,12 +685,12 @@ namespace EvdeVel
                     
                     // Only saved rows are exported, with fields separated by ";". A row not yet
                     // saved has no AccessRecord Tag and is skipped.
-                    sw.WriteLine(MakeValueCsvFriendly(row.Cells["colNumber"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colComments"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colCountry"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colDateTime"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colDuration"].Value.ToString()) + ";" +
-                        MakeValueCsvFriendly(row.Cells["colDateTimeArrived"].Value.ToString()));
+                    sw.WriteLine(MakeValueCsvFriendly(row.Cells["colNumber"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colComments"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colCountry"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colDateTime"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colDuration"].Value) + ";" +
+                        MakeValueCsvFriendly(row.Cells["colDateTimeArrived"].Value));
 				}
             }
             sw.Close();

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using EvdeVel;
@@ -148,6 +152,79 @@ namespace Tests.EvdeVel
                 Assert.Equal("", waiting.Cells["colDateTimeArrived"].Value);
                 Assert.Equal("Allow", waiting.Cells["colAllow"].Value);
             }
+        }
+
+        [Fact]
+        public void EachViewItemShowsItsOwnViewAndAViewShownAgainIsANewOne()
+        {
+            SCWorkSpaceDefinition definition = new SCWorkSpaceDefinition();
+            definition.Init();
+            ViewItemPlugin plugin = definition.ViewItemPlugins[0];
+            plugin.Init();
+            // The client asks the plug-in for a manager for each view item of its type, and each
+            // manager for a control whenever its view item is shown.
+            ViewItemManager first = plugin.GenerateViewItemManager();
+            ViewItemManager second = plugin.GenerateViewItemManager();
+            using (Form form = new Form())
+            {
+                Panel left = new Panel { Dock = DockStyle.Left, Width = 600 };
+                Panel right = new Panel { Dock = DockStyle.Fill };
+                form.Controls.AddRange(new Control[] { right, left });
+                left.Controls.Add(first.GenerateViewItemUserControl());
+                right.Controls.Add(second.GenerateViewItemUserControl());
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Single(left.Controls.OfType<SCViewControl>());
+                Assert.Single(right.Controls.OfType<SCViewControl>());
+            }
+
+            // The form closed with its views, as the client disposes a view item's control when
+            // another workspace is chosen; coming back shows the view item again.
+            using (Form form = new Form())
+            {
+                form.Controls.Add(first.GenerateViewItemUserControl());
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Single(form.Controls.OfType<SCViewControl>());
+            }
+        }
+
+        [Fact]
+        public void WithoutADataServerTheViewOpensEmptyWhenTheLogInIsCancelled()
+        {
+            TcpListener unused = new TcpListener(IPAddress.Loopback, 0);
+            unused.Start();
+            ClientConfiguration login = ClientConfiguration.LoadConfig(CultureInfo.CurrentUICulture);
+            login.ServerPort = ((IPEndPoint)unused.LocalEndpoint).Port;
+            unused.Stop();
+            login.SaveConfig();
+
+            // What reaches the window's message loop would end the host's Application.Run.
+            List<Exception> unhandled = new List<Exception>();
+            ThreadExceptionEventHandler handler = (sender, e) => unhandled.Add(e.Exception);
+            Application.ThreadException += handler;
+            SCViewControl view;
+            try
+            {
+                using (System.Windows.Forms.Timer canceller = new System.Windows.Forms.Timer())
+                {
+                    // Cancels the log-in dialog that the failed automatic log-in opens.
+                    canceller.Interval = 100;
+                    canceller.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close());
+                    canceller.Start();
+                    using (ShowView(out view))
+                    {
+                        Assert.Empty(Find<DataGridView>(view, "dataGridView1").Rows);
+                    }
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+            Assert.Empty(unhandled);
         }
 
         [Fact]
