@@ -99,8 +99,7 @@ namespace EvdeVel
         public override SidePanelUserControl GenerateUserControl()
         {
             // A new plain panel on each call, with only its background set.
-            var userControl = new SidePanelUserControl() { BackColor = Color.Azure };
-            return userControl;
+            return new SidePanelUserControl() { BackColor = Color.Azure };
         }
         public override List<SidePanelPlaceDefinition> SidePanelPlaceDefinitions
         {

@@ -440,9 +440,7 @@ namespace EvdeVel
                 // A non-numeric duration throws; the message box shows it and nothing is sent.
                 int minutes = row.Cells["colDuration"].Value == null ? 0 : int.Parse(row.Cells["colDuration"].Value.ToString());
 
-                DateTime dt = (DateTime)row.Cells["colDateTime"].Value;
-
-                ar.ValidFrom = dt;
+                ar.ValidFrom = (DateTime)row.Cells["colDateTime"].Value;
                 ar.ValidTo = ar.ValidFrom.AddMinutes(minutes);
                 ar.DriverName = row.Cells["colComments"].Value == null ? "" : row.Cells["colComments"].Value.ToString();
                 ar.DriverInfo = row.Cells["colCountry"].Value == null ? "" : row.Cells["colCountry"].Value.ToString();
