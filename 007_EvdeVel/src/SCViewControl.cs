@@ -679,8 +679,6 @@ namespace EvdeVel
 			{
 				if (row.Tag is AccessRecord)
 				{
-				    AccessRecord ar = (AccessRecord)row.Tag;
-                    
                     // Only saved rows are exported, with fields separated by ";". A row not yet
                     // saved has no AccessRecord Tag and is skipped.
                     sw.WriteLine(MakeValueCsvFriendly(row.Cells["colNumber"].Value) + ";" +
