@@ -180,13 +180,13 @@ namespace MilestoneLib
 
         void _bitmapLiveSource_LiveContentEvent(object sender, EventArgs e)
         {
-            LiveContentEventArgs LiveContentEventArgs = e as LiveContentEventArgs;
-            if (LiveContentEventArgs == null || LiveContentEventArgs.LiveContent == null)
+            LiveContentEventArgs args = e as LiveContentEventArgs;
+            if (args == null || args.LiveContent == null)
             {
                 return;
             }
 
-            LiveSourceBitmapContent content = LiveContentEventArgs.LiveContent as LiveSourceBitmapContent;
+            LiveSourceBitmapContent content = args.LiveContent as LiveSourceBitmapContent;
             if (content == null)
             {
                 return;
