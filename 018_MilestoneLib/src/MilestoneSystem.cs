@@ -190,7 +190,7 @@ namespace MilestoneLib
                          folder.FQID.Kind == VideoOS.Platform.Kind.Camera ||
                          folder.FQID.Kind == VideoOS.Platform.Kind.Folder)
                 {
-                    result.AddRange(FindAllCameras(((VideoOS.Platform.Item)folder).GetChildren()));
+                    result.AddRange(FindAllCameras(folder.GetChildren()));
                 }
             }
             return result;
