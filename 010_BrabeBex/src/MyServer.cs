@@ -2219,22 +2219,22 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
                     string strSQL = "";
                     string strSQL2 = "";
 
-                    string s_tp = parameters[1];
+                    string typeName = parameters[1];
 
-                    if (s_tp == typeof(ObnoRel.WagonRecord).ToString())
+                    if (typeName == typeof(ObnoRel.WagonRecord).ToString())
                     {
                         strSQL = "DELETE FROM WAGON WHERE ID IN (" + ToIdList(parameters[2]) + ")";
                         strSQL2 = "DELETE FROM WAGON_PHOTO WHERE WAGON_ID IN (" + ToIdList(parameters[2]) + ")";
                     }
-                    if (s_tp == typeof(ObnoRel.WagonPhotoRecord).ToString())
+                    if (typeName == typeof(ObnoRel.WagonPhotoRecord).ToString())
                     {
                         strSQL = "DELETE FROM WAGON_PHOTO WHERE ID IN (" + ToIdList(parameters[2]) + ")";
                     }
-                    if (s_tp == typeof(ObnoRel.AccessGroupRecord).ToString())
+                    if (typeName == typeof(ObnoRel.AccessGroupRecord).ToString())
                     {
                         strSQL = "DELETE FROM AccessGroup WHERE ID IN (" + ToIdList(parameters[2]) + ")";
                     }
-                    if (s_tp == typeof(ObnoRel.AccessGroupAccessRecord).ToString())
+                    if (typeName == typeof(ObnoRel.AccessGroupAccessRecord).ToString())
                     {
                         strSQL = "DELETE FROM AccessGroupAccess WHERE ID IN (" + ToIdList(parameters[2]) + ")";
                     }
