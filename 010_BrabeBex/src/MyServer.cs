@@ -474,7 +474,7 @@ namespace BrabeBex
                             return;
                         }
 
-                        string[] parameters = (txtMsg.Text).Split('|');
+                        string[] parameters = txtMsg.Text.Split('|');
                         if (parameters.Length < 2)
                         {
                             return;
@@ -530,8 +530,7 @@ namespace BrabeBex
                         ScsRawDataMessage rawMsg = e.Message as ScsRawDataMessage;
                         if (rawMsg.MessageData.Length >= 128)
                         {
-                            string parametersString = Encoding.UTF8.GetString(rawMsg.MessageData, 0, 128);
-                            string[] parameters = (parametersString).Split('|');
+                            string[] parameters = Encoding.UTF8.GetString(rawMsg.MessageData, 0, 128).Split('|');
                             if (parameters.Length == 0)
                             {
                                 return;
@@ -2348,8 +2347,7 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
                 string country = "";
                 string comments = "";
 
-                string msgText = parameters[1];
-                string[] paramsVal = msgText.Split('@');
+                string[] paramsVal = parameters[1].Split('@');
                 if (paramsVal.Length >= 3)
                 {
                     long.TryParse(paramsVal[0], out id);
