@@ -1830,7 +1830,6 @@ namespace BrabeBex
             theBynaryResponseRequired = true;
             if ((client.Premissions & ObnoRel.UserPermissions.Read) == ObnoRel.UserPermissions.Read)
             {
-                DateTime start = DateTime.Now;
                 string[] paramArray = parameters[1].Split('\t');
                 if (paramArray.Length < 8)
                 {
@@ -2054,7 +2053,6 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
             theBynaryResponseRequired = true;
             if ((client.Premissions & ObnoRel.UserPermissions.Read) == ObnoRel.UserPermissions.Read)
             {
-                DateTime start = DateTime.Now;
                 XmlSerializer XML = new XmlSerializer(typeof(ObnoRel.AccessRecordFilter));
                 XmlReaderSettings xmlSettings = new XmlReaderSettings();
                 xmlSettings.DtdProcessing = DtdProcessing.Prohibit;
@@ -2429,8 +2427,6 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
 
             int eventID = 0;
             int.TryParse(eventIDS, out eventID);
-
-            byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
 
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
