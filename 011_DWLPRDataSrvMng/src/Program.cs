@@ -54,8 +54,6 @@ namespace DWLPRDataSrvMng
                     }
                     if ( args[0] == "STOP_AND_REMOVE" )
                     {   //停止服务，并删除服务
-                        string path = Path.GetDirectoryName(System.Reflection.Assembly.GetAssembly(typeof(Program)).Location);
-
                         System.ServiceProcess.ServiceController m_NVRLicService = new System.ServiceProcess.ServiceController("MiveZo");
                         if (m_NVRLicService.Status == System.ServiceProcess.ServiceControllerStatus.Running ||
                             m_NVRLicService.Status == System.ServiceProcess.ServiceControllerStatus.Paused)
