@@ -474,7 +474,7 @@ namespace BrabeBex
                             return;
                         }
 
-                        string[] parameters = (txtMsg.Text).Split('|');
+                        string[] parameters = txtMsg.Text.Split('|');
                         if (parameters.Length < 2)
                         {
                             return;
@@ -530,8 +530,7 @@ namespace BrabeBex
                         ScsRawDataMessage rawMsg = e.Message as ScsRawDataMessage;
                         if (rawMsg.MessageData.Length >= 128)
                         {
-                            string parametersString = Encoding.UTF8.GetString(rawMsg.MessageData, 0, 128);
-                            string[] parameters = (parametersString).Split('|');
+                            string[] parameters = Encoding.UTF8.GetString(rawMsg.MessageData, 0, 128).Split('|');
                             if (parameters.Length == 0)
                             {
                                 return;
@@ -1831,7 +1830,6 @@ namespace BrabeBex
             theBynaryResponseRequired = true;
             if ((client.Premissions & ObnoRel.UserPermissions.Read) == ObnoRel.UserPermissions.Read)
             {
-                DateTime start = DateTime.Now;
                 string[] paramArray = parameters[1].Split('\t');
                 if (paramArray.Length < 8)
                 {
@@ -2055,7 +2053,6 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
             theBynaryResponseRequired = true;
             if ((client.Premissions & ObnoRel.UserPermissions.Read) == ObnoRel.UserPermissions.Read)
             {
-                DateTime start = DateTime.Now;
                 XmlSerializer XML = new XmlSerializer(typeof(ObnoRel.AccessRecordFilter));
                 XmlReaderSettings xmlSettings = new XmlReaderSettings();
                 xmlSettings.DtdProcessing = DtdProcessing.Prohibit;
@@ -2219,22 +2216,22 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
                     string strSQL = "";
                     string strSQL2 = "";
 
-                    string s_tp = parameters[1];
+                    string typeName = parameters[1];
 
-                    if (s_tp == typeof(ObnoRel.WagonRecord).ToString())
+                    if (typeName == typeof(ObnoRel.WagonRecord).ToString())
                     {
                         strSQL = "DELETE FROM WAGON WHERE ID IN (" + ToIdList(parameters[2]) + ")";
                         strSQL2 = "DELETE FROM WAGON_PHOTO WHERE WAGON_ID IN (" + ToIdList(parameters[2]) + ")";
                     }
-                    if (s_tp == typeof(ObnoRel.WagonPhotoRecord).ToString())
+                    if (typeName == typeof(ObnoRel.WagonPhotoRecord).ToString())
                     {
                         strSQL = "DELETE FROM WAGON_PHOTO WHERE ID IN (" + ToIdList(parameters[2]) + ")";
                     }
-                    if (s_tp == typeof(ObnoRel.AccessGroupRecord).ToString())
+                    if (typeName == typeof(ObnoRel.AccessGroupRecord).ToString())
                     {
                         strSQL = "DELETE FROM AccessGroup WHERE ID IN (" + ToIdList(parameters[2]) + ")";
                     }
-                    if (s_tp == typeof(ObnoRel.AccessGroupAccessRecord).ToString())
+                    if (typeName == typeof(ObnoRel.AccessGroupAccessRecord).ToString())
                     {
                         strSQL = "DELETE FROM AccessGroupAccess WHERE ID IN (" + ToIdList(parameters[2]) + ")";
                     }
@@ -2348,8 +2345,7 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
                 string country = "";
                 string comments = "";
 
-                string msgText = parameters[1];
-                string[] paramsVal = msgText.Split('@');
+                string[] paramsVal = parameters[1].Split('@');
                 if (paramsVal.Length >= 3)
                 {
                     long.TryParse(paramsVal[0], out id);
@@ -2431,8 +2427,6 @@ FROM Journal INNER JOIN Camera ON Journal.ID_CAMERA = Camera.ID INNER JOIN Serve
 
             int eventID = 0;
             int.TryParse(eventIDS, out eventID);
-
-            byte[] outMessageBytes = message.MessageData.Skip(128).ToArray();
 
             client.Client.SendMessage(new ScsTextMessage("OK", message.MessageId));
             bSentResponce = true;
