@@ -51,7 +51,7 @@ namespace CynoRex {
                         197,
                         230});
             m_ConnectionPointContainer.FindConnectionPoint(ref tempGuid, out tempConnectionPoint);
-            m_ConnectionPoint = (global::System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tempConnectionPoint);
+            m_ConnectionPoint = tempConnectionPoint;
             m_aEventSinkHelpers = new global::System.Collections.ArrayList();
         }
         
