@@ -52,7 +52,7 @@ using System.Runtime.InteropServices;
 
 				// The window handle arrives as a 32-bit integer, matching the ComAliasName on this
 				// property.
-				return (System.Int32)(ocx.HWND);
+				return ocx.HWND;
 			}
 		}// end of property     	
 		/// <summary>
@@ -69,7 +69,7 @@ using System.Runtime.InteropServices;
 
 				// Valid source indexes run from 0 to this count minus 1; zero means there is
 				// nothing to pass to get_VideoSources or CurVideoSourceIndex.
-				return (System.Int32)(ocx.VideoSourceCount);
+				return ocx.VideoSourceCount;
 			}
 		}// end of property  
 		/// <summary>
@@ -83,7 +83,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("CurVideoSourceName", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.String)(ocx.CurVideoSourceName);
+				return ocx.CurVideoSourceName;
 			}
 			set
 			{
@@ -107,7 +107,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("CurVideoSourceIndex", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.Int32)(ocx.CurVideoSourceIndex);
+				return ocx.CurVideoSourceIndex;
 			}
 			set
 			{
@@ -131,7 +131,7 @@ using System.Runtime.InteropServices;
 					throw new AxHost.InvalidActiveXStateException("VideoCodecCount", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
 				// Valid codec indexes run from 0 to this count minus 1, matching get_VideoCodecs.
-				return (System.Int32)(ocx.VideoCodecCount);
+				return ocx.VideoCodecCount;
 			}
 		}// end of property 	
 		/// <summary>
@@ -145,7 +145,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("CurVideoCodecName", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.String)(ocx.CurVideoCodecName);
+				return ocx.CurVideoCodecName;
 			}
 			set
 			{
@@ -167,7 +167,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("CurVideoCodecIndex", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.Int32)(ocx.CurVideoCodecIndex);
+				return ocx.CurVideoCodecIndex;
 			}
 			set
 			{
@@ -190,7 +190,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("OutputFileName", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.String)(ocx.OutputFileName);
+				return ocx.OutputFileName;
 			}
 			set
 			{
@@ -213,7 +213,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("IPCameraURL", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.String)(ocx.IPCameraURL);
+				return ocx.IPCameraURL;
 			}
 			set
 			{
@@ -234,7 +234,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("IPCameraUser", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.String)(ocx.IPCameraUser);
+				return ocx.IPCameraUser;
 			}
 			set
 			{
@@ -255,7 +255,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("IPCameraPassword", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.String)(ocx.IPCameraPassword);
+				return ocx.IPCameraPassword;
 			}
 			set
 			{
@@ -279,7 +279,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("IPCameraFrameRate", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.Int32)(ocx.IPCameraFrameRate);
+				return ocx.IPCameraFrameRate;
 			}
 			set
 			{
@@ -316,7 +316,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("FrameReceivedType", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (CynoRex.FrameReceivedTypeEnum)(ocx.FrameReceivedType);
+				return ocx.FrameReceivedType;
 			}
 			set
 			{
@@ -340,7 +340,7 @@ using System.Runtime.InteropServices;
 				if (ocx == null)
 					throw new AxHost.InvalidActiveXStateException("RenderFPSLimit", AxHost.ActiveXInvokeKind.PropertyGet) ;
 
-				return (System.Int32)(ocx.RenderFPSLimit);
+				return ocx.RenderFPSLimit;
 			}
 			set
 			{
@@ -364,7 +364,7 @@ using System.Runtime.InteropServices;
 
 				// True turns rendering off; the sense is inverted compared with a usual Enabled
 				// flag.
-				return (System.Boolean)(ocx.RenderDisable);
+				return ocx.RenderDisable;
 			}
 			set
 			{
