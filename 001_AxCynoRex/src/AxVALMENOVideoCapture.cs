@@ -407,8 +407,7 @@ using System.Runtime.InteropServices;
 				throw new AxHost.InvalidActiveXStateException("get_VideoSources", AxHost.ActiveXInvokeKind.MethodInvoke);
 			// The index is passed through unchecked and is expected within 0 to VideoSourceCount -
 			// 1.
-			System.String _ret = 	(System.String)ocx.get_VideoSources(ind);
-			return _ret;
+			return ocx.get_VideoSources(ind);
 		}//end of method get_VideoSources
 		/// <summary>
 		/// Starts capture.
@@ -473,8 +472,7 @@ using System.Runtime.InteropServices;
 				throw new AxHost.InvalidActiveXStateException("get_VideoCodecs", AxHost.ActiveXInvokeKind.MethodInvoke);
 			// The index is passed through unchecked and is expected within 0 to VideoCodecCount -
 			// 1.
-			System.String _ret = 	(System.String)ocx.get_VideoCodecs(index);
-			return _ret;
+			return ocx.get_VideoCodecs(index);
 		}//end of method get_VideoCodecs
 		/// <summary>
 		/// Show video codec properties.
@@ -507,8 +505,7 @@ using System.Runtime.InteropServices;
 			if (ocx == null)
 				throw new AxHost.InvalidActiveXStateException("get_MotionZoneState", AxHost.ActiveXInvokeKind.MethodInvoke);
 			// The zone ID is 0-based and should match one set through SetMotionDetectionZone.
-			System.Boolean _ret = 	(System.Boolean)ocx.get_MotionZoneState(zoneID);
-			return _ret;
+			return ocx.get_MotionZoneState(zoneID);
 		}//end of method get_MotionZoneState
 		/// <summary>
 		/// Converts YV12 video buffer to RGB32.
