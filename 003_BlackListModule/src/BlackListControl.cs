@@ -135,8 +135,8 @@ namespace BlackListModule
 
           // The checker thread starts only after the list is loaded, so early plates are matched
           // against the loaded entries.
-          thred = new Thread(new ParameterizedThreadStart(CheckBlackListThreadProc));
-          thred.Start(this);
+          checkerThread = new Thread(new ParameterizedThreadStart(CheckBlackListThreadProc));
+          checkerThread.Start(this);
 
       }
 
@@ -338,7 +338,7 @@ namespace BlackListModule
           lock (platesToValidate) platesToValidate.Add(new PlateToValidate(plate, frameImage, plateImage, cam));
       }
 
-      private Thread thred;
+      private Thread checkerThread;
 
       public static bool SendMail(string recipients, string subject, string body, string attachmentFilename, string smtpUser, string smtpPassword, string senderEmail, string smtpServer, bool verbose, string attachmentFileName)
       {
