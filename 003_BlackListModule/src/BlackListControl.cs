@@ -505,14 +505,14 @@ namespace BlackListModule
         {
           try
           {
-            string configFileName = Environment.GetEnvironmentVariable("USERPROFILE") + Path.DirectorySeparatorChar + "DorraDor" + Path.DirectorySeparatorChar + "BlackListModule.log";
-            if (!File.Exists(configFileName))
+            string logFileName = Environment.GetEnvironmentVariable("USERPROFILE") + Path.DirectorySeparatorChar + "DorraDor" + Path.DirectorySeparatorChar + "BlackListModule.log";
+            if (!File.Exists(logFileName))
             {
-              File.Create(configFileName).Close();
+              File.Create(logFileName).Close();
             }
             string now_str = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // Each line reads "yyyy-MM-dd HH:mm:ss", a tab, then the message, ending in CRLF.
-            File.AppendAllText(configFileName, now_str + "\t" + message + "\r\n");
+            File.AppendAllText(logFileName, now_str + "\t" + message + "\r\n");
           }
           catch
           {
