@@ -340,7 +340,7 @@ namespace BlackListModule
 
       private Thread checkerThread;
 
-      public static bool SendMail(string recipients, string subject, string body, string attachmentFilename, string smtpUser, string smtpPassword, string senderEmail, string smtpServer, bool verbose, string attachmentFileName)
+      public static bool SendMail(string recipients, string subject, string body, string attachmentFilename, string smtpUser, string smtpPassword, string senderEmail, string smtpServer, bool verbose, string tempFileName)
       {
           try
           {
@@ -349,7 +349,7 @@ namespace BlackListModule
               SendEmailParams eParams = new SendEmailParams();
               eParams.mVerbose = verbose;
               eParams.mRecipients = recipients;
-              eParams.mAttachmentFileName = attachmentFileName;
+              eParams.mAttachmentFileName = tempFileName;
 
               MailAddress fromAddress = new MailAddress(senderEmail); 
 
