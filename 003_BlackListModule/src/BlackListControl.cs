@@ -59,9 +59,9 @@ namespace BlackListModule
           if (!File.Exists(configFileName))
           {
               config = new Configuration();
-              FileStream ms = File.OpenWrite(configFileName);
-              s.Serialize(ms, config);
-              ms.Close();
+              FileStream fileStream = File.OpenWrite(configFileName);
+              s.Serialize(fileStream, config);
+              fileStream.Close();
               return;
           }
 
@@ -106,9 +106,9 @@ namespace BlackListModule
               // error the user is told; the settings then live only in memory.
               File.Copy(configFileName, configFileName + ".bak",true);
               File.Delete(configFileName);
-              FileStream ms = File.OpenWrite(configFileName);
-              s.Serialize(ms, config);
-              ms.Close();
+              FileStream fileStream = File.OpenWrite(configFileName);
+              s.Serialize(fileStream, config);
+              fileStream.Close();
           }
           catch (Exception ex)
           {
