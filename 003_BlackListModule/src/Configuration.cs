@@ -44,24 +44,24 @@ namespace BlackListModule
         /// </summary>
         public Configuration()
         {
-            // initialize expand directory
-            string expand_path = System.Environment.GetEnvironmentVariable("USERPROFILE") + "\\DorraDor\\Blacklist";
+            // initialize blacklist directory
+            string blacklist_path = System.Environment.GetEnvironmentVariable("USERPROFILE") + "\\DorraDor\\Blacklist";
 
             // if directory not exist, create it first
-            if (!Directory.Exists(expand_path))
+            if (!Directory.Exists(blacklist_path))
             {
                 // A failure here only shows a message box, and the file name is still set to a
                 // path inside the folder that could not be created.
                 try
                 {
-                    Directory.CreateDirectory(expand_path);
+                    Directory.CreateDirectory(blacklist_path);
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show("Cannot create disrecory " + expand_path + ". " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Cannot create disrecory " + blacklist_path + ". " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            blackListFileName = expand_path + "\\black_list.csv";
+            blackListFileName = blacklist_path + "\\black_list.csv";
         }
 
         #region csv field
