@@ -59,9 +59,9 @@ namespace BlackListModule
           if (!File.Exists(configFileName))
           {
               config = new Configuration();
-              FileStream ms = File.OpenWrite(configFileName);
-              s.Serialize(ms, config);
-              ms.Close();
+              FileStream fileStream = File.OpenWrite(configFileName);
+              s.Serialize(fileStream, config);
+              fileStream.Close();
               return;
           }
 
@@ -106,9 +106,9 @@ namespace BlackListModule
               // error the user is told; the settings then live only in memory.
               File.Copy(configFileName, configFileName + ".bak",true);
               File.Delete(configFileName);
-              FileStream ms = File.OpenWrite(configFileName);
-              s.Serialize(ms, config);
-              ms.Close();
+              FileStream fileStream = File.OpenWrite(configFileName);
+              s.Serialize(fileStream, config);
+              fileStream.Close();
           }
           catch (Exception ex)
           {
@@ -135,8 +135,8 @@ namespace BlackListModule
 
           // The checker thread starts only after the list is loaded, so early plates are matched
           // against the loaded entries.
-          thred = new Thread(new ParameterizedThreadStart(CheckBlackListThreadProc));
-          thred.Start(this);
+          checkerThread = new Thread(new ParameterizedThreadStart(CheckBlackListThreadProc));
+          checkerThread.Start(this);
 
       }
 
@@ -338,9 +338,9 @@ namespace BlackListModule
           lock (platesToValidate) platesToValidate.Add(new PlateToValidate(plate, frameImage, plateImage, cam));
       }
 
-      private Thread thred;
+      private Thread checkerThread;
 
-      public static bool SendMail(string recipients, string subject, string body, string attachmentFilename, string smtpUser, string smtpPassword, string senderEmail, string smtpServer, bool verbose, string attachmentFileName)
+      public static bool SendMail(string recipients, string subject, string body, string attachmentFilename, string smtpUser, string smtpPassword, string senderEmail, string smtpServer, bool verbose, string tempFileName)
       {
           try
           {
@@ -349,7 +349,7 @@ namespace BlackListModule
               SendEmailParams eParams = new SendEmailParams();
               eParams.mVerbose = verbose;
               eParams.mRecipients = recipients;
-              eParams.mAttachmentFileName = attachmentFileName;
+              eParams.mAttachmentFileName = tempFileName;
 
               MailAddress fromAddress = new MailAddress(senderEmail); 
 
@@ -505,14 +505,14 @@ namespace BlackListModule
         {
           try
           {
-            string configFileName = Environment.GetEnvironmentVariable("USERPROFILE") + Path.DirectorySeparatorChar + "DorraDor" + Path.DirectorySeparatorChar + "BlackListModule.log";
-            if (!File.Exists(configFileName))
+            string logFileName = Environment.GetEnvironmentVariable("USERPROFILE") + Path.DirectorySeparatorChar + "DorraDor" + Path.DirectorySeparatorChar + "BlackListModule.log";
+            if (!File.Exists(logFileName))
             {
-              File.Create(configFileName).Close();
+              File.Create(logFileName).Close();
             }
             string now_str = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // Each line reads "yyyy-MM-dd HH:mm:ss", a tab, then the message, ending in CRLF.
-            File.AppendAllText(configFileName, now_str + "\t" + message + "\r\n");
+            File.AppendAllText(logFileName, now_str + "\t" + message + "\r\n");
           }
           catch
           {
