@@ -28,12 +28,12 @@ namespace LPPASS
         /// Edits go straight into the passed configuration as each control changes, not on OK.
         /// Cancel therefore leaves any edits already made in that object.
         /// </summary>
-        public LPConfigrationForm(LPConfiguration i_oCfgCopy, List<ICamera> i_aoCameras, ISensor i_aoSensorBoard)
+        public LPConfigrationForm(LPConfiguration i_oCfgCopy, List<ICamera> i_aoCameras, ISensor i_oSensorBoard)
         {
             InitializeComponent();
             m_oLPConfiguration = i_oCfgCopy;
             m_aoAvailableCameras = i_aoCameras;
-            m_oSensorBoard = i_aoSensorBoard;
+            m_oSensorBoard = i_oSensorBoard;
             ShowData();
         }
 
