@@ -105,16 +105,13 @@ namespace LPPASS
             cbEntranceCameras.Items.Clear();
 
             int iIndex = -1;
-            string sCameraUID = "";
 
             foreach (ICamera oCamRef in m_aoAvailableCameras)
             {
                 if (oCamRef != null)
                 {
-                    LPCameraReflection oLPCamRef = new LPCameraReflection(oCamRef);
-                    int iTmp = cbEntranceCameras.Items.Add(oLPCamRef);
-                    sCameraUID = oCamRef.GetUID();
-                    if (sCameraUID == m_oLPConfiguration.EntranceCameraGUID)
+                    int iTmp = cbEntranceCameras.Items.Add(new LPCameraReflection(oCamRef));
+                    if (oCamRef.GetUID() == m_oLPConfiguration.EntranceCameraGUID)
                     {
                         iIndex = iTmp;
                     }
@@ -134,16 +131,13 @@ namespace LPPASS
             cbExitCameras.Items.Clear();
 
             int iIndex = -1;
-            string sCameraUID = "";
 
             foreach (ICamera oCamRef in m_aoAvailableCameras)
             {
                 if (oCamRef != null)
                 {
-                    LPCameraReflection oLPCamRef = new LPCameraReflection(oCamRef);
-                    int iTmp = cbExitCameras.Items.Add(oLPCamRef);
-                    sCameraUID = oCamRef.GetUID();
-                    if (sCameraUID == m_oLPConfiguration.ExitCameraGUID)
+                    int iTmp = cbExitCameras.Items.Add(new LPCameraReflection(oCamRef));
+                    if (oCamRef.GetUID() == m_oLPConfiguration.ExitCameraGUID)
                     {
                         iIndex = iTmp;
                     }
