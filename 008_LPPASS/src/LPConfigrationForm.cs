@@ -110,10 +110,10 @@ namespace LPPASS
             {
                 if (oCamRef != null)
                 {
-                    int iTmp = cbEntranceCameras.Items.Add(new LPCameraReflection(oCamRef));
+                    int iItemIndex = cbEntranceCameras.Items.Add(new LPCameraReflection(oCamRef));
                     if (oCamRef.GetUID() == m_oLPConfiguration.EntranceCameraGUID)
                     {
-                        iIndex = iTmp;
+                        iIndex = iItemIndex;
                     }
                 }
             }
@@ -136,10 +136,10 @@ namespace LPPASS
             {
                 if (oCamRef != null)
                 {
-                    int iTmp = cbExitCameras.Items.Add(new LPCameraReflection(oCamRef));
+                    int iItemIndex = cbExitCameras.Items.Add(new LPCameraReflection(oCamRef));
                     if (oCamRef.GetUID() == m_oLPConfiguration.ExitCameraGUID)
                     {
-                        iIndex = iTmp;
+                        iIndex = iItemIndex;
                     }
                 }
             }
