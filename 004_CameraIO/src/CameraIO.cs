@@ -189,8 +189,7 @@ namespace CameraIO
 
                             using (XmlReader reader = XmlReader.Create(fs, settings))
                             {
-                                CameraIO fromDisk = (CameraIO)ser.Deserialize(reader);
-                                CopyFrom(fromDisk);
+                                CopyFrom((CameraIO)ser.Deserialize(reader));
                             }
 
                             fs.Close();
