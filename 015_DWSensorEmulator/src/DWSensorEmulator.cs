@@ -162,8 +162,7 @@ namespace DWSensorEmulator
                         {
                             // The deserialized copy is a separate object; only its input pins are
                             // taken over.
-                            DWSensorEmulator newObj = (DWSensorEmulator)serializer.Deserialize(tr);
-                            CopyFrom(newObj);
+                            CopyFrom((DWSensorEmulator)serializer.Deserialize(tr));
                             tr.Close();
                         }
                     }
