@@ -28,12 +28,12 @@ namespace LPPASS
         /// Edits go straight into the passed configuration as each control changes, not on OK.
         /// Cancel therefore leaves any edits already made in that object.
         /// </summary>
-        public LPConfigrationForm(LPConfiguration i_oCfgCopy, List<ICamera> i_aoCameras, ISensor i_aoSensorBoard)
+        public LPConfigrationForm(LPConfiguration i_oCfgCopy, List<ICamera> i_aoCameras, ISensor i_oSensorBoard)
         {
             InitializeComponent();
             m_oLPConfiguration = i_oCfgCopy;
             m_aoAvailableCameras = i_aoCameras;
-            m_oSensorBoard = i_aoSensorBoard;
+            m_oSensorBoard = i_oSensorBoard;
             ShowData();
         }
 
@@ -105,18 +105,15 @@ namespace LPPASS
             cbEntranceCameras.Items.Clear();
 
             int iIndex = -1;
-            string sCameraUID = "";
 
             foreach (ICamera oCamRef in m_aoAvailableCameras)
             {
                 if (oCamRef != null)
                 {
-                    LPCameraReflection oLPCamRef = new LPCameraReflection(oCamRef);
-                    int iTmp = cbEntranceCameras.Items.Add(oLPCamRef);
-                    sCameraUID = oCamRef.GetUID();
-                    if (sCameraUID == m_oLPConfiguration.EntranceCameraGUID)
+                    int iItemIndex = cbEntranceCameras.Items.Add(new LPCameraReflection(oCamRef));
+                    if (oCamRef.GetUID() == m_oLPConfiguration.EntranceCameraGUID)
                     {
-                        iIndex = iTmp;
+                        iIndex = iItemIndex;
                     }
                 }
             }
@@ -134,18 +131,15 @@ namespace LPPASS
             cbExitCameras.Items.Clear();
 
             int iIndex = -1;
-            string sCameraUID = "";
 
             foreach (ICamera oCamRef in m_aoAvailableCameras)
             {
                 if (oCamRef != null)
                 {
-                    LPCameraReflection oLPCamRef = new LPCameraReflection(oCamRef);
-                    int iTmp = cbExitCameras.Items.Add(oLPCamRef);
-                    sCameraUID = oCamRef.GetUID();
-                    if (sCameraUID == m_oLPConfiguration.ExitCameraGUID)
+                    int iItemIndex = cbExitCameras.Items.Add(new LPCameraReflection(oCamRef));
+                    if (oCamRef.GetUID() == m_oLPConfiguration.ExitCameraGUID)
                     {
-                        iIndex = iTmp;
+                        iIndex = iItemIndex;
                     }
                 }
             }
