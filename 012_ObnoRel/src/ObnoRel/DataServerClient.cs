@@ -319,7 +319,7 @@ namespace ObnoRel
 
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new RecordBinder();
-                MemoryStream ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
+                MemoryStream ms = new MemoryStream(recv_message.MessageData);
 
                 if (recv_message.MessageData.Length > 1)
                     collection=(LicensePlateCollection) bf.Deserialize(ms);
@@ -369,7 +369,7 @@ namespace ObnoRel
 
             ScsRawDataMessage recv_message = synchronizedMessenger.ReceiveMessage<ScsRawDataMessage>(message.MessageId);
 
-            MemoryStream reply_ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
+            MemoryStream reply_ms = new MemoryStream(recv_message.MessageData);
             bf.Binder = new RecordBinder();
 
             if (recv_message.MessageData.Length > 1)
@@ -512,7 +512,7 @@ namespace ObnoRel
 
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new RecordBinder();
-                MemoryStream ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
+                MemoryStream ms = new MemoryStream(recv_message.MessageData);
 
                 if (recv_message.MessageData.Length > 1)
                     collection = (List<AccessRecord>)bf.Deserialize(ms);
