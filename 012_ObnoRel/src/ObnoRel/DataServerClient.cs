@@ -51,7 +51,7 @@ namespace ObnoRel
             }
             set
             {
-                if ((value).Length > 0 && (value)[0] == '$')
+                if (value.Length > 0 && value[0] == '$')
                 {
                     m_userName = value.Substring(1, value.Length - 1);
                     bServer = true;
