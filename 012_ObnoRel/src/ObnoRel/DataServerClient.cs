@@ -641,15 +641,15 @@ namespace ObnoRel
 
             try
             {
-                ScsTextMessage message_cam = new ScsTextMessage("GET_LPRSERVERS" + "|");
+                ScsTextMessage message_servers = new ScsTextMessage("GET_LPRSERVERS" + "|");
 
                 //send get servers message
-                synchronizedMessenger.SendMessage(message_cam);
+                synchronizedMessenger.SendMessage(message_servers);
 
-                ScsTextMessage recv_message_cam = synchronizedMessenger.ReceiveMessage<ScsTextMessage>(message_cam.MessageId);
+                ScsTextMessage recv_message_servers = synchronizedMessenger.ReceiveMessage<ScsTextMessage>(message_servers.MessageId);
 
-                string[] arr_cams = recv_message_cam.Text.Split(new char[] { '\t' });
-                foreach (string nextLine in arr_cams)
+                string[] arr_servers = recv_message_servers.Text.Split(new char[] { '\t' });
+                foreach (string nextLine in arr_servers)
                 {
                     string newLine = nextLine.Trim();
                     string[] arr = newLine.Split(new char[] { '|' });
