@@ -43,8 +43,7 @@ namespace DWLPRSrv
 						//get sensor instance
 						ISensor cam = (ISensor) Activator.CreateInstance(type); 
 						//return sensor
-						ISensor icam = cam;
-						return icam; 
+						return cam; 
 					}
 				}
 			}
