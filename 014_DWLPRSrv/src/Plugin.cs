@@ -41,9 +41,9 @@ namespace DWLPRSrv
 					if (typeof(ISensor).IsAssignableFrom(type) == true && !type.IsAbstract) 
 					{
 						//get sensor instance
-						ISensor cam = (ISensor) Activator.CreateInstance(type); 
+						ISensor sensor = (ISensor) Activator.CreateInstance(type); 
 						//return sensor
-						return cam; 
+						return sensor; 
 					}
 				}
 			}
