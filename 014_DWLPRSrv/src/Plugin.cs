@@ -25,13 +25,13 @@ namespace DWLPRSrv
 			try
 			{
 				//load assembly
-				Assembly next = Assembly.LoadFile(path); 
+				Assembly assembly = Assembly.LoadFile(path); 
 				//get main module
-				Module[] mule = next.GetModules();
+				Module[] modules = assembly.GetModules();
 				// Only the first module of the assembly is searched, and the first type assignable
 				// to ISensor that is no interface or abstract class is created, so it needs a public
 				// parameterless constructor.
-				Module main = mule[0];
+				Module main = modules[0];
 				Type[] types = main.GetTypes();				
 				//check type
 				foreach (Type type in types)
