@@ -51,7 +51,7 @@ namespace ObnoRel
             }
             set
             {
-                if ((value).Length > 0 && (value)[0] == '$')
+                if (value.Length > 0 && value[0] == '$')
                 {
                     m_userName = value.Substring(1, value.Length - 1);
                     bServer = true;
@@ -319,7 +319,7 @@ namespace ObnoRel
 
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new RecordBinder();
-                MemoryStream ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
+                MemoryStream ms = new MemoryStream(recv_message.MessageData);
 
                 if (recv_message.MessageData.Length > 1)
                     collection=(LicensePlateCollection) bf.Deserialize(ms);
@@ -369,7 +369,7 @@ namespace ObnoRel
 
             ScsRawDataMessage recv_message = synchronizedMessenger.ReceiveMessage<ScsRawDataMessage>(message.MessageId);
 
-            MemoryStream reply_ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
+            MemoryStream reply_ms = new MemoryStream(recv_message.MessageData);
             bf.Binder = new RecordBinder();
 
             if (recv_message.MessageData.Length > 1)
@@ -512,7 +512,7 @@ namespace ObnoRel
 
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new RecordBinder();
-                MemoryStream ms = new MemoryStream(((ScsRawDataMessage)recv_message).MessageData);
+                MemoryStream ms = new MemoryStream(recv_message.MessageData);
 
                 if (recv_message.MessageData.Length > 1)
                     collection = (List<AccessRecord>)bf.Deserialize(ms);
@@ -641,15 +641,15 @@ namespace ObnoRel
 
             try
             {
-                ScsTextMessage message_cam = new ScsTextMessage("GET_LPRSERVERS" + "|");
+                ScsTextMessage message_servers = new ScsTextMessage("GET_LPRSERVERS" + "|");
 
                 //send get servers message
-                synchronizedMessenger.SendMessage(message_cam);
+                synchronizedMessenger.SendMessage(message_servers);
 
-                ScsTextMessage recv_message_cam = synchronizedMessenger.ReceiveMessage<ScsTextMessage>(message_cam.MessageId);
+                ScsTextMessage recv_message_servers = synchronizedMessenger.ReceiveMessage<ScsTextMessage>(message_servers.MessageId);
 
-                string[] arr_cams = recv_message_cam.Text.Split(new char[] { '\t' });
-                foreach (string nextLine in arr_cams)
+                string[] arr_servers = recv_message_servers.Text.Split(new char[] { '\t' });
+                foreach (string nextLine in arr_servers)
                 {
                     string newLine = nextLine.Trim();
                     string[] arr = newLine.Split(new char[] { '|' });
