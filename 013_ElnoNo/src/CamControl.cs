@@ -896,7 +896,7 @@ namespace ElnoNo
                     }
 
                     List<string> recognized_plates = new List<string>();
-                    bool bCheckLocalSensitivityPlateFound = false;
+                    bool bFirstPlateFound = false;
                     // index is where plates for new records start in each result list. It is 1
                     // until the '?' record has been filled, because plates[0] of that buffer went
                     // into it. It is 0 for every later buffer.
@@ -928,7 +928,7 @@ namespace ElnoNo
                             // The first plate found in any snapshot overwrites the '?' record, is
                             // marked with '*', and is queued through AddRecordForUpdateWithImage
                             // together with the snapshot it came from.
-                            if (plates != null && plates.Count > 0 && !bCheckLocalSensitivityPlateFound)
+                            if (plates != null && plates.Count > 0 && !bFirstPlateFound)
                             {
                                 var plate = plates[0];
 
@@ -937,7 +937,7 @@ namespace ElnoNo
 
                                 AddRecordForUpdateWithImage(task.plate, buffer);
                                 recognized_plates.Add(task.plate.LicensePlateNumber);
-                                bCheckLocalSensitivityPlateFound = true;
+                                bFirstPlateFound = true;
                             }
                             if (plates != null && plates.Count > index)
                             {
@@ -993,7 +993,7 @@ namespace ElnoNo
                                 }
                             }
 
-                            if (bCheckLocalSensitivityPlateFound)
+                            if (bFirstPlateFound)
                             {
                                 index = 0;
                             }
