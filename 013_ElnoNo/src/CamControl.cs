@@ -569,7 +569,7 @@ namespace ElnoNo
 
                     motionDetected = false;
 
-                    int m_index = 0;
+                    int mzone_index = 0;
 
                     // Milestone cameras report one motion flag for the whole camera, so a single
                     // default zone is added to give the loop below something to iterate.
@@ -578,7 +578,7 @@ namespace ElnoNo
                         m_camProp.MotionZones.Add(new MotionZoneSettings());
                     }
 
-                    // m_index is the zone's position in the list. It selects both the SDK motion
+                    // mzone_index is the zone's position in the list. It selects both the SDK motion
                     // zone and the snapshot slot in the interval.
                     foreach (var mzone in m_camProp.MotionZones)
                     {
@@ -589,7 +589,7 @@ namespace ElnoNo
                         }
                         else
                         {
-                            mz_state = axVideoCapture1.get_MotionZoneState(m_index);
+                            mz_state = axVideoCapture1.get_MotionZoneState(mzone_index);
                         }
 
                         // The loop stops at the first moving zone that takes a snapshot, so at
@@ -605,7 +605,7 @@ namespace ElnoNo
                                 currentMotionInterval.timeFrom = Environment.TickCount;
                                 currentMotionInterval.timeTo = 0;
                                 currentMotionInterval.plateCounter = 0;
-                                currentMotionInterval.images[m_index] = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone(new Rectangle(0, 0, e.width, e.height), System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+                                currentMotionInterval.images[mzone_index] = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone(new Rectangle(0, 0, e.width, e.height), System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                                 break;
                             }
                             else
@@ -614,11 +614,11 @@ namespace ElnoNo
                                 // counts as a new passage only after that zone has gone quiet
                                 // (flagClosed). Until then the frame adds nothing here, and the
                                 // next zone is checked at its own index.
-                                if (currentMotionInterval.images[m_index] != null)
+                                if (currentMotionInterval.images[mzone_index] != null)
                                 {
-                                    if (!currentMotionInterval.flagClosed[m_index])
+                                    if (!currentMotionInterval.flagClosed[mzone_index])
                                     {
-                                        m_index++;
+                                        mzone_index++;
                                         continue;
                                     }
 
@@ -637,7 +637,7 @@ namespace ElnoNo
                                 // Clone copies the pixels out. The bitmap from GetImageFromBuffer
                                 // wraps the frame buffer or the shared conversion buffer, rather
                                 // than owning a copy.
-                                currentMotionInterval.images[m_index] = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone(new Rectangle(0, 0, e.width, e.height), System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+                                currentMotionInterval.images[mzone_index] = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone(new Rectangle(0, 0, e.width, e.height), System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                             }
 
                             break;
@@ -646,12 +646,12 @@ namespace ElnoNo
                         {
                             // A quiet zone that already holds a snapshot is flagged closed, so its
                             // next motion starts a new interval.
-                            if (currentMotionInterval != null && currentMotionInterval.images[m_index] != null)
+                            if (currentMotionInterval != null && currentMotionInterval.images[mzone_index] != null)
                             {
-                                currentMotionInterval.flagClosed[m_index] = true;
+                                currentMotionInterval.flagClosed[mzone_index] = true;
                             }
                         }
-                        m_index++;
+                        mzone_index++;
                     }
                     // When no zone moves at all, the running interval ends. It is kept for a '?'
                     // record unless a plate was credited to it.
