@@ -26,12 +26,12 @@ namespace ElnoNo
         /// </summary>
         public override String GetDefaultIPRemotePath(string protocol)
         {
-            String structure = "";
+            String path = "";
             if (protocol == "HTTP")
-            { structure = ""; }
+            { path = ""; }
             if (protocol == "RTSP")
-            { structure = "h264"; }
-            return structure;
+            { path = "h264"; }
+            return path;
         }
 
         
