@@ -71,9 +71,9 @@ namespace ElnoNo
         /// <summary>
         /// Disabling clears the rectangle so that IsEnabled cannot set the flag back to true.
         /// </summary>
-        internal void SetEnabled(bool p)
+        internal void SetEnabled(bool enabled)
         {
-            this.enabled = p;
+            this.enabled = enabled;
             if (!this.enabled)
             {
                 this.Rectangle = new Rectangle(0, 0, 0, 0);
