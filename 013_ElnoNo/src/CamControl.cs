@@ -52,9 +52,9 @@ namespace ElnoNo
         private volatile bool m_StillImageThreadWorking = true;
         private volatile bool bClientRunning = true;
         private DWLPREngine.LPREngine m_engine = null;
-        System.Drawing.SolidBrush brush30 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(60)), (int)((byte)(128)), (int)((byte)(128)), (int)((byte)(128))));
-        System.Drawing.SolidBrush brush40 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(80)), (int)((byte)(128)), (int)((byte)(128)), (int)((byte)(128))));
-        System.Drawing.SolidBrush brush50 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(100)), (int)((byte)(128)), (int)((byte)(128)), (int)((byte)(128))));
+        System.Drawing.SolidBrush brush30 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(60, 128, 128, 128));
+        System.Drawing.SolidBrush brush40 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(80, 128, 128, 128));
+        System.Drawing.SolidBrush brush50 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(100, 128, 128, 128));
         public CameraStatus camStatus = CameraStatus.Stopped;
         /// <summary>
         /// Int32.MaxValue while the zone editor is closed.
@@ -123,11 +123,11 @@ namespace ElnoNo
         volatile bool bIsLicensed = true;
         DateTime licenseExpDate = DateTime.Now;
         Object licenseExpDateLock = new object();
-        private System.Drawing.SolidBrush txtBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(255)), (int)((byte)(0)), (int)((byte)(255))));
-        private System.Drawing.SolidBrush shadowBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(95)), (int)((byte)(0)), (int)((byte)(0)), (int)((byte)(0))));
-        private System.Drawing.SolidBrush DeviationBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(31)), (int)((byte)(0)), (int)((byte)(0)), (int)((byte)(255))));
-        private System.Drawing.SolidBrush txtBlueBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(0)), (int)((byte)(0)), (int)((byte)(255))));
-        private System.Drawing.Pen lRotatePen = new System.Drawing.Pen(System.Drawing.Color.FromArgb((int)((byte)(95)), (int)((byte)(255)), (int)((byte)(0)), (int)((byte)(255))));
+        private System.Drawing.SolidBrush txtBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 0, 255));
+        private System.Drawing.SolidBrush shadowBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(95, 0, 0, 0));
+        private System.Drawing.SolidBrush DeviationBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(31, 0, 0, 255));
+        private System.Drawing.SolidBrush txtBlueBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0, 0, 255));
+        private System.Drawing.Pen lRotatePen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(95, 255, 0, 255));
         System.Drawing.Font charsFont = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 10f, System.Drawing.FontStyle.Regular);
 
 
@@ -769,7 +769,7 @@ namespace ElnoNo
                                                 if (PlateRecognized != null)
                                                 {
 
-                                                    PlateRecognized(this, lp, (Image)bitmapFF, (Image)cropped);
+                                                    PlateRecognized(this, lp, bitmapFF, cropped);
                                                 }
                                                 // With SavePlatesWithCCOnly set, a plate without a
                                                 // country code is still shown and raised, but it is
@@ -977,7 +977,7 @@ namespace ElnoNo
                                         new_plate_rec.PlatePhotoPath = "";
                                         if (PlateRecognized != null)
                                         {
-                                            PlateRecognized(this, new_plate_rec, (Image)plate_full_image, (Image)cropped);
+                                            PlateRecognized(this, new_plate_rec, plate_full_image, cropped);
                                         }
 
                                         new_plate_rec.Comments += "**";
@@ -3753,8 +3753,8 @@ namespace ElnoNo
                 // The label is kept inside the frame vertically.
                 if (startTxtY < 0) startTxtY = 0;
                 if (startTxtY > imageSize.Height) startTxtY = (int)(imageSize.Height - textSize.Height - 5);
-                gmask.FillRectangle(shadowBrush, (float)(ptEnd.X - textSize.Width - 20), (float)startTxtY, textSize.Width, textSize.Height);
-                gmask.DrawString(txtString, charsFont, txtBlueBrush, (float)(ptEnd.X - textSize.Width - 20), (float)startTxtY);
+                gmask.FillRectangle(shadowBrush, ptEnd.X - textSize.Width - 20, startTxtY, textSize.Width, textSize.Height);
+                gmask.DrawString(txtString, charsFont, txtBlueBrush, ptEnd.X - textSize.Width - 20, startTxtY);
 
 
 
@@ -3766,8 +3766,8 @@ namespace ElnoNo
                 gmask.DrawLine(lRotatePen, ptStart, ptEnd);
                 txtString = "Rotate Angle";
                 textSize = gmask.MeasureString(txtString, charsFont);
-                gmask.FillRectangle(shadowBrush, (float)(ptStart.X + 20), (float)(ptStart.Y + 5), textSize.Width, textSize.Height);
-                gmask.DrawString(txtString, charsFont, txtBrush, (float)(ptStart.X + 20), (float)(ptStart.Y + 5));
+                gmask.FillRectangle(shadowBrush, ptStart.X + 20, ptStart.Y + 5, textSize.Width, textSize.Height);
+                gmask.DrawString(txtString, charsFont, txtBrush, ptStart.X + 20, ptStart.Y + 5);
             }
         }
 
@@ -3834,8 +3834,8 @@ namespace ElnoNo
                         mzone.Delay = (int)numDelay.Maximum;
                     }
                     cbMotionZoneEnabled.Checked = mzone.IsEnabled;
-                    numDelay.Value = (decimal)mzone.Delay;
-                    numSensitivity.Value = (decimal)mzone.Sensitivity;
+                    numDelay.Value = mzone.Delay;
+                    numSensitivity.Value = mzone.Sensitivity;
                     EnableMotionZoneControls(mzone.IsEnabled);
                 }
             }
