@@ -963,10 +963,9 @@ namespace ElnoNo
 
                                         ApplyPlateInfo(new_plate_rec, plate);
 
-                                        var new_plate_buffer = new System.IO.MemoryStream(buffer);
                                         // Copying into a new Bitmap lets the image outlive the
                                         // stream it was decoded from.
-                                        Bitmap plate_full_image = new Bitmap(Image.FromStream(new_plate_buffer));
+                                        Bitmap plate_full_image = new Bitmap(Image.FromStream(new System.IO.MemoryStream(buffer)));
 
 
                                         string full_image_path = "";
@@ -1872,8 +1871,7 @@ namespace ElnoNo
             // must copy it.
             if (FrameReceivedBitmap != null)
             {
-                var bitmapFCopy = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat);
-                FrameReceivedBitmap(this, bitmapFCopy);
+                FrameReceivedBitmap(this, GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat));
             }
 
             // The size is taken from the first frame only and is reset in START. Later size
@@ -2008,8 +2006,7 @@ namespace ElnoNo
 
         private void btnConfigure_Click(object sender, EventArgs e)
         {
-            var frm = new FormCamProperties(this.m_camProp);
-            frm.ShowDialog();
+            new FormCamProperties(this.m_camProp).ShowDialog();
         }
 
         private void btnFullScreen_Click(object sender, EventArgs e)
@@ -2434,18 +2431,15 @@ namespace ElnoNo
         }
         private Rectangle GetSelectedMotionZoneRect()
         {
-            var mzone = GetSelectedMotionZone();
-            return mzone.Rectangle;
+            return GetSelectedMotionZone().Rectangle;
         }
         private void SetSelectedMotionZoneRect(Rectangle rect)
         {
-            var mzone = GetSelectedMotionZone();
-            mzone.Rectangle = rect;
+            GetSelectedMotionZone().Rectangle = rect;
         }
         private void btnClearMotionZone_Click(object sender, EventArgs e)
         {
-            var mzone = new MotionZoneSettings();
-            this.SetSelectedMotionZone(mzone);
+            this.SetSelectedMotionZone(new MotionZoneSettings());
         }
 
 
@@ -3346,8 +3340,7 @@ namespace ElnoNo
         {
             try
             {
-                string path1 = Form1.config.DVRStoragePath + "\\" + m_camProp.Id;
-                return GetDirectorySize(path1);
+                return GetDirectorySize(Form1.config.DVRStoragePath + "\\" + m_camProp.Id);
             }
             catch (System.Exception)
             {
@@ -3915,9 +3908,7 @@ namespace ElnoNo
                     sunriseTime = sunriseTime.AddHours(1);
                     sunsetTime = sunsetTime.AddHours(-1);
 
-                    var tzi = TimeZone.CurrentTimeZone;
-                    var localTime = DateTime.Now;
-                    var universalTime = tzi.ToUniversalTime(localTime);
+                    var universalTime = TimeZone.CurrentTimeZone.ToUniversalTime(DateTime.Now);
 
                     var compRiseResult = universalTime.CompareTo(sunriseTime);
                     var compSetResult = universalTime.CompareTo(sunsetTime);
