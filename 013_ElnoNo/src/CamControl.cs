@@ -1420,7 +1420,7 @@ namespace ElnoNo
                     // If the configured storage folder cannot be created, the path is switched
                     // once to C:\VideoStorage and tried again. If that also fails, an error box is
                     // shown and an empty name is returned.
-                    if(Form1.config.DVRStoragePath == "C:\\VideoStorage")
+                    if(Form1.config.DVRStoragePath == Configuration.defaultDVRStoragePath)
                     {
                         MessageBox.Show("Unable to create video storage directory", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return "";
@@ -1429,7 +1429,7 @@ namespace ElnoNo
                     {
                         // This changes the shared Form1.config, so every camera is affected, not
                         // just this one.
-                        Form1.config.DVRStoragePath = "C:\\VideoStorage";
+                        Form1.config.DVRStoragePath = Configuration.defaultDVRStoragePath;
                         continue;
                     }
                 }
