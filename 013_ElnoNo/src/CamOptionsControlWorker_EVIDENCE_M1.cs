@@ -35,8 +35,7 @@ namespace ElnoNo
         {
             // newVal must not be null. It is one of the raw values from GetOptionValues, so a
             // sharpness step of 6 sends sharpness_num=128.
-            string newValStr = newVal.ToString();
-            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?sharpness_num=" + newValStr);
+            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?sharpness_num=" + newVal.ToString());
         }
         public override void OnShutterValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)
         {
@@ -54,13 +53,11 @@ namespace ElnoNo
         }
         public override void OnBrightnessValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)
         {
-            string newValStr = newVal.ToString();
-            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?brightness_num=" + newValStr);
+            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?brightness_num=" + newVal.ToString());
         }
         public override void OnContrastValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)
         {
-            string newValStr = newVal.ToString();
-            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?contrast_num=" + newValStr);
+            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?contrast_num=" + newVal.ToString());
         }
 
         public override void OnFocusValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)

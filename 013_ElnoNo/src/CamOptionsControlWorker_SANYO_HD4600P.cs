@@ -30,10 +30,9 @@ namespace ElnoNo
         override public void OnIrisValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo,HttpJobQueue jobQueue)
         {
             // send http request to change IRIS, example: "cgi-bin/opecmd.cgi?ope=56&num=40"
-            string httpPetition = "/cgi-bin/opecmd.cgi?ope=56&num=" + newVal.ToString();
             // newVal is the raw iris value, not the display string. For example, 40 sends
             // ope=56&num=40.
-            jobQueue.EnqueueString(httpPetition);
+            jobQueue.EnqueueString("/cgi-bin/opecmd.cgi?ope=56&num=" + newVal.ToString());
         }
 
         /// <summary>
@@ -43,8 +42,7 @@ namespace ElnoNo
         override public void OnZoomValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo,HttpJobQueue jobQueue)
         {
             // send http request to change ZOOM, example: "cgi-bin/opecmd.cgi?ope=52&num=1"
-            string httpPetition = "/cgi-bin/opecmd.cgi?ope=52&num=" + newVal.ToString();
-            jobQueue.EnqueueString(httpPetition);
+            jobQueue.EnqueueString("/cgi-bin/opecmd.cgi?ope=52&num=" + newVal.ToString());
         }
 
         /// <summary>
@@ -54,9 +52,8 @@ namespace ElnoNo
         override public void OnIrValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo,HttpJobQueue jobQueue)
         {
             // send http request to change IR led, example: "/cgi-bin/camera_quality.cgi?day_night_sw=2"
-            string httpPetition = "/cgi-bin/camera_quality.cgi?day_night_sw=" + newVal.ToString();
             // newVal comes from the IR value array, so "On" sends day_night_sw=2.
-            jobQueue.EnqueueString(httpPetition);
+            jobQueue.EnqueueString("/cgi-bin/camera_quality.cgi?day_night_sw=" + newVal.ToString());
         }
 
         /// <summary>
