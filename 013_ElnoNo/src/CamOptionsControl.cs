@@ -223,8 +223,8 @@ namespace ElnoNo
             ResourceManager rm = new ResourceManager("ElnoNo.Language", this.GetType().Assembly);
             CultureInfo ci = System.Windows.Forms.Application.CurrentCulture;
 
-            CamOptionsPreset mCamOptPreset = this.GetPreset();
-            if (mCamOptPreset != null)
+            CamOptionsPreset camOptPreset = this.GetPreset();
+            if (camOptPreset != null)
             {
                 if (mOptCtrlWorker != null)
                 {
@@ -237,12 +237,12 @@ namespace ElnoNo
 
                         // -1 marks a value never set. It is replaced with the model's default
                         // index and written into the preset, so the next config save stores it.
-                        if (mCamOptPreset.ShutterValue == -1)
+                        if (camOptPreset.ShutterValue == -1)
                         {
-                            mCamOptPreset.ShutterValue = defaultSelectedIndex;
+                            camOptPreset.ShutterValue = defaultSelectedIndex;
                         }
                         shutterControl.SetInfo(null, null, options, optionTexts, retCamOpCtrlType);
-                        shutterControl.CurrentValueIndex = mCamOptPreset.ShutterValue;
+                        shutterControl.CurrentValueIndex = camOptPreset.ShutterValue;
                         shutterControl.ValueChanged += new ValueChangedHandler(shutterControl_ValueChanged);
 
                         this.panelControls.Controls.Add(shutterControl);
@@ -256,12 +256,12 @@ namespace ElnoNo
                         brightnessControl = new CamOpCtrl();
                         brightnessControl.CaptionText = rm.GetString("txtBrightness", ci) + ": ";
 
-                        if (mCamOptPreset.BrightnessValue == -1)
+                        if (camOptPreset.BrightnessValue == -1)
                         {
-                            mCamOptPreset.BrightnessValue = defaultSelectedIndex;
+                            camOptPreset.BrightnessValue = defaultSelectedIndex;
                         }
                         brightnessControl.SetInfo(ElnoNo.Properties.Resources.minus, ElnoNo.Properties.Resources.plus, options, optionTexts, retCamOpCtrlType);
-                        brightnessControl.CurrentValueIndex = mCamOptPreset.BrightnessValue;
+                        brightnessControl.CurrentValueIndex = camOptPreset.BrightnessValue;
                         brightnessControl.ValueChanged += new ValueChangedHandler(brightnessControl_ValueChanged);
                         this.panelControls.Controls.Add(brightnessControl);
                         brightnessControl.FireCurrentState(1);
@@ -274,12 +274,12 @@ namespace ElnoNo
                         sharpnessControl = new CamOpCtrl();
                         sharpnessControl.CaptionText = rm.GetString("txtSharpness", ci) + ": ";
 
-                        if (mCamOptPreset.SharpnessValue == -1)
+                        if (camOptPreset.SharpnessValue == -1)
                         {
-                            mCamOptPreset.SharpnessValue = defaultSelectedIndex;
+                            camOptPreset.SharpnessValue = defaultSelectedIndex;
                         }
                         sharpnessControl.SetInfo(ElnoNo.Properties.Resources.minus, ElnoNo.Properties.Resources.plus, options, optionTexts, retCamOpCtrlType);
-                        sharpnessControl.CurrentValueIndex = mCamOptPreset.SharpnessValue;
+                        sharpnessControl.CurrentValueIndex = camOptPreset.SharpnessValue;
                         sharpnessControl.ValueChanged += new ValueChangedHandler(sharpnessControl_ValueChanged);
                         this.panelControls.Controls.Add(sharpnessControl);
                         sharpnessControl.FireCurrentState(1);
@@ -292,12 +292,12 @@ namespace ElnoNo
                         contrastControl = new CamOpCtrl();
                         contrastControl.CaptionText = rm.GetString("txtContrast", ci) + ": ";
 
-                        if (mCamOptPreset.ContrastValue == -1)
+                        if (camOptPreset.ContrastValue == -1)
                         {
-                            mCamOptPreset.ContrastValue = defaultSelectedIndex;
+                            camOptPreset.ContrastValue = defaultSelectedIndex;
                         }
                         contrastControl.SetInfo(ElnoNo.Properties.Resources.minus, ElnoNo.Properties.Resources.plus, options, optionTexts, retCamOpCtrlType);
-                        contrastControl.CurrentValueIndex = mCamOptPreset.ContrastValue;
+                        contrastControl.CurrentValueIndex = camOptPreset.ContrastValue;
                         contrastControl.ValueChanged += new ValueChangedHandler(contrastControl_ValueChanged);
                         this.panelControls.Controls.Add(contrastControl);
                         contrastControl.FireCurrentState(1);
@@ -310,11 +310,11 @@ namespace ElnoNo
                         irisControl.SetInfo(ElnoNo.Properties.Resources.minus, ElnoNo.Properties.Resources.plus, options, optionTexts, retCamOpCtrlType);
 
                         irisControl.CaptionText = rm.GetString("txtIris", ci) + ": ";
-                        if (mCamOptPreset.IrisValue == -1)
+                        if (camOptPreset.IrisValue == -1)
                         {
-                            mCamOptPreset.IrisValue = defaultSelectedIndex;
+                            camOptPreset.IrisValue = defaultSelectedIndex;
                         }
-                        irisControl.CurrentValueIndex = mCamOptPreset.IrisValue;
+                        irisControl.CurrentValueIndex = camOptPreset.IrisValue;
                         irisControl.ValueChanged += new ValueChangedHandler(irisControl_ValueChanged);
                         this.panelControls.Controls.Add(irisControl);
                         irisControl.FireCurrentState(1);
@@ -340,11 +340,11 @@ namespace ElnoNo
                         autoFocusControl.SetInfo(ElnoNo.Properties.Resources.auto_focus, ElnoNo.Properties.Resources.auto_focus_on, options, optionTexts, retCamOpCtrlType);
 
                         autoFocusControl.CaptionText = rm.GetString("txtAutoFocus", ci) + ": ";
-                        if (mCamOptPreset.AutoFocusValue == -1)
+                        if (camOptPreset.AutoFocusValue == -1)
                         {
-                            mCamOptPreset.AutoFocusValue = defaultSelectedIndex;
+                            camOptPreset.AutoFocusValue = defaultSelectedIndex;
                         }
-                        autoFocusControl.CurrentValueIndex = mCamOptPreset.AutoFocusValue;
+                        autoFocusControl.CurrentValueIndex = camOptPreset.AutoFocusValue;
                         autoFocusControl.ValueChanged += new ValueChangedHandler(autoFocusControl_ValueChanged);
                         this.panelControls.Controls.Add(autoFocusControl);
                         autoFocusControl.FireCurrentState(1);
@@ -357,11 +357,11 @@ namespace ElnoNo
                         zoomControl = new CamOpCtrl();
                         zoomControl.CaptionText = rm.GetString("txtZoom", ci) + ": ";
 
-                        if (mCamOptPreset.ZoomValue == -1)
+                        if (camOptPreset.ZoomValue == -1)
                         {
-                            mCamOptPreset.ZoomValue = defaultSelectedIndex;
+                            camOptPreset.ZoomValue = defaultSelectedIndex;
                         }
-                        zoomControl.CurrentValueIndex = mCamOptPreset.ZoomValue;
+                        zoomControl.CurrentValueIndex = camOptPreset.ZoomValue;
                         zoomControl.SetInfo(ElnoNo.Properties.Resources.zoom_out, ElnoNo.Properties.Resources.zoom_in, options, optionTexts, retCamOpCtrlType);
                         zoomControl.ValueChanged += new ValueChangedHandler(zoomControl_ValueChanged);
                         this.panelControls.Controls.Add(zoomControl);
@@ -374,12 +374,12 @@ namespace ElnoNo
                         CamOpCtrl gainControl;
                         gainControl = new CamOpCtrl();
                         gainControl.CaptionText = rm.GetString("txtGain", ci) + ": ";
-                        if (mCamOptPreset.GainValue == -1)
+                        if (camOptPreset.GainValue == -1)
                         {
-                            mCamOptPreset.GainValue = defaultSelectedIndex;
+                            camOptPreset.GainValue = defaultSelectedIndex;
                         }
                         gainControl.SetInfo(ElnoNo.Properties.Resources.zoom_out, ElnoNo.Properties.Resources.zoom_in, options, optionTexts, retCamOpCtrlType);
-                        gainControl.CurrentValueIndex = mCamOptPreset.GainValue;
+                        gainControl.CurrentValueIndex = camOptPreset.GainValue;
                         gainControl.ValueChanged += new ValueChangedHandler(gainControl_ValueChanged);
                         this.panelControls.Controls.Add(gainControl);
                         gainControl.FireCurrentState(1);
@@ -392,12 +392,12 @@ namespace ElnoNo
                         CamOpCtrl irControl;
                         irControl = new CamOpCtrl();
                         irControl.CaptionText = rm.GetString("txtIR", ci) + ": ";
-                        if (mCamOptPreset.IrValue == -1)
+                        if (camOptPreset.IrValue == -1)
                         {
-                            mCamOptPreset.IrValue = defaultSelectedIndex;
+                            camOptPreset.IrValue = defaultSelectedIndex;
                         }
                         irControl.SetInfo(ElnoNo.Properties.Resources.zoom_out, ElnoNo.Properties.Resources.zoom_in, options, optionTexts, retCamOpCtrlType);
-                        irControl.CurrentValueIndex = mCamOptPreset.IrValue;
+                        irControl.CurrentValueIndex = camOptPreset.IrValue;
                         irControl.ValueChanged += new ValueChangedHandler(irControl_ValueChanged);
                         this.panelControls.Controls.Add(irControl);
                         irControl.FireCurrentState(1);
@@ -410,12 +410,12 @@ namespace ElnoNo
                         CamOpCtrl backlightControl;
                         backlightControl = new CamOpCtrl();
                         backlightControl.CaptionText = rm.GetString("txtBacklight", ci) + ": ";
-                        if (mCamOptPreset.BacklightValue == -1)
+                        if (camOptPreset.BacklightValue == -1)
                         {
-                            mCamOptPreset.BacklightValue = defaultSelectedIndex;
+                            camOptPreset.BacklightValue = defaultSelectedIndex;
                         }
                         backlightControl.SetInfo(ElnoNo.Properties.Resources.zoom_out, ElnoNo.Properties.Resources.zoom_in, options, optionTexts, retCamOpCtrlType);
-                        backlightControl.CurrentValueIndex = mCamOptPreset.BacklightValue;
+                        backlightControl.CurrentValueIndex = camOptPreset.BacklightValue;
                         backlightControl.ValueChanged += new ValueChangedHandler(backlightControl_ValueChanged);
                         this.panelControls.Controls.Add(backlightControl);
                         backlightControl.FireCurrentState(1);
@@ -428,12 +428,12 @@ namespace ElnoNo
                         wdrControl = new CamOpCtrl();
                         wdrControl.CaptionText = rm.GetString("txtWDR", ci) + ": ";
 
-                        if (mCamOptPreset.WDRValue == -1)
+                        if (camOptPreset.WDRValue == -1)
                         {
-                            mCamOptPreset.WDRValue = defaultSelectedIndex;
+                            camOptPreset.WDRValue = defaultSelectedIndex;
                         }
                         wdrControl.SetInfo(ElnoNo.Properties.Resources.zoom_out, ElnoNo.Properties.Resources.zoom_in, options, optionTexts, retCamOpCtrlType);
-                        wdrControl.CurrentValueIndex = mCamOptPreset.WDRValue;
+                        wdrControl.CurrentValueIndex = camOptPreset.WDRValue;
                         wdrControl.ValueChanged += new ValueChangedHandler(wdrControl_ValueChanged);
                         this.panelControls.Controls.Add(wdrControl);
                         wdrControl.FireCurrentState(1);
@@ -446,7 +446,7 @@ namespace ElnoNo
                     if (customUIControl != null)
                     {
                         customUIControl.SetHttpJobQueue(this.jobQueue);
-                        customUIControl.SetCustomParametersList(mCamOptPreset.CustomParametersList);
+                        customUIControl.SetCustomParametersList(camOptPreset.CustomParametersList);
                         customUIControl.PushParametersToCameraNow();
                         customUIControl.Dock = DockStyle.Top;
                         this.panelControls.Controls.Add(customUIControl);
@@ -461,12 +461,12 @@ namespace ElnoNo
         /// </summary>
         CamOptionsPreset GetPreset()
         {
-            CamOptionsPreset mCamOptPreset = null;
+            CamOptionsPreset camOptPreset = null;
             if (mCamProp.SelCamPreset >= 0 && mCamProp.SelCamPreset < mCamProp.CamPresets.Length)
             {
-                mCamOptPreset = mCamProp.CamPresets[mCamProp.SelCamPreset];
+                camOptPreset = mCamProp.CamPresets[mCamProp.SelCamPreset];
             }
-            return mCamOptPreset;
+            return camOptPreset;
         }
 
         /// <summary>
