@@ -75,8 +75,7 @@ namespace ElnoNo
         {
             // If ctrl is null, nothing is queued, even though the request itself does not use
             // ctrl.
-            CamOpCtrl l_CtrlFcsMin = ctrl;
-            if (l_CtrlFcsMin != null)
+            if (ctrl != null)
             {
                 // Any value that is not the boolean true, including null or the string "True",
                 // turns autofocus off.
@@ -85,14 +84,14 @@ namespace ElnoNo
                     jobQueue.EnqueueString("/cgi-bin/ptz_18x.cgi?autofocus=auto");
                     // The control is disabled while the camera focuses automatically and enabled
                     // again in manual mode.
-                    if (l_CtrlFcsMin != null)
-                        l_CtrlFcsMin.Enabled = false;
+                    if (ctrl != null)
+                        ctrl.Enabled = false;
                 }
                 else
                 {
                     jobQueue.EnqueueString("/cgi-bin/ptz_18x.cgi?autofocus=off");
-                    if (l_CtrlFcsMin != null)
-                        l_CtrlFcsMin.Enabled = true;
+                    if (ctrl != null)
+                        ctrl.Enabled = true;
                 }
             }
         }

@@ -108,24 +108,23 @@ namespace ElnoNo
         /// </summary>
         public override void OnAutoFocusValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)
         {
-            CamOpCtrl var_ctrl = ctrl;
             if (ctrl != null)
             {
 
                 if ((newVal is Boolean) && ((bool)newVal))
                 {
                     jobQueue.EnqueueString("/cgi-bin/ptz_18x.cgi?autofocus=auto");
-                    if (var_ctrl != null)
+                    if (ctrl != null)
                     {
-                        var_ctrl.Enabled = true;
+                        ctrl.Enabled = true;
                     }                                    
                 }
                 else
                 {
                     jobQueue.EnqueueString("/cgi-bin/ptz_18x.cgi?autofocus=off");
-                    if (var_ctrl != null)
+                    if (ctrl != null)
                     {
-                        var_ctrl.Enabled = true;
+                        ctrl.Enabled = true;
                     }                    
                 }                            
             }
