@@ -52,9 +52,9 @@ namespace ElnoNo
         private volatile bool m_StillImageThreadWorking = true;
         private volatile bool bClientRunning = true;
         private DWLPREngine.LPREngine m_engine = null;
-        System.Drawing.SolidBrush brush30 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(60)), (int)((byte)(128)), (int)((byte)(128)), (int)((byte)(128))));
-        System.Drawing.SolidBrush brush40 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(80)), (int)((byte)(128)), (int)((byte)(128)), (int)((byte)(128))));
-        System.Drawing.SolidBrush brush50 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(100)), (int)((byte)(128)), (int)((byte)(128)), (int)((byte)(128))));
+        System.Drawing.SolidBrush brush30 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(60, 128, 128, 128));
+        System.Drawing.SolidBrush brush40 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(80, 128, 128, 128));
+        System.Drawing.SolidBrush brush50 = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(100, 128, 128, 128));
         public CameraStatus camStatus = CameraStatus.Stopped;
         /// <summary>
         /// Int32.MaxValue while the zone editor is closed.
@@ -123,11 +123,11 @@ namespace ElnoNo
         volatile bool bIsLicensed = true;
         DateTime licenseExpDate = DateTime.Now;
         Object licenseExpDateLock = new object();
-        private System.Drawing.SolidBrush txtBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(255)), (int)((byte)(0)), (int)((byte)(255))));
-        private System.Drawing.SolidBrush shadowBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(95)), (int)((byte)(0)), (int)((byte)(0)), (int)((byte)(0))));
-        private System.Drawing.SolidBrush DeviationBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(31)), (int)((byte)(0)), (int)((byte)(0)), (int)((byte)(255))));
-        private System.Drawing.SolidBrush txtBlueBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb((int)((byte)(0)), (int)((byte)(0)), (int)((byte)(255))));
-        private System.Drawing.Pen lRotatePen = new System.Drawing.Pen(System.Drawing.Color.FromArgb((int)((byte)(95)), (int)((byte)(255)), (int)((byte)(0)), (int)((byte)(255))));
+        private System.Drawing.SolidBrush txtBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(255, 0, 255));
+        private System.Drawing.SolidBrush shadowBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(95, 0, 0, 0));
+        private System.Drawing.SolidBrush DeviationBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(31, 0, 0, 255));
+        private System.Drawing.SolidBrush txtBlueBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(0, 0, 255));
+        private System.Drawing.Pen lRotatePen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(95, 255, 0, 255));
         System.Drawing.Font charsFont = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 10f, System.Drawing.FontStyle.Regular);
 
 
@@ -569,7 +569,7 @@ namespace ElnoNo
 
                     motionDetected = false;
 
-                    int m_index = 0;
+                    int mzone_index = 0;
 
                     // Milestone cameras report one motion flag for the whole camera, so a single
                     // default zone is added to give the loop below something to iterate.
@@ -578,7 +578,7 @@ namespace ElnoNo
                         m_camProp.MotionZones.Add(new MotionZoneSettings());
                     }
 
-                    // m_index is the zone's position in the list. It selects both the SDK motion
+                    // mzone_index is the zone's position in the list. It selects both the SDK motion
                     // zone and the snapshot slot in the interval.
                     foreach (var mzone in m_camProp.MotionZones)
                     {
@@ -589,7 +589,7 @@ namespace ElnoNo
                         }
                         else
                         {
-                            mz_state = axVideoCapture1.get_MotionZoneState(m_index);
+                            mz_state = axVideoCapture1.get_MotionZoneState(mzone_index);
                         }
 
                         // The loop stops at the first moving zone that takes a snapshot, so at
@@ -605,7 +605,7 @@ namespace ElnoNo
                                 currentMotionInterval.timeFrom = Environment.TickCount;
                                 currentMotionInterval.timeTo = 0;
                                 currentMotionInterval.plateCounter = 0;
-                                currentMotionInterval.images[m_index] = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone(new Rectangle(0, 0, e.width, e.height), System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+                                currentMotionInterval.images[mzone_index] = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone(new Rectangle(0, 0, e.width, e.height), System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                                 break;
                             }
                             else
@@ -614,11 +614,11 @@ namespace ElnoNo
                                 // counts as a new passage only after that zone has gone quiet
                                 // (flagClosed). Until then the frame adds nothing here, and the
                                 // next zone is checked at its own index.
-                                if (currentMotionInterval.images[m_index] != null)
+                                if (currentMotionInterval.images[mzone_index] != null)
                                 {
-                                    if (!currentMotionInterval.flagClosed[m_index])
+                                    if (!currentMotionInterval.flagClosed[mzone_index])
                                     {
-                                        m_index++;
+                                        mzone_index++;
                                         continue;
                                     }
 
@@ -637,7 +637,7 @@ namespace ElnoNo
                                 // Clone copies the pixels out. The bitmap from GetImageFromBuffer
                                 // wraps the frame buffer or the shared conversion buffer, rather
                                 // than owning a copy.
-                                currentMotionInterval.images[m_index] = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone(new Rectangle(0, 0, e.width, e.height), System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+                                currentMotionInterval.images[mzone_index] = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat).Clone(new Rectangle(0, 0, e.width, e.height), System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                             }
 
                             break;
@@ -646,12 +646,12 @@ namespace ElnoNo
                         {
                             // A quiet zone that already holds a snapshot is flagged closed, so its
                             // next motion starts a new interval.
-                            if (currentMotionInterval != null && currentMotionInterval.images[m_index] != null)
+                            if (currentMotionInterval != null && currentMotionInterval.images[mzone_index] != null)
                             {
-                                currentMotionInterval.flagClosed[m_index] = true;
+                                currentMotionInterval.flagClosed[mzone_index] = true;
                             }
                         }
-                        m_index++;
+                        mzone_index++;
                     }
                     // When no zone moves at all, the running interval ends. It is kept for a '?'
                     // record unless a plate was credited to it.
@@ -769,7 +769,7 @@ namespace ElnoNo
                                                 if (PlateRecognized != null)
                                                 {
 
-                                                    PlateRecognized(this, lp, (Image)bitmapFF, (Image)cropped);
+                                                    PlateRecognized(this, lp, bitmapFF, cropped);
                                                 }
                                                 // With SavePlatesWithCCOnly set, a plate without a
                                                 // country code is still shown and raised, but it is
@@ -896,7 +896,7 @@ namespace ElnoNo
                     }
 
                     List<string> recognized_plates = new List<string>();
-                    bool bCheckLocalSensitivityPlateFound = false;
+                    bool bFirstPlateFound = false;
                     // index is where plates for new records start in each result list. It is 1
                     // until the '?' record has been filled, because plates[0] of that buffer went
                     // into it. It is 0 for every later buffer.
@@ -928,7 +928,7 @@ namespace ElnoNo
                             // The first plate found in any snapshot overwrites the '?' record, is
                             // marked with '*', and is queued through AddRecordForUpdateWithImage
                             // together with the snapshot it came from.
-                            if (plates != null && plates.Count > 0 && !bCheckLocalSensitivityPlateFound)
+                            if (plates != null && plates.Count > 0 && !bFirstPlateFound)
                             {
                                 var plate = plates[0];
 
@@ -937,7 +937,7 @@ namespace ElnoNo
 
                                 AddRecordForUpdateWithImage(task.plate, buffer);
                                 recognized_plates.Add(task.plate.LicensePlateNumber);
-                                bCheckLocalSensitivityPlateFound = true;
+                                bFirstPlateFound = true;
                             }
                             if (plates != null && plates.Count > index)
                             {
@@ -963,10 +963,9 @@ namespace ElnoNo
 
                                         ApplyPlateInfo(new_plate_rec, plate);
 
-                                        var new_plate_buffer = new System.IO.MemoryStream(buffer);
                                         // Copying into a new Bitmap lets the image outlive the
                                         // stream it was decoded from.
-                                        Bitmap plate_full_image = new Bitmap(Image.FromStream(new_plate_buffer));
+                                        Bitmap plate_full_image = new Bitmap(Image.FromStream(new System.IO.MemoryStream(buffer)));
 
 
                                         string full_image_path = "";
@@ -977,7 +976,7 @@ namespace ElnoNo
                                         new_plate_rec.PlatePhotoPath = "";
                                         if (PlateRecognized != null)
                                         {
-                                            PlateRecognized(this, new_plate_rec, (Image)plate_full_image, (Image)cropped);
+                                            PlateRecognized(this, new_plate_rec, plate_full_image, cropped);
                                         }
 
                                         new_plate_rec.Comments += "**";
@@ -993,7 +992,7 @@ namespace ElnoNo
                                 }
                             }
 
-                            if (bCheckLocalSensitivityPlateFound)
+                            if (bFirstPlateFound)
                             {
                                 index = 0;
                             }
@@ -1421,7 +1420,7 @@ namespace ElnoNo
                     // If the configured storage folder cannot be created, the path is switched
                     // once to C:\VideoStorage and tried again. If that also fails, an error box is
                     // shown and an empty name is returned.
-                    if(Form1.config.DVRStoragePath == "C:\\VideoStorage")
+                    if(Form1.config.DVRStoragePath == Configuration.defaultDVRStoragePath)
                     {
                         MessageBox.Show("Unable to create video storage directory", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return "";
@@ -1430,7 +1429,7 @@ namespace ElnoNo
                     {
                         // This changes the shared Form1.config, so every camera is affected, not
                         // just this one.
-                        Form1.config.DVRStoragePath = "C:\\VideoStorage";
+                        Form1.config.DVRStoragePath = Configuration.defaultDVRStoragePath;
                         continue;
                     }
                 }
@@ -1872,8 +1871,7 @@ namespace ElnoNo
             // must copy it.
             if (FrameReceivedBitmap != null)
             {
-                var bitmapFCopy = GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat);
-                FrameReceivedBitmap(this, bitmapFCopy);
+                FrameReceivedBitmap(this, GetImageFromBuffer(e.buffer, e.width, e.height, e.stride, e.bpp, e.imageFormat));
             }
 
             // The size is taken from the first frame only and is reset in START. Later size
@@ -2008,8 +2006,7 @@ namespace ElnoNo
 
         private void btnConfigure_Click(object sender, EventArgs e)
         {
-            var frm = new FormCamProperties(this.m_camProp);
-            frm.ShowDialog();
+            new FormCamProperties(this.m_camProp).ShowDialog();
         }
 
         private void btnFullScreen_Click(object sender, EventArgs e)
@@ -2434,18 +2431,15 @@ namespace ElnoNo
         }
         private Rectangle GetSelectedMotionZoneRect()
         {
-            var mzone = GetSelectedMotionZone();
-            return mzone.Rectangle;
+            return GetSelectedMotionZone().Rectangle;
         }
         private void SetSelectedMotionZoneRect(Rectangle rect)
         {
-            var mzone = GetSelectedMotionZone();
-            mzone.Rectangle = rect;
+            GetSelectedMotionZone().Rectangle = rect;
         }
         private void btnClearMotionZone_Click(object sender, EventArgs e)
         {
-            var mzone = new MotionZoneSettings();
-            this.SetSelectedMotionZone(mzone);
+            this.SetSelectedMotionZone(new MotionZoneSettings());
         }
 
 
@@ -3346,8 +3340,7 @@ namespace ElnoNo
         {
             try
             {
-                string path1 = Form1.config.DVRStoragePath + "\\" + m_camProp.Id;
-                return GetDirectorySize(path1);
+                return GetDirectorySize(Form1.config.DVRStoragePath + "\\" + m_camProp.Id);
             }
             catch (System.Exception)
             {
@@ -3753,8 +3746,8 @@ namespace ElnoNo
                 // The label is kept inside the frame vertically.
                 if (startTxtY < 0) startTxtY = 0;
                 if (startTxtY > imageSize.Height) startTxtY = (int)(imageSize.Height - textSize.Height - 5);
-                gmask.FillRectangle(shadowBrush, (float)(ptEnd.X - textSize.Width - 20), (float)startTxtY, textSize.Width, textSize.Height);
-                gmask.DrawString(txtString, charsFont, txtBlueBrush, (float)(ptEnd.X - textSize.Width - 20), (float)startTxtY);
+                gmask.FillRectangle(shadowBrush, ptEnd.X - textSize.Width - 20, startTxtY, textSize.Width, textSize.Height);
+                gmask.DrawString(txtString, charsFont, txtBlueBrush, ptEnd.X - textSize.Width - 20, startTxtY);
 
 
 
@@ -3766,8 +3759,8 @@ namespace ElnoNo
                 gmask.DrawLine(lRotatePen, ptStart, ptEnd);
                 txtString = "Rotate Angle";
                 textSize = gmask.MeasureString(txtString, charsFont);
-                gmask.FillRectangle(shadowBrush, (float)(ptStart.X + 20), (float)(ptStart.Y + 5), textSize.Width, textSize.Height);
-                gmask.DrawString(txtString, charsFont, txtBrush, (float)(ptStart.X + 20), (float)(ptStart.Y + 5));
+                gmask.FillRectangle(shadowBrush, ptStart.X + 20, ptStart.Y + 5, textSize.Width, textSize.Height);
+                gmask.DrawString(txtString, charsFont, txtBrush, ptStart.X + 20, ptStart.Y + 5);
             }
         }
 
@@ -3834,8 +3827,8 @@ namespace ElnoNo
                         mzone.Delay = (int)numDelay.Maximum;
                     }
                     cbMotionZoneEnabled.Checked = mzone.IsEnabled;
-                    numDelay.Value = (decimal)mzone.Delay;
-                    numSensitivity.Value = (decimal)mzone.Sensitivity;
+                    numDelay.Value = mzone.Delay;
+                    numSensitivity.Value = mzone.Sensitivity;
                     EnableMotionZoneControls(mzone.IsEnabled);
                 }
             }
@@ -3915,9 +3908,7 @@ namespace ElnoNo
                     sunriseTime = sunriseTime.AddHours(1);
                     sunsetTime = sunsetTime.AddHours(-1);
 
-                    var tzi = TimeZone.CurrentTimeZone;
-                    var localTime = DateTime.Now;
-                    var universalTime = tzi.ToUniversalTime(localTime);
+                    var universalTime = TimeZone.CurrentTimeZone.ToUniversalTime(DateTime.Now);
 
                     var compRiseResult = universalTime.CompareTo(sunriseTime);
                     var compSetResult = universalTime.CompareTo(sunsetTime);

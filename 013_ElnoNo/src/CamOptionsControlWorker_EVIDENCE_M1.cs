@@ -35,8 +35,7 @@ namespace ElnoNo
         {
             // newVal must not be null. It is one of the raw values from GetOptionValues, so a
             // sharpness step of 6 sends sharpness_num=128.
-            string newValStr = newVal.ToString();
-            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?sharpness_num=" + newValStr);
+            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?sharpness_num=" + newVal.ToString());
         }
         public override void OnShutterValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)
         {
@@ -54,13 +53,11 @@ namespace ElnoNo
         }
         public override void OnBrightnessValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)
         {
-            string newValStr = newVal.ToString();
-            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?brightness_num=" + newValStr);
+            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?brightness_num=" + newVal.ToString());
         }
         public override void OnContrastValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)
         {
-            string newValStr = newVal.ToString();
-            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?contrast_num=" + newValStr);
+            jobQueue.EnqueueString("/cgi-bin/camctrl.cgi?contrast_num=" + newVal.ToString());
         }
 
         public override void OnFocusValueChanged(CamOpCtrl ctrl, int newIndex, object newVal, object newDisplayVal, int bottonNo, HttpJobQueue jobQueue)
@@ -78,8 +75,7 @@ namespace ElnoNo
         {
             // If ctrl is null, nothing is queued, even though the request itself does not use
             // ctrl.
-            CamOpCtrl l_CtrlFcsMin = ctrl;
-            if (l_CtrlFcsMin != null)
+            if (ctrl != null)
             {
                 // Any value that is not the boolean true, including null or the string "True",
                 // turns autofocus off.
@@ -88,14 +84,14 @@ namespace ElnoNo
                     jobQueue.EnqueueString("/cgi-bin/ptz_18x.cgi?autofocus=auto");
                     // The control is disabled while the camera focuses automatically and enabled
                     // again in manual mode.
-                    if (l_CtrlFcsMin != null)
-                        l_CtrlFcsMin.Enabled = false;
+                    if (ctrl != null)
+                        ctrl.Enabled = false;
                 }
                 else
                 {
                     jobQueue.EnqueueString("/cgi-bin/ptz_18x.cgi?autofocus=off");
-                    if (l_CtrlFcsMin != null)
-                        l_CtrlFcsMin.Enabled = true;
+                    if (ctrl != null)
+                        ctrl.Enabled = true;
                 }
             }
         }
