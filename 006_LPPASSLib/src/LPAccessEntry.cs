@@ -336,51 +336,51 @@ namespace LPPASSLib
 
                 if (mRule.UseWeekSchedule == true)
                 {
-                    string onDebug = "";
+                    string weekDays = "";
 
                     if (mRule.ScheduleOnMonday == true)
                     {
-                        if (onDebug != "") onDebug = onDebug + ",";
-                        onDebug = onDebug + "Mon";
+                        if (weekDays != "") weekDays = weekDays + ",";
+                        weekDays = weekDays + "Mon";
                     }
 
                     if (mRule.ScheduleOnTuesday == true)
                     {
-                        if (onDebug != "") onDebug = onDebug + ",";
-                        onDebug = onDebug + "Tue";
+                        if (weekDays != "") weekDays = weekDays + ",";
+                        weekDays = weekDays + "Tue";
                     }
 
                     if (mRule.ScheduleOnWednesday == true)
                     {
-                        if (onDebug != "") onDebug = onDebug + ",";
-                        onDebug = onDebug + "Wed";
+                        if (weekDays != "") weekDays = weekDays + ",";
+                        weekDays = weekDays + "Wed";
                     }
 
                     if (mRule.ScheduleOnThursday == true)
                     {
-                        if (onDebug != "") onDebug = onDebug + ",";
-                        onDebug = onDebug + "Thu";
+                        if (weekDays != "") weekDays = weekDays + ",";
+                        weekDays = weekDays + "Thu";
                     }
 
                     if (mRule.ScheduleOnFriday == true)
                     {
-                        if (onDebug != "") onDebug = onDebug + ",";
-                        onDebug = onDebug + "Fri";
+                        if (weekDays != "") weekDays = weekDays + ",";
+                        weekDays = weekDays + "Fri";
                     }
 
                     if (mRule.ScheduleOnSaturday == true)
                     {
-                        if (onDebug != "") onDebug = onDebug + ",";
-                        onDebug = onDebug + "Sat";
+                        if (weekDays != "") weekDays = weekDays + ",";
+                        weekDays = weekDays + "Sat";
                     }
 
                     if (mRule.ScheduleOnSunday == true)
                     {
-                        if (onDebug != "") onDebug = onDebug + ",";
-                        onDebug = onDebug + "Sun";
+                        if (weekDays != "") weekDays = weekDays + ",";
+                        weekDays = weekDays + "Sun";
                     }
 
-                    result = result + "; " + "[" + onDebug + "]";
+                    result = result + "; " + "[" + weekDays + "]";
                 }
                 else
                 {
