@@ -1817,8 +1817,7 @@ namespace LPPASSLib
 
             for (int i = 0; i < dataGridViewAccessRecs.SelectedRows.Count; ++i)
             {
-                LPAccessEntry cur = (LPAccessEntry)dataGridViewAccessRecs.SelectedRows[i].Tag;
-                mSelectedEntires.Add(cur);
+                mSelectedEntires.Add((LPAccessEntry)dataGridViewAccessRecs.SelectedRows[i].Tag);
             }
 
             if (mSelectedEntires.Count > 0)
