@@ -1,4 +1,4 @@
-// Example: does the Smart Client's part for the plug-in 007_EvdeVel, and no more. It creates the
+// Example: does the Smart Client's part for the plug-in EvdeVel, and no more. It creates the
 // plug-in's definition, calls Init, and shows the view of the plug-in's workspace on a form, with
 // the side panels placed in that workspace on its left.
 using System;
