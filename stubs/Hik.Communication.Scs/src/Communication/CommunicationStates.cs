@@ -1,5 +1,5 @@
 // Stand-in for the SCS TCP messaging library (not in the repo, not served by a registry):
-// a small working replacement written from its callers in 012_ObnoRel and BrabeBex.
+// a small working replacement written from its callers in ObnoRel and BrabeBex.
 namespace Hik.Communication.Scs.Communication
 {
     /// <summary>
