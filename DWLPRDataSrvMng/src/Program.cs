@@ -29,38 +29,38 @@ namespace DWLPRDataSrvMng
                 {
                     if (args[0] == "STOP")
                     {   //如果服务正在运行，则停止服务
-                        System.ServiceProcess.ServiceController m_NVRLicService = new System.ServiceProcess.ServiceController("MiveZo");
-                        if (m_NVRLicService.Status == System.ServiceProcess.ServiceControllerStatus.Running ||                           
-                            m_NVRLicService.Status == System.ServiceProcess.ServiceControllerStatus.Paused)
+                        System.ServiceProcess.ServiceController service = new System.ServiceProcess.ServiceController("MiveZo");
+                        if (service.Status == System.ServiceProcess.ServiceControllerStatus.Running ||                           
+                            service.Status == System.ServiceProcess.ServiceControllerStatus.Paused)
                         {
-                            m_NVRLicService.Stop();
+                            service.Stop();
                             // WaitForStatus throws System.ServiceProcess.TimeoutException after 15
                             // seconds; the outer catch then sets the exit code.
-                            m_NVRLicService.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 0, 15));
-                            m_NVRLicService.Close();
+                            service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 0, 15));
+                            service.Close();
                         }
                     }
                     if (args[0] == "START")
                     {   //如果服务停止，则启动服务
-                        System.ServiceProcess.ServiceController m_NVRLicService = new System.ServiceProcess.ServiceController("MiveZo");
-                        if (m_NVRLicService.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
+                        System.ServiceProcess.ServiceController service = new System.ServiceProcess.ServiceController("MiveZo");
+                        if (service.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                         {
-                            m_NVRLicService.Start();
+                            service.Start();
                             // Starting is allowed up to 60 seconds, longer than the 15 seconds
                             // allowed for stopping.
-                            m_NVRLicService.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, new TimeSpan(0, 0, 0, 60));
-                            m_NVRLicService.Close();
+                            service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, new TimeSpan(0, 0, 0, 60));
+                            service.Close();
                         }
                     }
                     if ( args[0] == "STOP_AND_REMOVE" )
                     {   //停止服务，并删除服务
-                        System.ServiceProcess.ServiceController m_NVRLicService = new System.ServiceProcess.ServiceController("MiveZo");
-                        if (m_NVRLicService.Status == System.ServiceProcess.ServiceControllerStatus.Running ||
-                            m_NVRLicService.Status == System.ServiceProcess.ServiceControllerStatus.Paused)
+                        System.ServiceProcess.ServiceController service = new System.ServiceProcess.ServiceController("MiveZo");
+                        if (service.Status == System.ServiceProcess.ServiceControllerStatus.Running ||
+                            service.Status == System.ServiceProcess.ServiceControllerStatus.Paused)
                         {
-                            m_NVRLicService.Stop();
-                            m_NVRLicService.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 0, 15));
-                            m_NVRLicService.Close();
+                            service.Stop();
+                            service.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 0, 15));
+                            service.Close();
                         }
 
                         // Uninstalling is attempted even if the stop timed out, but a timeout
